@@ -1,0 +1,121 @@
+using System;
+using Microsoft.Xna.Framework;
+
+namespace Fittest
+{
+    class Floater : Enemy
+    {
+        /// <summary>
+        /// Floater steers toward a hidden point, auxPosition, that bounces around the playfield,
+        /// which makes the drift curve instead of travelling straight.
+        /// </summary>
+        Vector2 auxPosition;
+        Vector2 auxSpeed;
+        public Floater(Vector2 position, ref Animation anim): base(position, ref anim)
+        {
+            // Each axis is drawn from -25 to 25; the raw vector is kept as the hidden point's
+            // velocity before speed is normalised to a unit heading.
+            speed.X = (float)(Game1.nextRandom() * 50 - 25);
+            speed.Y = (float)(Game1.nextRandom() * 50 - 25);
+
+            this.auxSpeed = speed;
+
+            // The hidden point starts five raw steps behind the spawn, so the first steering pass
+            // has a target near the enemy.
+            auxPosition = position - 5 * speed;
+
+            speed.Normalize();
+            this.life = 1;
+
+            pointValue = 25;
+        }
+
+        public override int getName()
+        {
+            return ENEMIES.FLOATER;
+        }
+
+        public override void update(int time)
+        {            
+            // 1400 and 1000 match SCREEN.PLAYFIELDX and PLAYFIELDY; the check runs before the
+            // move, so the hidden point reverses before leaving the field.
+            if(auxPosition.X + auxSpeed.X > 1400 || auxPosition.X + auxSpeed.X < 0)
+            {
+                auxSpeed.X *= -1;
+            }
+
+            if(auxPosition.Y + auxSpeed.Y > 1000 || auxPosition.Y + auxSpeed.Y < 0)
+            {
+                auxSpeed.Y *= -1;
+            }
+
+            // If the enemy itself leaves the field, the hidden point jumps to the centre so
+            // steering pulls it back inside.
+            if(position.X > 1400 || position.X < 0 || position.Y > 1000 || position.Y < 0)
+            {
+                auxPosition = new Vector2(1400 / 2, 1000 / 2);
+            }
+
+            auxPosition += auxSpeed * 10;
+
+            goToPosition(auxPosition);
+
+            timer += time;
+
+            if (timer > animation.speed)
+            {
+                animFrame++;
+
+                // Frame count comes from the current skin's aCircle animation, not from this
+                // enemy's own animation.
+                if (animFrame >= Game1.aCircle[Game1.nextSkin].count)
+                    animFrame = 0;
+
+                timer = 0;
+            }
+            
+        }
+
+        /// <summary>
+        /// Turns the heading by a fixed 0.02 radians per call toward the target, then moves; it
+        /// never turns straight onto it.
+        /// </summary>
+        public void goToPosition(Vector2 destination)
+        {
+            Vector2 vecAngle;
+
+            float angle;
+            
+            vecAngle = destination - this.position;
+
+            //Rotate Vector
+            vecAngle = Vector2.Transform(vecAngle, Matrix.CreateRotationZ(-(float)(Math.Atan2(speed.Y, speed.X))));
+
+            angle = (float)Math.Atan2(vecAngle.Y,vecAngle.X);             
+            
+            // Atan2 gives -PI..PI; this maps it to 0..2PI so a single comparison with PI picks the
+            // turn side.
+            if (angle < 0)
+                angle += (float)(Math.PI * 2);
+            if (angle > (Math.PI * 2))
+                angle -= (float)(Math.PI * 2);
+
+            // When the angle is exactly 0 or PI no turn is applied for this frame.
+            if (angle > Math.PI)
+            {
+                //RIGHT
+                speed = Vector2.Transform(speed, Matrix.CreateRotationZ(-0.02f));
+            }
+            else if (angle < Math.PI)
+            {
+                //LEFT
+                speed = Vector2.Transform(speed, Matrix.CreateRotationZ(0.02f));
+            }
+            
+            // Speed is unit length here, so the step is 3 pixels times levelMod per update.
+            position += speed * 3 * levelMod;
+
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
+        }
+    }
+}

@@ -1,0 +1,725 @@
+#region Using statements
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
+using System.IO;
+using System.Xml.Serialization;
+using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Net;
+
+#endregion
+namespace Fittest
+{
+    /// <summary>
+    /// This is the main type for your game
+    /// </summary>
+    public partial class Game1 : Microsoft.Xna.Framework.Game
+    {
+        #region server
+        private void UpdateServer()
+        {
+            // Write all players' movement updates to the packet writer
+
+            //first we write a short with the nimber of active gamers, so the clients will know how many gamers to try to decode
+            packetWriter.Write((short)networkSession.AllGamers.Count);
+            foreach (NetworkGamer gamer in networkSession.AllGamers)
+            {
+                int playernNumber = networkSession.AllGamers.IndexOf(gamer);
+                try
+                {
+                    packetWriter.Write(player[playernNumber].getSpeed().X);
+                    packetWriter.Write(player[playernNumber].getSpeed().Y);
+
+                    uint uintHolder = 0;
+                    uintHolder = (uint)(playernNumber << 14);//first 2 bits for players
+                    uintHolder += ((uint)player[playernNumber].getPositionX() & 0b0000011111111111) << 3;//11 bits for X
+                    uintHolder += ((uint)player[playernNumber].getPositionY() & 0b0000001110000000) >> 7;//then 3 more for Y
+                    byte byteHolder = (byte)((((uint)player[playernNumber].getPositionY() & 0b0000000001111111) << 1) + (player[playernNumber].isVulnerable ? 1 : 0));
+                    packetWriter.Write((ushort)uintHolder);//player number, x, then the first 3 bits of y
+                    packetWriter.Write(byteHolder);//next 7 bits of Y then a vurnerable flag
+                }
+                catch { }
+            }
+
+            packetWriter.Write((byte)enemies.Count);             // Omgtruncate
+            foreach (Enemy enemy in enemies)
+            {
+                int typeSpecificHolder = 0;
+                switch (enemy.getName())
+                {//for types needing type specific data
+                    case 1://subBoss: send HP as a short
+                        typeSpecificHolder = enemy.life;
+                        break;
+                    case 3://Shooter: one bit, whether it can die
+                        typeSpecificHolder = ((Shooter)enemy).canDie ? 1 : 0;
+                        break;
+                    case 4://feeder: one bit for whether they are currently spitting out a bad thing
+                        typeSpecificHolder = ((Feeder)enemy).shooting ? 1 : 0;
+                        break;
+                    case 11://Spinner: num of red arms (1 or 2)
+                        Spinner spinnerPtr = (Spinner)enemy;
+                        typeSpecificHolder = spinnerPtr.count;
+                        break;
+                }
+                int intHolder = enemy.getName() << 26;//the first 6 bits are thier type ID
+                intHolder += (typeSpecificHolder & 0b00000000000000000000000000011111) << 21;//then 5 bits for the type specific data
+                intHolder += ((int)enemy.getPositionX() & 0b00000000000000000000011111111111) << 10;//then 11 more for X
+                intHolder += (int)enemy.getPositionY() & 0b00000000000000000000001111111111;//then the last 10 bits for positionY
+                packetWriter.Write(intHolder);//send it
+                packetWriter.Write(enemy.getSpeedX());//send speed X
+                packetWriter.Write(enemy.getSpeedY());//and Y
+                packetWriter.Write(enemy.rotation);//and the rotation
+            }
+
+
+            List<Bullet> activeShots = new List<Bullet>();
+            foreach (Bullet shot in shots)
+            {
+                if (shot.isActive)
+                {
+                    activeShots.Add(shot);
+                }
+            }
+            packetWriter.Write((byte)(activeShots.Count));             // Omgtruncate
+            foreach (Bullet shot in activeShots)
+            {
+                uint intHolder = 0;
+                intHolder = ((uint)shot.getPositionX() & 0b0000000011111111111) << 14;//first 11 bits are X
+                intHolder += ((uint)shot.getPositionY() & 0b000001111111111) << 4;//then 10 bits for Y
+                intHolder += (uint)shot.playerNum << 2;//then 2 for the player number
+                intHolder += (uint)shot.type;//then the last 2 for type
+                packetWriter.Write(intHolder);//send
+                packetWriter.Write(shot.getSpeedX());
+                packetWriter.Write(shot.getSpeedY());
+            }
+
+            packetWriter.Write((byte)(powerUps.Count));             // Omgtruncate
+            foreach (PowerUp powerUp in powerUps)
+            {
+                packetWriter.Write((short)(powerUp.getPositionX()));
+                packetWriter.Write((short)powerUp.getPositionY());
+                packetWriter.Write((short)powerUp.getSpeedX());
+                packetWriter.Write((short)powerUp.getSpeedY());
+                packetWriter.Write((byte)powerUp.getType());
+                packetWriter.Write((bool)powerUp.flashing);
+            }
+
+            packetWriter.Write((byte)(explosionsSinceLastCom.Count));             // Omgtruncate
+            foreach (Vector2 expPos in explosionsSinceLastCom)
+            {
+                packetWriter.Write((short)expPos.X);
+                packetWriter.Write((short)expPos.Y);
+            }
+            explosionsSinceLastCom.Clear();
+
+            packetWriter.Write((byte)(lightningList.Count));             // Omgtruncate
+            foreach (Lightning lightning in lightningList)
+            {
+                packetWriter.Write((short)lightning.getPosition().X);
+                packetWriter.Write((short)lightning.getPosition().Y);
+                packetWriter.Write((bool)lightning.visible);
+            }
+
+            //write whether the message since last com is null
+            if (messageSinceLastCom != -1)
+            {
+                packetWriter.Write((Boolean)true);
+                packetWriter.Write((byte)messageSinceLastCom);
+                packetWriter.Write((byte)messageSinceLastComPlayer);
+                messageSinceLastComPlayer = -1;
+                messageSinceLastCom = -1;
+            }
+            else
+            {
+                packetWriter.Write((Boolean)false);
+            }
+
+            //write whether to update the low priority stuff
+            bool isLowPriorityUpdate = lowerPriorityNetworkTimer > 3000;
+            packetWriter.Write(isLowPriorityUpdate);
+            if (isLowPriorityUpdate)
+            {
+
+                packetWriter.Write((Boolean)skinSwitchedsinceLastCom);
+                if (skinSwitchedsinceLastCom)
+                {
+                    //tell the clients what number m=skin was just set
+                    packetWriter.Write((byte)nextSkin);
+                }
+
+                skinSwitchedsinceLastCom = false;
+
+                //letem all know whats, hisname.. wait were was i.
+                ushort holderBornNAliveMan;
+                holderBornNAliveMan = (ushort)((byte)lifePool << 8);
+                holderBornNAliveMan = (ushort)(holderBornNAliveMan + availableBombs);
+                packetWriter.Write(holderBornNAliveMan);
+                packetWriter.Write((uint)score.getScore());
+                packetWriter.Write((byte)score.multiplier);
+            }
+
+
+            LocalNetworkGamer server = (LocalNetworkGamer)networkSession.Host;
+            server.SendData(packetWriter, SendDataOptions.None);
+        }
+
+        private void ServerReadInputFromClients(LocalNetworkGamer gamer)
+        {
+            // Keep reading updates while data is available.
+            while (gamer.IsDataAvailable)
+            {
+                NetworkGamer remoteGamer;
+                gamer.ReceiveData(packetReader, out remoteGamer);
+
+                // Discard the data if it was sent by the local gamer running on the server.
+                if (!remoteGamer.IsLocal)
+                {
+                    try
+                    {
+                        int playerNum = networkSession.AllGamers.IndexOf(remoteGamer);
+                        player[playerNum].setPosition(packetReader.ReadVector2());
+                        player[playerNum].setSpeed(packetReader.ReadVector2());
+                        if (packetReader.ReadBoolean())
+                            player[playerNum].startShooting();
+                        else
+                            player[playerNum].stopShooting();
+                        player[playerNum].shotDirrection = packetReader.ReadVector2();
+                        player[playerNum].currentWeapon = packetReader.ReadBoolean() ? 0 : 2;
+
+                        if (packetReader.ReadBoolean())
+                        {
+                            lightning(player[playerNum], 15, playerNum);
+                        }
+
+                        if (packetReader.ReadBoolean())
+                        {
+                            bomb(playerNum);
+                        }
+
+                        short many = packetReader.ReadInt16();
+                        for (int i = 0; i < many; i++)
+                        {
+                            if (bubbleBoss.drops.Count > 0)//targeting bubbleMissile
+                            {
+                                shots.Add(missileList[0]);
+                                missileList[0].newMissile(player[playerNum].getPosition(), playerNum, bubbleBoss.drops.Count > 0 ? bubbleBoss.drops[(int)(nextRandom()*bubbleBoss.drops.Count)] : null);
+                                missileList.Remove(missileList[0]);
+                            }
+                            else//targeting normally
+                            {
+                                shots.Add(missileList[0]);
+                                missileList[0].newMissile(player[playerNum].getPosition(), playerNum, findTargetableEnemy());
+                                missileList.Remove(missileList[0]);
+                            }
+                        }
+                    }
+                    catch { }
+                }
+            }
+        }
+
+        private void ClientReadGameStateFromServer(LocalNetworkGamer gamer)
+        {
+            try{
+
+            int localGamerCount = 0;
+            bool wasdErrorTmp = false;
+            while (gamer.IsDataAvailable)
+            {
+                wasdErrorTmp = false;
+                NetworkGamer sender;
+
+                gamer.ReceiveData(packetReader, out sender);
+                //the fist thing we will recieve is the number of gamers
+                if (networkSession.AllGamers.Count != packetReader.ReadInt16())
+                {
+                    wasdErrorTmp = true;
+                    continue;
+                }
+                foreach (NetworkGamer remoteGamer in networkSession.AllGamers)
+                {
+                    if (!remoteGamer.IsLocal)
+                    {//if we are not loacally controlling this 'gamer' we use the packet writer info to update it
+                        Vector2 speed = new Vector2(packetReader.ReadSingle(), packetReader.ReadSingle());
+                        uint uintHolder = packetReader.ReadUInt16();
+                        byte byteHolder = packetReader.ReadByte();
+                        uint playerNum = (uintHolder & 0b1100000000000000);//first two bits are the player number
+                        playerNum = playerNum >> 14;
+                        player[playerNum].setSpeed(speed);
+
+                        player[playerNum].setPositionX((float)((0b0011111111111000 & uintHolder) >> 3));//next 11 bits are the x
+                        uint Yuint = (uint)((0b0000000000000111) & uintHolder);
+                        Yuint = Yuint << 7;
+                        Yuint = Yuint + (uint)(byteHolder >> 1);
+
+                        System.Console.WriteLine(Yuint);
+                        player[playerNum].setPositionY(Yuint);
+
+                        player[playerNum].isVulnerable = (byteHolder & 0b00000001) > 0;//last bit is vurnerable or not
+                    }
+                    else
+                    {
+                        localGamerCount++;
+                        packetReader.ReadSingle();//throw away
+                        packetReader.ReadSingle();//throw away
+                        packetReader.ReadUInt16();//both uint/byte
+                        packetReader.ReadByte();
+                    }
+                }
+
+
+                if (localGamerCount == 0 && timeSinceGameJoined > 3000 && !wasdErrorTmp)//every player has died
+                {
+                    gameState = 0;
+                    menuRotation = (float)Math.PI / 2;
+                    curMenu = 0;
+                    tempMessage = new TempMessage("No more lives available, Game over", 3000, Color.Red);
+
+                    //leave verification: its gotta be there, it just has to!
+                    networkSession.Dispose();
+                    networkSession = null;
+                    timeSinceGameJoined = 0;
+
+                    gameState = (int)GameStates.MENU;
+                    for (int i = 0; i < 5; i++)
+                        player[i] = null;
+                    tempMessage = null;
+                    curItem = 0;
+                    menuRotation = 0;
+                    angleToRotateTo = (float)(Math.PI / 2);
+                    stopAllVibrations();
+                }
+
+                Console.WriteLine("localGamerCount=" + localGamerCount);
+
+
+                int enemyCount = packetReader.ReadByte();             // Omgtruncate
+                adjustEnemyCount(enemyCount);
+                for (int i = 0; i < enemyCount; i++)            // OmgTruncate
+                {
+                    int intHolder = packetReader.ReadInt32();//grab the ints
+                    enemies[i].name = (int)((intHolder & 0b11111100000000000000000000000000) >> 26);
+                    int typeSpecificHolder = (intHolder & 0b00000011111000000000000000000000) >> 21;
+                    switch (enemies[i].getName())
+                    {//for types needing type specific data
+                        case 1://subBoss: receive and set the health
+                            enemies[i].life = typeSpecificHolder;
+                            break;
+                        case 3://Shooter: one bit, whether it can die
+                            Shooter shooterPtr = new Shooter(enemies[i].getPosition(), ref aShooters[nextSkin]);
+                            shooterPtr.canDie = typeSpecificHolder == 1;
+                            enemies[i] = shooterPtr;
+                            break;
+                        case 4://feeder: set whether it is shooting
+                            Feeder feederPtr = new Feeder(enemies[i].getPosition(), ref aShooters[nextSkin]);
+                            feederPtr.shooting = typeSpecificHolder == 1;
+                            feederPtr.isNetworked = true;
+                            enemies[i] = feederPtr;
+                            break;
+                        case 11://Spinner: num of red arms (1 or 2)
+                            Spinner spinnerPtr = new Spinner(enemies[i].getPosition(), ref aSpinner[nextSkin]);
+                            spinnerPtr.count = typeSpecificHolder;
+                            enemies[i] = spinnerPtr;
+                            break;
+                        case 20: enemies[i].animation = aSuperSquid; break;
+                        case 28: enemies[i].animation = aSpiderBossHead; break;
+                        case 33: enemies[i].animation = aSpiderBossWeb; break;
+                        case 34: enemies[i].animation = aMissile; break;
+                    }
+                    enemies[i].setPositionX((float)((intHolder & 0b00000000000111111111110000000000) >> 10));
+                    enemies[i].setPositionY((float)(intHolder & 0b00000000000000000000001111111111));
+                    enemies[i].setSpeedX(packetReader.ReadSingle());
+                    enemies[i].setSpeedY(packetReader.ReadSingle());
+                    enemies[i].rotation = packetReader.ReadSingle();
+                }
+
+                int activeShotCount = packetReader.ReadByte(); 
+                for (int i = 0; i < activeShotCount; i++)            // OmgTruncate
+                {
+                    shots[i].isActive = true;
+                    uint uintHolder = packetReader.ReadUInt32();
+                    shots[i].setPositionX((float)((0b00000001111111111100000000000000 & uintHolder) >> 14));
+                    shots[i].setPositionY((float)((0b00000000000000000011111111110000 & uintHolder) >> 4));
+                    shots[i].playerNum = ((int)uintHolder & 0b00001100) >> 2;
+                    shots[i].type = (int)uintHolder & 0b00000011;
+                    shots[i].setSpeed(new Vector2(packetReader.ReadSingle(), packetReader.ReadSingle()));
+                }
+                for (int i = activeShotCount; i < shots.Count; i++)
+                {
+                    shots[i].isActive = false;
+                }
+
+
+                int powerupCount = packetReader.ReadByte();             // Omgtruncate
+                adjustPUCount(powerupCount);
+                for (int i = 0; i < powerupCount; i++)            // OmgTruncate
+                {
+                    powerUps[i].setPositionX((float)packetReader.ReadInt16());
+                    powerUps[i].setPositionY((float)packetReader.ReadInt16());
+                    powerUps[i].setSpeedX((float)packetReader.ReadInt16());
+                    powerUps[i].setSpeedY((float)packetReader.ReadInt16());
+                    powerUps[i].setType(packetReader.ReadByte());
+                    powerUps[i].flashing = packetReader.ReadBoolean();
+                }
+
+                
+                int explosionCount = packetReader.ReadByte();   
+                for (int i = 0; i < explosionCount; i++)        
+                {
+                    Vector2 further = new Vector2(packetReader.ReadInt16(), packetReader.ReadInt16());
+                    explosionsSinceLastCom.Add(further);
+                }
+
+                foreach (Vector2 expPos in explosionsSinceLastCom)
+                {
+                    particleExplosion(expPos,0,0,0);
+                }
+                explosionsSinceLastCom.Clear();
+                
+                lightningList.Clear();//clear out last frame's lightning
+                int numLightning = packetReader.ReadByte();             // Omgtruncate
+                for (int i = 0; i < numLightning; i++)            // OmgTruncate
+                {
+                    lightningList.Add(new Lightning(null, 5));
+                    lightningList[i].setPositionX(packetReader.ReadInt16());
+                    lightningList[i].setPositionY(packetReader.ReadInt16());
+                    lightningList[i].visible = packetReader.ReadBoolean();
+                }
+
+                //recieve whether the message since last com is null
+                if (packetReader.ReadBoolean())
+                {
+                    messageSinceLastCom = packetReader.ReadByte();
+                    messageSinceLastComPlayer = packetReader.ReadByte();
+                    //Play sound effects
+                    switch (messageSinceLastCom)
+                    {
+                        case (int)Messages.gotLife:
+                        Play("Fittest PlayerPowerup Life Ver1");
+                        tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer+1) + " got 1 life", 2000);
+                        break;
+
+                    case (int)Messages.gotFlames:
+                        Play("Fittest PlayerPowerup Bomb Ver1");
+                        tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got more bullets", 2000);
+                        break;
+
+
+                    case (int)Messages.gotSpeed:
+                        Play("Fittest PlayerPowerup Bomb Ver1");
+                        tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer+1) + " got faster shots", 2000);
+                        break;
+
+                    case (int)Messages.gotBomb:
+                        Play("Fittest PlayerPowerup Bomb Ver1");
+                        tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer+1) + " got 1 bomb", 2000);
+                        break;
+
+                    case (int)Messages.gotShield:
+                        Play("Fittest PlayerPowerup Shield Ver1");
+                        tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got a shield", 2000);
+                        break;
+
+                    case (int)Messages.gotImprovedLightning:
+                        Play("Fittest PlayerPowerup Bomb Ver1");
+                        tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got improved lightning", 2000);
+                        break;
+
+                    case (int)Messages.gotMissile:
+                        Play("Fittest PlayerPowerup Bomb Ver1");
+                        tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got more missiles", 2000);
+                        break;
+
+                    case (int)Messages.gotImprovedChaffs:
+                        Play("Fittest PlayerPowerup Bomb Ver1");
+                        tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got improved chaffs", 2000);
+                        break;
+
+                    case (int)Messages.gotTimeSlow:
+                        Play("Fittest PlayerPowerup Bomb Ver1");
+                        tempMessage = new TempMessage("TIMESLOW" , 2000);
+                        break;
+
+                    case (int)Messages.gotImprovedFlames:
+                        tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got improved flames", 2000);
+                        break;
+
+                    }
+
+
+
+
+
+                }
+
+
+                //recieve whether this is a low priority update
+                if (packetReader.ReadBoolean())
+                {
+                    if (packetReader.ReadBoolean())
+                    {//start switching skins
+
+                        //start switching skins
+                        nextSkin = packetReader.ReadByte();
+                        skinSwitchStep = 0;
+                        switchingSkins = true;
+                    }
+
+                    ushort holderBornNAliveMan = packetReader.ReadUInt16();
+                    availableBombs = holderBornNAliveMan & 0b0000000011111111;
+                    lifePool = ((holderBornNAliveMan - availableBombs) >> 8);
+                    score.setScore((int)packetReader.ReadUInt32());
+                    score.multiplier = packetReader.ReadByte();
+                }
+
+            }
+            }
+            catch
+            {
+                playerController = new int[] { (int)PlayerState.Not_Set, (int)PlayerState.Not_Set, (int)PlayerState.Not_Set, (int)PlayerState.Not_Set };
+                highScoreData = LoadHighScores(HighScoresFilename);
+                if(highScoreData.Score[9] < score.getScore() && highScoresAvailable)
+                    gameState = (int)GameStates.GIVEHIGHSCORE;
+                else if(highScoresAvailable)
+                    gameState = (int)GameStates.DISPLAYHIGHSCORES;
+                else{
+                    gameState = (int)GameStates.MENU;
+                    curItem = 0;
+                    menuRotation = 0;
+                    angleToRotateTo = (float)(Math.PI / 2);
+                    for (int i = 0; i < 5; i++)
+                        player[i] = null;
+                    tempMessage = null;
+                    music.Stop(AudioStopOptions.Immediate);
+                    music = soundBank.GetCue("dark");
+                    music.Play();
+                
+                
+                }
+
+                //leave verification: its gotta be there, it just has to!
+                networkSession.Dispose();
+                networkSession = null;
+                timeSinceGameJoined = 0;
+            }
+        }
+        public static List<int> getUnlockedEnemies(){
+            List<int> holderList = new List<int>();
+            if(Game1.round >= 80)
+            holderList.Add((int)EnemyType.shooter);
+            if(Game1.round >= 110)
+            holderList.Add((int)EnemyType.flyer);
+            if(Game1.round >= 0)
+            holderList.Add((int)EnemyType.basic);
+            if(Game1.round >= 90)
+            holderList.Add((int)EnemyType.super);
+            if(Game1.round >= 60)
+            holderList.Add((int)EnemyType.Guppie);
+            if(Game1.round >= 40)
+            holderList.Add((int)EnemyType.Squid);
+            if(Game1.round >= 10)
+            holderList.Add((int)EnemyType.Bubble);
+            if(Game1.round >= 50)
+            holderList.Add((int)EnemyType.Fish);
+            if(Game1.round >= 30)
+            holderList.Add((int)EnemyType.PurpleStuff);
+            if(Game1.round >= 150)
+            holderList.Add((int)EnemyType.tanker);
+            if(Game1.round >= 20)
+            holderList.Add((int)EnemyType.vibein);
+            if(Game1.round >= 130)
+            holderList.Add((int)EnemyType.normalBlue);
+            return holderList;
+        }
+        private void adjustEnemyCount(int count)
+        {
+            foreach (Enemy checkEnemy in enemies)
+            {
+                if (checkEnemy.ToString() != "Fittest.Enemy")
+                {
+                    enemiesToRemove.Add(checkEnemy);
+                }
+            }
+            foreach (Enemy enemyToRemove in enemiesToRemove)
+            {
+                enemies.Remove(enemyToRemove);
+            }
+            enemiesToRemove.Clear();
+            while (enemies.Count != count)
+            {
+                if (enemies.Count > count)
+                {
+                    enemies.Remove(enemies[0]);
+                }
+                else
+                {
+                    enemies.Add(new Enemy(Vector2.Zero));
+                }
+            }
+        }
+        private void adjustPUCount(int count)
+        {
+            while (powerUps.Count != count)
+            {
+                if (powerUps.Count > count)
+                {
+                    powerUps.Remove(powerUps[0]);
+                }
+                else
+                {
+                    powerUps.Add(new PowerUp(Vector2.Zero, 0, ref aPlayer[0]));
+                }
+            }
+        }
+        #endregion
+
+        #region highscores
+        public static void SaveHighScores(HighScoreData data, string filename)
+        {
+            data2save = data;
+
+            // If we don't already have a storage device, the iterate until the user selects one. (Or cancels.)
+            if (device != null && device.IsConnected)
+            {
+                SaveHighScoresCallback(null);
+            }
+            else
+            {
+                Guide.BeginShowStorageDeviceSelector(SaveHighScoresCallback, null);
+            }
+        }
+
+        static void SaveHighScoresCallback(IAsyncResult result)
+        {
+            // If we have just come back from the Guide UI, grab the storage device they selected.
+            if (result != null && result.IsCompleted)
+            {
+                device = Guide.EndShowStorageDeviceSelector(result);
+            }
+
+            // If the user selected a storage device, save the high scores.
+            if (device != null && device.IsConnected)
+            {
+                using (StorageContainer container = device.OpenContainer("Fittest"))
+                {
+                    // Get the path of the save game
+                    string filename = Path.Combine(container.Path, "highscores.lst");
+
+                    // Open the file, creating it if necessary
+                    using (FileStream stream = File.Create(filename))
+                    {
+                        // Convert the object to XML data and put it in the stream
+                        XmlSerializer serializer = new XmlSerializer(typeof(HighScoreData));
+                        try
+                        {
+                            serializer.Serialize(stream, data2save);
+                        }
+                        finally
+                        {
+                            // Close the file
+                            stream.Close();
+                            container.Dispose();
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Loads the high score table.
+        /// </summary>
+        /// <param name="filename">The filename to use.</param>
+
+        public HighScoreData LoadHighScores(string filename)
+        {
+            // If we don't already have a storage device, the iterate until the user selects one. (Or cancels.)
+            if (device != null && device.IsConnected)
+            {
+                LoadHighScoresCallback(null);
+            }
+            else
+            {
+                Guide.BeginShowStorageDeviceSelector(LoadHighScoresCallback, null);
+            }
+            return data;
+        }
+
+        void LoadHighScoresCallback(IAsyncResult result)
+        {
+
+            // If we have just come back from the Guide UI, grab the storage device they selected.
+            if (result != null && result.IsCompleted)
+            {
+                device = Guide.EndShowStorageDeviceSelector(result);
+            }
+
+            // If the user selected a storage device, load the high scores.
+            if (device != null && device.IsConnected)
+            {
+                highScoresAvailable = true;
+                using (StorageContainer container = device.OpenContainer("Fittest"))
+                {
+                    // Get the path of the save game
+                    string filename = Path.Combine(container.Path, "highscores.lst");
+
+                    // Check to see whether the save exists
+                    if (File.Exists(filename))
+                    {
+
+                        // Open the file
+                        using (FileStream stream = File.Open(filename, FileMode.Open))
+                        {
+                            try
+                            {
+                                // Read the data from the file
+                                XmlSerializer serializer = new XmlSerializer(typeof(HighScoreData));
+                                data = (HighScoreData)serializer.Deserialize(stream);
+                            }
+                            finally
+                            {
+                                // Close the file
+                                stream.Close();
+                                container.Dispose();
+                            }
+                        }
+                    }
+                    else
+                    {
+                        container.Dispose();
+                        data = new HighScoreData(10);
+                        data.PlayerName[0] = "Al";
+                        data.Score[0] = 5500;
+                        data.PlayerName[1] = "Mark";
+                        data.Score[1] = 5000;
+                        data.PlayerName[2] = "Jane";
+                        data.Score[2] = 4500;
+                        data.PlayerName[3] = "Paul";
+                        data.Score[3] = 4000;
+                        data.PlayerName[4] = "Simon";
+                        data.Score[4] = 3500;
+                        data.PlayerName[5] = "Kelly";
+                        data.Score[5] = 3000;
+                        data.PlayerName[6] = "Alice";
+                        data.Score[6] = 2500;
+                        data.PlayerName[7] = "Frank";
+                        data.Score[7] = 2000;
+                        data.PlayerName[8] = "Dave";
+                        data.Score[8] = 1500;
+                        data.PlayerName[9] = "Andrew";
+                        data.Score[9] = 1000;
+
+                        SaveHighScores(data, filename);
+                    }
+                }
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,690 @@
+using System;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Media;
+
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
+
+namespace Fittest
+{
+    public partial class Game1 : Microsoft.Xna.Framework.Game
+    {
+        /// <summary>
+        /// A power-up spawns only when the kill count is strictly above the threshold. At most one
+        /// spawns per call, however far the count has run past it.
+        /// </summary>
+        private void spawnPowerUp()
+        {
+            if (numberOfkills > nextPowerUpAt)
+            {
+                int newPU = choosePowerUp();
+                // The spawn point is drawn uniformly over 1400 x 1000, the same size the
+                // background is stretched to in drawBackGround.
+                powerUps.Add(new PowerUp(new Vector2((float)(rnd.NextDouble() * 1400d), (float)(rnd.NextDouble() * 1000d)), newPU, ref aPowerUp));
+                // The threshold moves on by a fixed 36. If kills jumped past several thresholds,
+                // the later calls spawn one power-up each until the threshold catches up.
+                nextPowerUpAt += 36;
+            }
+        }
+
+        /// <summary>
+        /// Returns a power-up type from 0 to 9. Types 4, 5 and 6 are rerolled away only while their
+        /// flag is still true.
+        /// </summary>
+        private int choosePowerUp()
+        {
+            // Each flag stays true only if every present player already has that weapon at rank 2
+            // or higher. With no players at all, all three stay true.
+            bool canSpawnGun1 = true;
+            bool canSpawnLight1 = true;
+            bool canSpawnMissile1 = true;
+
+            int chosenPU = 0;
+
+            for (int i = 0; i < 4; i++)
+            {
+                if (player[i] != null)
+                {
+                    if (player[i].getGunRank() < 2)
+                        canSpawnGun1 = false;
+                    if (player[i].getLightningRank() < 2)
+                        canSpawnLight1 = false;
+                    if (player[i].getMissileRank() < 2)
+                        canSpawnMissile1 = false;
+                }
+            }
+
+
+            // NextDouble is in [0, 1), so this gives 0 to 9 inclusive. For example, 0.47 gives 4.
+            chosenPU = (int)(rnd.NextDouble() * 10);
+
+            // The loop always ends, because values outside 4, 5 and 6 are never rerolled. Type 4
+            // goes with the gun rank, 6 with lightning and 5 with missiles.
+            while (((chosenPU == 4) && (canSpawnGun1 != false)) || ((chosenPU == 6) && (canSpawnLight1 != false)) || ((chosenPU == 5) && (canSpawnMissile1 != false)))
+                chosenPU = (int)(rnd.NextDouble() * 10);
+
+            return chosenPU;
+        }
+
+        private void spawnObjectives()
+        {
+            // Uses the same strict "greater than" threshold test as the power-ups.
+            if (numberOfkills > nextObjectiveAt)
+            {
+                //Objectives not available in online modes
+                if (networkSession != null)
+                    return;
+                // The online check returns before this line, so in a network session the threshold
+                // never advances and the test passes again on every call.
+                nextObjectiveAt += 31;
+                // State 0 restarts the objective. The objective's own update code takes it from
+                // there.
+                obj.setState(0);
+            }
+        }
+
+        /// <summary>
+        /// Centres the view on the players' mean position and keeps it inside the 1400 x 1000
+        /// field. cameraPosition is the offset added to world coordinates when drawing.
+        /// </summary>
+        protected void cameraHandler()
+        {
+            int averagePosX = 0;
+            int averagePosY = 0;
+            int numPlayers = 0;
+
+            for (int i = 0; i < 4; i++)
+            {
+                if (player[i] != null)
+                {
+                    // Positions are truncated to int before summing, so the mean can be off by up
+                    // to a pixel.
+                    averagePosX += (int)player[i].getPosition().X;
+                    averagePosY += (int)player[i].getPosition().Y;
+                    numPlayers++;
+                }
+            }
+
+            // With no players the mean stays 0. The camera then resolves to (640, 360) and is
+            // clamped to (0, 0), the top-left corner.
+            if (numPlayers != 0) averagePosX = averagePosX / numPlayers;
+            if (numPlayers != 0) averagePosY = averagePosY / numPlayers;
+
+
+            // 640 and 360 are half of the 1280 x 720 screen, so the mean position lands at the
+            // screen centre. For example, a mean X of 300 gives 340, which clamps to 0.
+            cameraPosition.X = 640 - averagePosX;
+            cameraPosition.Y = 360 - averagePosY;
+            if (cameraPosition.X > 0) cameraPosition.X = 0;
+            if (cameraPosition.Y > 0) cameraPosition.Y = 0;
+            // The lower bounds are field size minus screen size: 1400 - 1280 = 120 and 1000 - 720
+            // = 280. For example, a mean X of 900 gives -260, which clamps to -120 so the right
+            // edge of the field stays on screen.
+            if (cameraPosition.X < -120f) cameraPosition.X = -120f;
+            if (cameraPosition.Y < -280f) cameraPosition.Y = -280f;
+        }
+
+        /// <summary>
+        /// Draws the game from background to foreground
+        /// </summary>
+        /// <param name="gameTime">Provides a snapshot of timing values.</param>
+        protected override void Draw(GameTime gameTime)
+        {
+            graphics.GraphicsDevice.Clear(Color.Black);
+            // Every draw helper below assumes this batch is already open. Deferred sorting means
+            // sprites layer in call order, so later calls draw on top.
+            mSpriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+            switch (gameState)
+            {
+
+                case (int)gameStates.LOADING:
+
+                    drawLoading();
+                    break;
+
+                case (int)gameStates.HELP:
+
+                    drawHelp();
+                    break;
+
+                case (int)gameStates.IN_GAME_MENU:
+
+                    drawIGM();
+                    break;
+
+                case (int)gameStates.CONGRAT:
+
+                    drawCongrat();
+                    break;
+
+                case (int)gameStates.CONFIRM:
+
+                    drawConfirm();
+                    break;
+
+                case (int)gameStates.LOGOS:
+
+                    drawLogos();
+                    break;
+
+                case (int)gameStates.GALLERY:
+
+                    drawGallery();
+                    break;
+
+                case (int)gameStates.MENU:
+
+                    drawMenu(curMenu, curItem);
+                    drawTempMessage();
+                    break;
+
+                case (int)gameStates.NAME:
+
+                    drawNameEntry();
+                    break;
+
+                case (int)gameStates.WORLD:
+
+                    drawWorld(gameTime);
+                    break;
+
+                case (int)gameStates.HIGHSCORE:
+
+                    drawHighScores();
+                    break;
+            }
+            // The batch must be ended every frame, even for states the switch does not handle.
+            mSpriteBatch.End();
+            base.Draw(gameTime);
+        }
+
+        private void drawNameEntry()
+        {
+            // The title sits one font line plus 74 pixels from the top. The footer mirrors it the
+            // same distance from the bottom.
+            drawString("ENTER NAME - A TO SELECT, B TO ERASE", 640, (int)fontMap.getStringHeight("a") + 20 + 54, 0);
+            drawString(recordPlayerName, 640, 154, 0);
+            drawString("PRESS START TO CONTINUE", 640, 720 - (int)fontMap.getStringHeight("a") - 54, 0);
+            // The letter grid has rows of 10, 10 and 6, which is 26 cells. alphabet must hold at
+            // least 26 characters or Substring throws.
+            for (int j = 0; j < 3; j++)
+            {
+                int i = 0;
+                // Only the third row is 6 wide.
+                while (i < ((j != 2) ? 10 : 6))
+                {
+                    // The cell index 10 * j + i is the same numbering curItem uses, so the
+                    // highlight follows the selection. Cells are 50 pixels apart, starting at x =
+                    // 415 and y = 260.
+                    drawString(alphabet.Substring(10 * j + i, 1), i * 50 + 640 - 225, j * 50 + 360 - 100, 0, curItem == 10 * j + i ? new Color(0, 0, 139) : Color.White);
+                    i++;
+                }
+            }
+        }
+
+        private void drawHighScores()
+        {
+            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, 1280, 720), new Color(100, 100, 100));
+            mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
+
+            drawString("HIGSCORES", 360, 104, 0, Color.DarkGray);
+            drawString("TOP TEN", 200, 154, 0);
+
+            // High scores are loaded lazily, only on the first draw while the list is empty.
+            if (highScoreData.Count == 0)
+            {
+                highScoreData = LoadHighScores(HighScoresFilename);
+            }
+
+            // Ranks 1 to 10 read entries 0 to 9, so the loaded data must hold at least ten
+            // entries.
+            for (int i = 1; i < 11; i++)
+            {
+                drawString(i + "-) ", 300, 160 + i * 50, 2);
+                drawString(highScoreData.PlayerName[i - 1], 350, 160 + i * 50, 1);
+                drawString("" + highScoreData.Score[i - 1], 600, 160 + i * 50, 1);
+            }
+
+            drawString("PRESS START TO CONTINUE", 400, 750, 1);
+        }
+
+        private void drawWorld(GameTime gameTime)
+        {
+
+            // The cross-fade advances 3 alpha steps per frame, so it reaches 255 after 85 frames.
+            if (switchingSkins == true)
+                skinSwitchStep += 3;
+            // The step is reset as soon as it reaches 255, so the byte casts in the fade branch
+            // always stay within 0 to 255.
+            if (skinSwitchStep >= 255)
+            {
+                skinSwitchStep = 0;
+                switchingSkins = false;
+                currentSkin = nextSkin;
+            }
+
+            // The camera is updated before anything is drawn, so every layer this frame uses the
+            // same offset.
+            cameraHandler();
+
+            if (switchingSkins != true)
+            {
+                // In the normal branch the order of calls is the layer order: background first,
+                // HUD last.
+                drawBackGround(currentSkin, 255);
+                drawEnemies(currentSkin, 255);
+                if (bubbleBoss != null) drawBubbleBoss();
+                if (mainSpringBossCore.isActive) drawSpringyBoss();
+                if (portal1.isActive){ drawPortal(portal1); drawPortal(activator1);}
+                if (portal2.isActive){ drawPortal(portal2); drawPortal(activator2);}
+                if (portal2.isActive){ drawPortal(portal3); drawPortal(activator3);}
+                if (portal2.isActive){ drawPortal(portal4); drawPortal(activator4);}
+                if (ralvoNo01_Ship != null && ralvoNo01_Ship.isActive) drawRalvoNo01(gameTime.ElapsedGameTime.Milliseconds);
+                if (spiderBossHead != null && spiderBossHead.isActive) drawSpiderBoss();
+                if (simonCore.redNode != null && simonCore.redNode.isActive &&
+                    simonCore.yellowNode != null && simonCore.yellowNode.isActive &&
+                    simonCore.greenNode != null && simonCore.greenNode.isActive &&
+                    simonCore.blueNode != null && simonCore.blueNode.isActive
+                    ) drawSimonBoss(sysTime.ElapsedGameTime.Milliseconds);
+                if (questionBossBase != null) drawQuestionBossBase(gameTime.ElapsedGameTime.Milliseconds);
+                if (questionBossShip != null) drawQuestionBossShip(gameTime.ElapsedGameTime.Milliseconds);
+                drawLightning();
+                drawBullets(currentSkin, 255);
+                drawPowerUps(currentSkin, 255);
+                drawObjectives(currentSkin, 255);
+                drawTempMessage();
+                drawChaffs(currentSkin, 255);
+                drawHero(currentSkin, 255);
+                drawHud(gameTime);
+            }
+            else
+            {
+                // The two alphas always sum to 255. For example, at step 90 the old skin draws at
+                // 165 and the new skin at 90.
+                drawBackGround(currentSkin, (byte)(255 - skinSwitchStep));
+                drawBackGround(nextSkin, (byte)(skinSwitchStep));
+                drawEnemies(currentSkin, (byte)(255 - skinSwitchStep));
+                drawEnemies(nextSkin, (byte)(skinSwitchStep));
+                drawTempMessage();
+                drawBullets(currentSkin, (byte)(255 - skinSwitchStep));
+                drawBullets(nextSkin, (byte)(skinSwitchStep));
+                // Power-ups are drawn at full alpha in the old skin during the fade; they do not
+                // cross-fade.
+                drawPowerUps(currentSkin, 255);
+                drawObjectives(currentSkin, (byte)(255 - skinSwitchStep));
+                if (bubbleBoss != null) drawBubbleBoss();
+                drawChaffs(currentSkin, (byte)(255 - skinSwitchStep));
+                drawHero(currentSkin, (byte)(255 - skinSwitchStep));
+                drawHero(nextSkin, (byte)(skinSwitchStep));
+                drawHud(gameTime);
+            }
+        }
+
+        protected void drawChaffs(int skin, byte alpha)
+        {
+            foreach (Player p in chaffList)
+            {
+                // This turns the speed vector into a sprite rotation so the chaff faces the way it
+                // moves. It always uses a fixed alpha of 50, whatever alpha is passed in.
+                mSpriteBatch.Draw(mPlayer[skin], p.getPosition() + cameraPosition, new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height), new Color((byte)255, (byte)255, (byte)255, (byte)50), (float)(MathHelper.PiOver2 - Math.Atan2(p.getSpeedY(), -p.getSpeedX())), new Vector2((float)(mPlayer[skin].Width / 2), (float)(mPlayer[skin].Height / 2)), 1f, SpriteEffects.None, 0f);
+            }
+        }
+
+
+        private void drawTempMessage()
+        {
+            if (tempMessage != null && tempMessage.isDisplayed == true)
+            {
+                drawString(tempMessage.text, 640, 360, 0, new Color(tempMessage.col.R, tempMessage.col.G, tempMessage.col.B, tempMessage.alpha));
+            }
+        }
+
+        protected void drawObjectives(int skin, byte alpha)
+        {
+            switch (obj.getState())
+            {
+                case ((int)objStates.READY):
+                    mSpriteBatch.Draw(aObj.texture, obj.getPosition() + cameraPosition, aObj.getCurrentModuleRect(obj.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), obj.rotation, new Vector2((float)(aObj.getModuleWidth() / 2), (float)(aObj.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+                    break;
+                case ((int)objStates.STARTING):
+
+                    drawString("PLAYER " + obj.getPlayerName(), 640, 450, 0);
+                    drawString(obj.getDebriefing(), 640, 500, 0);
+
+                    // Integer countdown from the timer. For example, a timer of 0 shows 3, 500
+                    // shows 2 and 1500 shows 1.
+                    int aux = 1 + (2000 - obj.timer) / 1000;
+
+                    drawString("START IN " + aux, 640, 550, 0);
+                    break;
+                case ((int)objStates.CHALLENGING):
+                    drawString(obj.getDebriefing(), 640, 500, 0);
+                    drawString("PLAYER " + obj.getPlayerName(), 640, 450, 0);
+                    // A five-second window. For example, a timer of 4500 gives 1, which picks the
+                    // singular "SECOND LEFT".
+                    int aux2 = 1 + (5000 - obj.timer) / 1000;
+                    drawString(aux2 + ((aux2 != 1) ? " SECONDS LEFT" : " SECOND LEFT"), 640, 550, 0);
+                    break;
+                case ((int)objStates.PLAYER_SUCCESS):
+                    drawString("PLAYER " + obj.getPlayerName() + " SUCCEDED", 640, 450, 0);
+                    break;
+                case ((int)objStates.PLAYER_FAILURE):
+                    drawString("PLAYER " + obj.getPlayerName() + " FAILED", 640, 450, 0);
+                    break;
+                default:
+                    break;
+
+            }
+        }
+
+        protected void drawPowerUps(int skin, byte alpha)
+        {
+            foreach (PowerUp pW in powerUps)
+            {
+                if (pW.flashing == true) alpha = (byte)(nextRandom() * 255);
+                mSpriteBatch.Draw(mPowerUp[pW.getType()], pW.getPosition() + cameraPosition, new Rectangle(0, 0, mPowerUp[pW.getType()].Width, mPowerUp[pW.getType()].Height), new Color((byte)255, (byte)255, (byte)255, alpha), 0f, new Vector2((float)(mPowerUp[pW.getType()].Width / 2), (float)(mPowerUp[pW.getType()].Height / 2)), 1f, SpriteEffects.None, 0f);
+            }
+        }
+
+        protected void drawHud(GameTime gameTime)
+        {
+            Vector2 arrowPos = new Vector2();
+            // Arrows point toward the super squid when it is off screen. Screen bounds are found
+            // in world space by negating cameraPosition.
+            if (isSuperSquidOnStage)
+            {
+                // Left edge. The arrow is pinned 96 pixels in, and its Y is clamped to the
+                // 54-pixel top and bottom margins. A rotation of Pi points it left.
+                if(superSquidPosition.X < (-cameraPosition.X))
+                {
+                    arrowPos.X = 96;
+                    arrowPos.Y = superSquidPosition.Y + cameraPosition.Y;
+                    if(arrowPos.Y < 54)
+                        arrowPos.Y = 54;
+                    if(arrowPos.Y > 720 - 54)
+                        arrowPos.Y = 720 - 54;
+
+                    mSpriteBatch.Draw(mArrow, arrowPos,
+                                    new Rectangle(0, 0, mArrow.Width, mArrow.Height),
+                                    Color.White, MathHelper.Pi, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    1f, SpriteEffects.None, 0f);
+                }
+                // Top edge. A rotation of -PiOver2 points it up. If the squid is off a corner, two
+                // arrows are drawn.
+                if(superSquidPosition.Y < (-cameraPosition.Y))
+                {
+                    arrowPos.Y = 54;
+                    arrowPos.X = superSquidPosition.X + cameraPosition.X;
+                    if(arrowPos.X < 96)
+                        arrowPos.X = 96;
+                    if(arrowPos.X > 1280 - 96)
+                        arrowPos.X = 1280 - 96;
+
+                    mSpriteBatch.Draw(mArrow, arrowPos,
+                                    new Rectangle(0, 0, mArrow.Width, mArrow.Height),
+                                    Color.White, -MathHelper.PiOver2, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    1f, SpriteEffects.None, 0f);
+                }
+                // Right edge. Rotation 0 is the texture's own direction.
+                if(superSquidPosition.X > (-cameraPosition.X + 1280))
+                {
+                    arrowPos.X = 1280 - 96;
+                    arrowPos.Y = superSquidPosition.Y + cameraPosition.Y;
+                    if(arrowPos.Y < 54)
+                        arrowPos.Y = 54;
+                    if(arrowPos.Y > 720 - 54)
+                        arrowPos.Y = 720 - 54;
+
+                    mSpriteBatch.Draw(mArrow, arrowPos,
+                                    new Rectangle(0, 0, mArrow.Width, mArrow.Height),
+                                    Color.White, 0, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    1f, SpriteEffects.None, 0f);
+                }
+                // Bottom edge. A rotation of PiOver2 points it down.
+                if(superSquidPosition.Y > (-cameraPosition.Y + 720))
+                {
+                    arrowPos.Y = 720 - 54;
+                    arrowPos.X = superSquidPosition.X + cameraPosition.X;
+                    if(arrowPos.X < 96)
+                        arrowPos.X = 96;
+                    if(arrowPos.X > 1280 - 96)
+                        arrowPos.X = 1280 - 96;
+
+                    mSpriteBatch.Draw(mArrow, arrowPos,
+                                    new Rectangle(0, 0, mArrow.Width, mArrow.Height),
+                                    Color.White, MathHelper.PiOver2, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    1f, SpriteEffects.None, 0f);
+                }
+            }
+
+            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, 54, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            drawString("" + score.getScore(), 640, (int)fontMap.getStringHeight("A") / 2 + 3 + 54, 0);
+
+            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), 720 - 54), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            // A negative life pool is shown as 0.
+            drawString(((int)lifePool) >= 0 ? ((int)lifePool).ToString() : "0", 619, 720 - 54 + 13, 0);
+            drawString((availableBombs).ToString(), 682, 720 - 54 + 13, 0);
+            drawString("" + score.multiplier, 640, 122, 0);
+
+            // The score gauge's width scales 0 to 160 with the percentage, and its red channel
+            // rises with it.
+            mSpriteBatch.Draw(mGauge, new Rectangle(640 - mHud.Width / 2 + 22, 91,
+                    (int)(160 * score.getPercentage()), mGauge.Height + 2),
+                    new Color((byte)((255f) * score.getPercentage()), (byte)10, (byte)10, (byte)255));
+
+            if(player[0] != null)
+            {
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 54, mPlayerHud.Width, mPlayerHud.Height),
+                               new Color((byte)255, (byte)255, (byte)255, (byte)150));
+                // Warp power is read on a 0 to 1000 scale. The multiply comes before the integer
+                // divide; for example, 500 gives 129 * 500 / 1000 = 64 pixels.
+                mSpriteBatch.Draw(mGauge, new Rectangle(107, 71, 129 * player[0].warpPower / 1000, 9),
+                    new Color((byte)255, (byte)255, (byte)0, (byte)150));
+            }
+            if(player[1] != null)
+            {
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 54, mPlayerHud.Width, mPlayerHud.Height),
+                    new Color((byte)255, (byte)255, (byte)255, (byte)150));
+                mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 71, 129 * player[1].warpPower / 1000, 9),
+                    new Color((byte)0, (byte)255, (byte)0, (byte)150));
+            }
+            if(player[2] != null)
+            {
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height),
+                    new Color((byte)255, (byte)255, (byte)255, (byte)150));
+                mSpriteBatch.Draw(mGauge, new Rectangle(107, 720 - mPlayerHud.Height - 54 + 17, 129 * player[2].warpPower / 1000, 9),
+                    new Color((byte)0, (byte)0, (byte)255, (byte)150));
+            }
+            if(player[3] != null)
+            {
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height),
+                    new Color((byte)255, (byte)255, (byte)255, (byte)150));
+                mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 720 - mPlayerHud.Height - 54 + 17, 129 * player[3].warpPower / 1000, 9),
+                    new Color((byte)255, (byte)0, (byte)0, (byte)150));
+            }
+        }
+
+        protected void drawLoading()
+        {
+            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, 1280, 720), new Color(100, 100, 100));
+            mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
+            drawString("LOADING", 640, 360, 0);
+            // Multiplying before dividing keeps integer precision. For example, a loadCounter of
+            // 34 shows 50%.
+            drawString("" + 100 * loadCounter / 68 + "%", 640, 380, 0);
+            Console.WriteLine(loadCounter);
+        }
+
+        protected void drawHelp()
+        {
+            // The help screen repeats the in-game HUD layout with fixed sample values and adds
+            // labels. Keep its coordinates matched to drawHud.
+            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, 1280, 720), new Color(100, 100, 100));
+            mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
+            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, 54, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            drawString("0", 640, (int)fontMap.getStringHeight("A") / 2 + 3 + 54, 0);
+            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), 720 - 54), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            drawString("3", 619, 720 - 54 + 13, 0);
+            drawString("3", 682, 720 - 54 + 13, 0);
+            drawString("1", 640, 122, 0);
+            mSpriteBatch.Draw(mGauge, new Rectangle(640 - mHud.Width / 2 + 22, 91, (int)(80), mGauge.Height + 2), new Color((byte)((255f) * score.getPercentage()), (byte)10, (byte)10, (byte)255));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(107, 71, (int)(129), 9), new Color((byte)255, (byte)255, (byte)0, (byte)150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 71, (int)(129), 9), new Color((byte)0, (byte)255, (byte)0, (byte)150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(107, 720 - mPlayerHud.Height - 54 + 17, (int)(129), 9), new Color((byte)0, (byte)0, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 720 - mPlayerHud.Height - 54 + 17, (int)(129), 9), new Color((byte)255, (byte)0, (byte)0, (byte)150));
+            drawString("Player 1", 96, 54 + 2 * mPlayerHud.Height, 1, Color.Yellow);
+            drawString("Player 2", 1280 - 96, 54 + 2 * mPlayerHud.Height, 2, Color.Yellow);
+            drawString("Player 3", 96, 720 - 54 - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
+            drawString("Player 4", 1280 - 96, 720 - 54 - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
+            drawString("ENERGY", 96, 54 + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
+            drawString("ENERGY", 1280 - 96, 54 + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
+            drawString("ENERGY", 96, 720 - 54 - 2 * mPlayerHud.Height, 1, Color.Yellow);
+            drawString("ENERGY", 1280 - 96, 720 - 54 - 2 * mPlayerHud.Height, 2, Color.Yellow);
+            drawString("Score", 680, (int)fontMap.getStringHeight("A") / 2 + 3 + 54, 1, Color.Yellow);
+            drawString("multiplier", 640, 162, 0, Color.Yellow);
+            drawString("Lives   Bombs", 640, 720 - 104, 0, Color.Yellow);
+            drawString("Press back to return to menu", 640, 360, 0);
+        }
+
+        protected void drawBackGround(int skin, byte alpha)
+        {
+            // The background is stretched to 1400 x 1000, the field size that cameraHandler clamps
+            // against.
+            mSpriteBatch.Draw(mBackground[skin], new Rectangle((int)cameraPosition.X, (int)cameraPosition.Y, 1400, 1000),
+                new Rectangle(0, 0, mBackground[skin].Width, mBackground[skin].Height), new Color((byte)255, (byte)255, (byte)255, alpha));
+        }
+
+        /// <summary>
+        /// The cast requires a Bead instance. It draws with the bead's own colour, so a skin fade
+        /// does not apply to beads.
+        /// </summary>
+        private void drawBead(Enemy enm)
+        {
+            Bead temp = (Bead)enm;
+            mSpriteBatch.Draw(temp.animation.texture, temp.getPosition() + cameraPosition,
+                    temp.animation.getCurrentModuleRect(temp.animFrame), temp.col,
+                    temp.rotation, new Vector2((float)(temp.animation.getModuleWidth() / 2),
+                    (float)(temp.animation.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+        }
+
+        protected void drawEnemies(int skin, byte alpha)
+        {
+            // Types without a case fall through to drawThing. DRAGONFLY_HIVE_BOSS and SUPER_SQUID
+            // are explicitly drawn nothing here.
+            foreach (Enemy curEnemy in enemies)
+            {
+                switch (curEnemy.getName())
+                {
+                    case ((int)enemy.PRISM_BOSS):
+                        drawPrismBoss(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.PRISM_ORB):
+                        drawPrismOrb(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.PRISM_WALL):
+                        drawPrismWall(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.SQUID):
+                        drawSquid(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.BEAD):
+                        drawBead(curEnemy);
+                        break;
+                    case ((int)enemy.ABSORBER):
+                        drawAbsorber(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.BOUNCER):
+                        drawBouncer(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.LEECH):
+                        drawLeech(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.DRONE):
+                        drawDrone(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.DRAGON_FLY_HIVE_CORE):
+                        drawHiveBoss(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.SEEKER):
+                        drawSeeker(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.ENEMY_FIRE):
+                        drawEnemyFire(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.SHRINKER):
+                        drawShrinker(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.LASER):
+                        drawLaser((Laser)curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.SPINNER):
+                        drawSpinner((Spinner)curEnemy, skin, alpha);
+                        break;
+                    case ((int)enemy.FLOATER):
+                        drawFloater(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.STIKER_HIVE):
+                        drawStikerHive(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.STIKER):
+                        drawStiker(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.SHOOTER):
+                        drawShooter(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.SPIKE):
+                        drawSpike(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.FEEDER):
+                        drawFeeder((Feeder)curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.ENEMY_BULLET):
+                        drawEnemyBullet(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.ROD):
+                        drawRod(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.SQUIDDY_BOSS):
+                        drawSquiddyBoss(curEnemy, alpha, skin);
+                        break;
+                    case ((int)enemy.DRAGONFLY_HIVE_BOSS):
+                        break;
+                    case ((int)enemy.SUPER_SQUID):
+                        break;
+                    default:
+                        drawThing(curEnemy, alpha, skin);
+                        break;
+                }
+            }
+        }
+
+        private void drawThing(Enemy thing, byte alpha, int skin)
+        {
+            // Any exception is swallowed, so an enemy that cannot be drawn is skipped instead of
+            // ending the frame.
+            try
+            {
+                mSpriteBatch.Draw(thing.animation.texture, thing.getPosition() + cameraPosition, thing.animation.getCurrentModuleRect(thing.animFrame),
+                    new Color((byte)255, (byte)255, (byte)255, alpha), thing.rotation, new Vector2((float)(thing.animation.getModuleWidth() / 2), (float)(thing.animation.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+            }
+            catch { }
+        }
+
+        private void drawSquid(Enemy thing, byte alpha, int skin)
+        {
+            // Squids take their animation from the skin-indexed set, not from the enemy, so they
+            // change look with the skin.
+            mSpriteBatch.Draw(aSquid[skin].texture, thing.getPosition() + cameraPosition, aSquid[skin].getCurrentModuleRect(thing.animFrame),
+                new Color((byte)255, (byte)255, (byte)255, alpha), thing.rotation, new Vector2((float)(aSquid[skin].getModuleWidth() / 2), (float)(aSquid[skin].getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+        }
+    }
+}

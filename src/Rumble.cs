@@ -1,0 +1,23 @@
+namespace Fittest
+{
+    /// <summary>
+    /// Rumble request for one controller; left and right are the two motor strengths.
+    /// </summary>
+    class Rumble
+    {
+        public int owner;
+        public int length;
+        public float left;
+        public float right;
+        public int action;
+
+        public Rumble(int player, int len, float lft, float rt)
+        {
+            owner = player;
+            length = len;
+            left = lft;
+            right = rt;
+            action = 0;
+        }
+    }
+}
