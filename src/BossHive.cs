@@ -22,7 +22,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)Sprite.SpriteName.ENEMY_BOSS_HIVE;
+            return (int)ENEMIES.BOSS_HIVE;
         }
 
         public float getRotation()

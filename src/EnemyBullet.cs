@@ -25,7 +25,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)Sprite.SpriteName.ENEMY_BULLET;
+            return (int)ENEMIES.ENEMY_BULLET;
         }
 
         public override void update(int time) //miliseconds

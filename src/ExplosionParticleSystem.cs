@@ -12,7 +12,7 @@ namespace Fittest
 
         protected override void InitializeConstants()
         {
-            textureFilename = "content/explosion";
+            textureFilename = "Content/explosion";
 
             minInitialSpeed = 40;
             maxInitialSpeed = 500;
@@ -32,7 +32,7 @@ namespace Fittest
             minRotationSpeed = -MathHelper.PiOver4;
             maxRotationSpeed = MathHelper.PiOver4;
 
-            spriteBlendMode = SpriteBlendMode.Additive;
+            spriteBlendMode = BlendState.Additive;
             // A draw order of 200 places explosions above components with lower DrawOrder.
             DrawOrder = 200;
         }

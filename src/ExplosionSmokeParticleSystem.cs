@@ -14,7 +14,7 @@ namespace Fittest
 
         protected override void InitializeConstants()
         {
-            textureFilename = "content/smoke";
+            textureFilename = "Content/smoke";
 
             minInitialSpeed = 20;
             maxInitialSpeed = 200;
@@ -37,7 +37,7 @@ namespace Fittest
             minRotationSpeed = -MathHelper.PiOver4;
             maxRotationSpeed = MathHelper.PiOver4;
 
-            spriteBlendMode = SpriteBlendMode.AlphaBlend;
+            spriteBlendMode = BlendState.NonPremultiplied;
 
             DrawOrder = AlphaBlendDrawOrder;
         }

@@ -37,4 +37,17 @@ namespace Fittest
         /// </summary>
         public const int ACTIVE = 1;
     }
+    class PlayerState
+    {
+        // the controller of a player slot that no pad has taken
+        public const int Not_Set = 4;
+    }
+    class PlayerStatus
+    {
+        // the player colours by slot, as the HUD gauges draw them
+        public const int Yellow = 0;
+        public const int Green = 1;
+        public const int Blue = 2;
+        public const int Red = 3;
+    }
 }

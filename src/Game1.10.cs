@@ -31,7 +31,7 @@ namespace Fittest
             switch (boss)
             {
                 //gate boss (#25)
-                case (int)enemy.GATE_BOSS:
+                case (int)ENEMIES.GATE_BOSS:
                     bossOnStage = true;
                     round++;
 
@@ -69,7 +69,7 @@ namespace Fittest
                     enemies.Add(gb.side);
                     break;
                 //spider boss (#28)
-                case (int)enemy.SPIDER_BOSS:
+                case (int)ENEMIES.SPIDER_BOSS:
                     // The spider head is a single reused object rather than a new one. Its
                     // position, life, active flag and animation are reset here, and its bomb and
                     // web lists are emptied, so nothing is left over from an earlier fight.
@@ -84,20 +84,20 @@ namespace Fittest
                     spiderBossHead.animation = aSpiderBossHead;
                     break;
                 //hive boss (#17)
-                case (int)enemy.BOSS_HIVE:
+                case (int)ENEMIES.BOSS_HIVE:
                     bossOnStage = true;
                     round++;
 
                     enemies.Add(new BossHive(new Vector2(1500, 500), ref aHiveBoss));
                     break;
                 //super squid (#20)
-                case (int)enemy.SUPER_SQUID:
+                case (int)ENEMIES.SUPER_SQUID:
                     bossOnStage = true;
                     isSuperSquidOnStage = true;
                     enemies.Add(new SuperSquid(new Vector2(700, -100), ref aSuperSquid));
                     break;
                 //wall boss (#23)
-                case (int)enemy.WALL_BOSS:
+                case (int)ENEMIES.WBC:
                     bossOnStage = true;
 
                     // The centre uses the hex sprite of the upcoming skin (nextSkin), so its look
@@ -150,13 +150,13 @@ namespace Fittest
 
                     break;
                 //bubble boss (#29)
-                case (int)enemy.BUBBLE_BOSS:
+                case (int)ENEMIES.BUBBLE_BOSS:
                     bossOnStage = true;
                     round++;
                     bubbleBoss.isActive = true;
                     break;
                 //prism boss (#39)
-                case (int)enemy.PRISM_BOSS:
+                case (int)ENEMIES.PRISM_BOSS:
                     bossOnStage = true;
                     PrismBoss pb = new PrismBoss(new Vector2(2800, 500), ref aCirculo);
                     enemies.Add(pb);
@@ -168,7 +168,7 @@ namespace Fittest
 
                     break;
                 //spring boss (#30)
-                case (int)enemy.SPRING_BOSS:
+                case (int)ENEMIES.SPRINGY_BOSS:
                     bossOnStage = true;
                     // The spring boss pieces go through enemiesToAdd, which defers their insertion
                     // until the pending-add list is processed, instead of adding them to enemies
@@ -192,7 +192,7 @@ namespace Fittest
                     mainSpringBossCore.isActive = true;
                     break;
                 //spiral boss (#36)
-                case (int)enemy.SPIRAL:
+                case (int)ENEMIES.SPIRAL:
                     bossOnStage = true;
                     // The spiral's beads and controller are separate enemies. They are added after
                     // the core, and the controller and spiral get references to each other.
@@ -208,7 +208,7 @@ namespace Fittest
                     spiral.childController = controller;
                     break;
                 //simon boss
-                case (int)enemy.SIMON_CORE:
+                case (int)ENEMIES.SIMON_BOSS:
                     bossOnStage = true;
                     simonCore.greenNode.isActive = true;
                     simonCore.greenNode.animation = aSimonBossNode;
@@ -227,7 +227,7 @@ namespace Fittest
                     enemies.Add(simonCore);
                     break;
                 //ralvoNo01
-                case (int)enemy.RALVONO01:
+                case (int)ENEMIES.BLADE_BOSS_SHIP:
                     // A new ship is created at the origin. One blade is made for each occupied
                     // player slot, and it targets that player. Empty slots leave blades[i] unset.
                     ralvoNo01_Ship = new RalvoNo01_Ship(Vector2.Zero);
@@ -328,7 +328,7 @@ namespace Fittest
             int numberOfDifficulty = 0;
             foreach (Enemy e in enemies)
             {
-                if (e.getName() < (int)enemy.SPINNER_HIVE)
+                if (e.getName() < (int)ENEMIES.COUNT)
                 {
                     numberOfDifficulty += SPAWN.ENEMY_POINTS[(int)e.getName()];
                 }
@@ -344,8 +344,8 @@ namespace Fittest
                 // TRIDENT, so the switch and the ENEMY_POINTS lookup stay within the handled
                 // range.
                 int index = (int)getUnlockedEnemies()[(int)((float)nextRandom() * getUnlockedEnemies().Count)];
-                if (index > (int)enemy.TRIDENT)
-                    index = (int)enemy.TRIDENT;
+                if (index > (int)ENEMIES.INTERDICTOR)
+                    index = (int)ENEMIES.INTERDICTOR;
 
                 switch (index)
                 {

@@ -287,7 +287,7 @@ namespace Fittest
                     networkSession = null;
                     timeSinceGameJoined = 0;
 
-                    gameState = (int)GameStates.MENU;
+                    gameState = (int)GAMESTATES.MENU;
                     for (int i = 0; i < 5; i++)
                         player[i] = null;
                     tempMessage = null;
@@ -401,53 +401,53 @@ namespace Fittest
                     //Play sound effects
                     switch (messageSinceLastCom)
                     {
-                        case (int)Messages.gotLife:
+                        case (int)POWER_UP.LIFE:
                         Play("Fittest PlayerPowerup Life Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer+1) + " got 1 life", 2000);
                         break;
 
-                    case (int)Messages.gotFlames:
+                    case (int)POWER_UP.MULTISHOT:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got more bullets", 2000);
                         break;
 
 
-                    case (int)Messages.gotSpeed:
+                    case (int)POWER_UP.SHOOT_SPEED:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer+1) + " got faster shots", 2000);
                         break;
 
-                    case (int)Messages.gotBomb:
+                    case (int)POWER_UP.BOMB:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer+1) + " got 1 bomb", 2000);
                         break;
 
-                    case (int)Messages.gotShield:
+                    case (int)POWER_UP.SHIELD:
                         Play("Fittest PlayerPowerup Shield Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got a shield", 2000);
                         break;
 
-                    case (int)Messages.gotImprovedLightning:
+                    case (int)POWER_UP.LIGHTNING:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got improved lightning", 2000);
                         break;
 
-                    case (int)Messages.gotMissile:
+                    case (int)POWER_UP.MISSILE:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got more missiles", 2000);
                         break;
 
-                    case (int)Messages.gotImprovedChaffs:
+                    case (int)POWER_UP.CHAFF:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got improved chaffs", 2000);
                         break;
 
-                    case (int)Messages.gotTimeSlow:
+                    case (int)POWER_UP.TIMESLOW:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("TIMESLOW" , 2000);
                         break;
 
-                    case (int)Messages.gotImprovedFlames:
+                    case (int)POWER_UP.FIRE:
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got improved flames", 2000);
                         break;
 
@@ -486,11 +486,11 @@ namespace Fittest
                 playerController = new int[] { (int)PlayerState.Not_Set, (int)PlayerState.Not_Set, (int)PlayerState.Not_Set, (int)PlayerState.Not_Set };
                 highScoreData = LoadHighScores(HighScoresFilename);
                 if(highScoreData.Score[9] < score.getScore() && highScoresAvailable)
-                    gameState = (int)GameStates.GIVEHIGHSCORE;
+                    gameState = (int)GAMESTATES.NAME_ENTRY;
                 else if(highScoresAvailable)
-                    gameState = (int)GameStates.DISPLAYHIGHSCORES;
+                    gameState = (int)GAMESTATES.HIGHSCORES;
                 else{
-                    gameState = (int)GameStates.MENU;
+                    gameState = (int)GAMESTATES.MENU;
                     curItem = 0;
                     menuRotation = 0;
                     angleToRotateTo = (float)(Math.PI / 2);
@@ -513,29 +513,29 @@ namespace Fittest
         public static List<int> getUnlockedEnemies(){
             List<int> holderList = new List<int>();
             if(Game1.round >= 80)
-            holderList.Add((int)EnemyType.shooter);
+            holderList.Add((int)ENEMIES.BOUNCER);
             if(Game1.round >= 110)
-            holderList.Add((int)EnemyType.flyer);
+            holderList.Add((int)ENEMIES.FEEDER);
             if(Game1.round >= 0)
-            holderList.Add((int)EnemyType.basic);
+            holderList.Add((int)ENEMIES.FLOATER);
             if(Game1.round >= 90)
-            holderList.Add((int)EnemyType.super);
+            holderList.Add((int)ENEMIES.LEECH);
             if(Game1.round >= 60)
-            holderList.Add((int)EnemyType.Guppie);
+            holderList.Add((int)ENEMIES.ROD);
             if(Game1.round >= 40)
-            holderList.Add((int)EnemyType.Squid);
+            holderList.Add((int)ENEMIES.SEEKER);
             if(Game1.round >= 10)
-            holderList.Add((int)EnemyType.Bubble);
+            holderList.Add((int)ENEMIES.SHOOTER);
             if(Game1.round >= 50)
-            holderList.Add((int)EnemyType.Fish);
+            holderList.Add((int)ENEMIES.SHRINKER);
             if(Game1.round >= 30)
-            holderList.Add((int)EnemyType.PurpleStuff);
+            holderList.Add((int)ENEMIES.SPINNER);
             if(Game1.round >= 150)
-            holderList.Add((int)EnemyType.tanker);
+            holderList.Add((int)ENEMIES.SQUIDDY);
             if(Game1.round >= 20)
-            holderList.Add((int)EnemyType.vibein);
+            holderList.Add((int)ENEMIES.STIKER_HIVE);
             if(Game1.round >= 130)
-            holderList.Add((int)EnemyType.normalBlue);
+            holderList.Add((int)ENEMIES.ABSORBER);
             return holderList;
         }
         private void adjustEnemyCount(int count)

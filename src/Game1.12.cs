@@ -155,13 +155,13 @@ namespace Fittest
         /// These static initialisers read other statics such as aSimonBossCore and nextSkin. They
         /// only see values that were already assigned when this class was first initialised.
         /// </summary>
-        static SimonBossCore simonCore = new SimonBossCore(new Vector2(Resources.screenWidth / 2, Resources.screenHeight / 2), aSimonBossCore);
-        static WallBossCenter WBC = new WallBossCenter(new Vector2(Resources.screenWidth / 2, Resources.screenHeight / 2), ref aHex[nextSkin]);
+        static SimonBossCore simonCore = new SimonBossCore(new Vector2(SCREEN.PLAYFIELDX / 2, SCREEN.PLAYFIELDY / 2), aSimonBossCore);
+        static WallBossCenter WBC = new WallBossCenter(new Vector2(SCREEN.PLAYFIELDX / 2, SCREEN.PLAYFIELDY / 2), ref aHex[nextSkin]);
 
-		public static Wall wallV1 = new Wall(new Vector2(Resources.screenWidth / 2, -2450), MathHelper.PiOver2, ref aWall);
-		public static Wall wallV2 = new Wall(new Vector2(Resources.screenWidth / 2, 3450), MathHelper.PiOver2, ref aWall);
-		public static Wall wallH1 = new Wall(new Vector2(-2550, Resources.screenHeight / 2), 0, ref aWall);
-		public static Wall wallH2 = new Wall(new Vector2(3950,  Resources.screenHeight / 2), 0, ref aWall);
+		public static Wall wallV1 = new Wall(new Vector2(SCREEN.PLAYFIELDX / 2, -2450), MathHelper.PiOver2, ref aWall);
+		public static Wall wallV2 = new Wall(new Vector2(SCREEN.PLAYFIELDX / 2, 3450), MathHelper.PiOver2, ref aWall);
+		public static Wall wallH1 = new Wall(new Vector2(-2550, SCREEN.PLAYFIELDY / 2), 0, ref aWall);
+		public static Wall wallH2 = new Wall(new Vector2(3950,  SCREEN.PLAYFIELDY / 2), 0, ref aWall);
         #endregion
 		
 		static Shield outershield = new Shield(mainSpringBossCore.getPosition(), ref aShieldOuter, 2.5f);
@@ -845,10 +845,10 @@ namespace Fittest
                 warpPosition.X = 0;
             if (warpPosition.Y < 0)
                 warpPosition.Y = 0;
-            if (warpPosition.X > Resources.screenWidth)
-                warpPosition.X = Resources.screenWidth;
-            if (warpPosition.Y > Resources.screenHeight)
-                warpPosition.Y = Resources.screenHeight;
+            if (warpPosition.X > SCREEN.PLAYFIELDX)
+                warpPosition.X = SCREEN.PLAYFIELDX;
+            if (warpPosition.Y > SCREEN.PLAYFIELDY)
+                warpPosition.Y = SCREEN.PLAYFIELDY;
             warping = true;
             // Each warp spends 350 of the 1000 power. Because canWarp only comes back at full
             // power, the next warp must wait for a full recharge.
@@ -1052,9 +1052,9 @@ namespace Fittest
             // The velocity reflects on any axis where the next step would leave the screen. The
             // check uses the unscaled speed, while the move is 2.5 times larger, so the absorber
             // can slightly overshoot an edge.
-            if (position.X + speed.X > Resources.screenWidth || position.X + speed.X < 0)
+            if (position.X + speed.X > SCREEN.PLAYFIELDX || position.X + speed.X < 0)
                 speed.X *= -1;
-            if (position.Y + speed.Y > Resources.screenHeight || position.Y + speed.Y < 0)
+            if (position.Y + speed.Y > SCREEN.PLAYFIELDY || position.Y + speed.Y < 0)
                 speed.Y *= -1;
 
             position += speed * 2.5f;

@@ -13,7 +13,9 @@ namespace Fittest
         /// <summary>
         /// Load your graphics content.
         /// </summary>
-        protected override void LoadGraphicsContent(bool loadAllContent)
+        protected override void LoadContent() { LoadGraphicsContent(true); }
+
+        protected void LoadGraphicsContent(bool loadAllContent)
         {
             // Textures and the audio engine are created only when all content must be reloaded,
             // such as when a new device is created.
@@ -43,7 +45,9 @@ namespace Fittest
         /// <summary>
         /// Unload your graphics content.
         /// </summary>
-        protected override void UnloadGraphicsContent(bool unloadAllContent)
+        protected override void UnloadContent() { UnloadGraphicsContent(true); }
+
+        protected void UnloadGraphicsContent(bool unloadAllContent)
         {
             if (unloadAllContent)
             {

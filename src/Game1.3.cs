@@ -77,9 +77,6 @@ namespace Fittest
                     // The loading screen can then read loadCounter to draw progress.
                     loadingContentThread = new Thread(new ThreadStart(() =>
                     {
-                        // Xbox 360 hardware threads are numbered 0..5, so this pins the loader to
-                        // the last one.
-                        loadingContentThread.SetProcessorAffinity(new int[] { 5 });
                         // loadCounter goes up as each group of assets finishes. The thread is only
                         // started while it is still below 1, and the first increment happens at
                         // once, so later frames in state 11 do not start a second loader.
@@ -339,7 +336,7 @@ namespace Fittest
                         {
                             enemyFireList.Add(new EnemyFire(Vector2.Zero, Vector2.Zero, ref aFire));
                         }
-                    })) { Name = "Loading Thread", Priority = ThreadPriority.Normal };
+                    })) { Name = "Loading Thread", Priority = ThreadPriority.Normal, IsBackground = true };
                     // The thread is only started on the first frame. This relies on loadCounter
                     // still being 0 then, since the thread raises it straight away.
                     if (loadCounter < 1)
@@ -610,7 +607,7 @@ namespace Fittest
                     if (bubbleBoss != null && bubbleBoss.isActive)
                         bubbleBoss.update();
                     if (ralvoNo01_Ship != null)
-                        ralvoNo01_Ship.Update(gameTime.ElapsedRealTime.Milliseconds);
+                        ralvoNo01_Ship.Update(gameTime.ElapsedGameTime.Milliseconds);
                     // Question boss loop. Base state 0 becomes 1, and after 10 s in state 1 it
                     // goes to 2 and the ship to 3. After 10 s in state 2 both go to 5 until the
                     // ship reports it has arrived, then both return to 0.

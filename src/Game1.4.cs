@@ -138,62 +138,62 @@ namespace Fittest
             graphics.GraphicsDevice.Clear(Color.Black);
             // Every draw helper below assumes this batch is already open. Deferred sorting means
             // sprites layer in call order, so later calls draw on top.
-            mSpriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+            mSpriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             switch (gameState)
             {
 
-                case (int)gameStates.LOADING:
+                case (int)GAMESTATES.LOADING:
 
                     drawLoading();
                     break;
 
-                case (int)gameStates.HELP:
+                case (int)GAMESTATES.HELP:
 
                     drawHelp();
                     break;
 
-                case (int)gameStates.IN_GAME_MENU:
+                case (int)GAMESTATES.IGM:
 
                     drawIGM();
                     break;
 
-                case (int)gameStates.CONGRAT:
+                case (int)GAMESTATES.CONGRATULATIONS:
 
                     drawCongrat();
                     break;
 
-                case (int)gameStates.CONFIRM:
+                case (int)GAMESTATES.CONFIRMATION:
 
                     drawConfirm();
                     break;
 
-                case (int)gameStates.LOGOS:
+                case (int)GAMESTATES.LOGOS:
 
                     drawLogos();
                     break;
 
-                case (int)gameStates.GALLERY:
+                case (int)GAMESTATES.GALLERY:
 
                     drawGallery();
                     break;
 
-                case (int)gameStates.MENU:
+                case (int)GAMESTATES.MENU:
 
                     drawMenu(curMenu, curItem);
                     drawTempMessage();
                     break;
 
-                case (int)gameStates.NAME:
+                case (int)GAMESTATES.NAME_ENTRY:
 
                     drawNameEntry();
                     break;
 
-                case (int)gameStates.WORLD:
+                case (int)GAMESTATES.INGAME:
 
                     drawWorld(gameTime);
                     break;
 
-                case (int)gameStates.HIGHSCORE:
+                case (int)GAMESTATES.HIGHSCORES:
 
                     drawHighScores();
                     break;
@@ -348,10 +348,10 @@ namespace Fittest
         {
             switch (obj.getState())
             {
-                case ((int)objStates.READY):
+                case ((int)OBJECTIVES.FLOATING):
                     mSpriteBatch.Draw(aObj.texture, obj.getPosition() + cameraPosition, aObj.getCurrentModuleRect(obj.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), obj.rotation, new Vector2((float)(aObj.getModuleWidth() / 2), (float)(aObj.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
                     break;
-                case ((int)objStates.STARTING):
+                case ((int)OBJECTIVES.COUNTDOWN):
 
                     drawString("PLAYER " + obj.getPlayerName(), 640, 450, 0);
                     drawString(obj.getDebriefing(), 640, 500, 0);
@@ -362,7 +362,7 @@ namespace Fittest
 
                     drawString("START IN " + aux, 640, 550, 0);
                     break;
-                case ((int)objStates.CHALLENGING):
+                case ((int)OBJECTIVES.PLAYING):
                     drawString(obj.getDebriefing(), 640, 500, 0);
                     drawString("PLAYER " + obj.getPlayerName(), 640, 450, 0);
                     // A five-second window. For example, a timer of 4500 gives 1, which picks the
@@ -370,10 +370,10 @@ namespace Fittest
                     int aux2 = 1 + (5000 - obj.timer) / 1000;
                     drawString(aux2 + ((aux2 != 1) ? " SECONDS LEFT" : " SECOND LEFT"), 640, 550, 0);
                     break;
-                case ((int)objStates.PLAYER_SUCCESS):
+                case ((int)OBJECTIVES.WIN):
                     drawString("PLAYER " + obj.getPlayerName() + " SUCCEDED", 640, 450, 0);
                     break;
-                case ((int)objStates.PLAYER_FAILURE):
+                case ((int)OBJECTIVES.LOOSE):
                     drawString("PLAYER " + obj.getPlayerName() + " FAILED", 640, 450, 0);
                     break;
                 default:
@@ -578,87 +578,82 @@ namespace Fittest
 
         protected void drawEnemies(int skin, byte alpha)
         {
-            // Types without a case fall through to drawThing. DRAGONFLY_HIVE_BOSS and SUPER_SQUID
-            // are explicitly drawn nothing here.
+            // Types without a case fall through to drawThing.
             foreach (Enemy curEnemy in enemies)
             {
                 switch (curEnemy.getName())
                 {
-                    case ((int)enemy.PRISM_BOSS):
+                    case ((int)ENEMIES.PRISM_BOSS):
                         drawPrismBoss(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.PRISM_ORB):
+                    case ((int)ENEMIES.PRISM_ORB):
                         drawPrismOrb(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.PRISM_WALL):
+                    case ((int)ENEMIES.PRISM_WALL):
                         drawPrismWall(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.SQUID):
+                    case ((int)ENEMIES.SQUIDDY):
                         drawSquid(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.BEAD):
+                    case ((int)ENEMIES.BEAD):
                         drawBead(curEnemy);
                         break;
-                    case ((int)enemy.ABSORBER):
+                    case ((int)ENEMIES.ABSORBER):
                         drawAbsorber(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.BOUNCER):
+                    case ((int)ENEMIES.BOUNCER):
                         drawBouncer(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.LEECH):
+                    case ((int)ENEMIES.LEECH):
                         drawLeech(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.DRONE):
+                    case ((int)ENEMIES.DRONE):
                         drawDrone(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.DRAGON_FLY_HIVE_CORE):
+                    case ((int)ENEMIES.BOSS_HIVE):
                         drawHiveBoss(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.SEEKER):
+                    case ((int)ENEMIES.SEEKER):
                         drawSeeker(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.ENEMY_FIRE):
+                    case ((int)ENEMIES.ENEMY_FIRE):
                         drawEnemyFire(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.SHRINKER):
+                    case ((int)ENEMIES.SHRINKER):
                         drawShrinker(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.LASER):
+                    case ((int)ENEMIES.LASER):
                         drawLaser((Laser)curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.SPINNER):
+                    case ((int)ENEMIES.SPINNER):
                         drawSpinner((Spinner)curEnemy, skin, alpha);
                         break;
-                    case ((int)enemy.FLOATER):
+                    case ((int)ENEMIES.FLOATER):
                         drawFloater(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.STIKER_HIVE):
+                    case ((int)ENEMIES.STIKER_HIVE):
                         drawStikerHive(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.STIKER):
+                    case ((int)ENEMIES.STIKER):
                         drawStiker(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.SHOOTER):
+                    case ((int)ENEMIES.SHOOTER):
                         drawShooter(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.SPIKE):
+                    case ((int)ENEMIES.SPIKE):
                         drawSpike(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.FEEDER):
+                    case ((int)ENEMIES.FEEDER):
                         drawFeeder((Feeder)curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.ENEMY_BULLET):
+                    case ((int)ENEMIES.ENEMY_BULLET):
                         drawEnemyBullet(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.ROD):
+                    case ((int)ENEMIES.ROD):
                         drawRod(curEnemy, alpha, skin);
                         break;
-                    case ((int)enemy.SQUIDDY_BOSS):
+                    case ((int)ENEMIES.SUPER_SQUID):
                         drawSquiddyBoss(curEnemy, alpha, skin);
-                        break;
-                    case ((int)enemy.DRAGONFLY_HIVE_BOSS):
-                        break;
-                    case ((int)enemy.SUPER_SQUID):
                         break;
                     default:
                         drawThing(curEnemy, alpha, skin);

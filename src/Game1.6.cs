@@ -35,7 +35,7 @@ namespace Fittest
             // turns about that centre. The other sprite draws here follow the same rule.
             mSpriteBatch.Draw(aStikers[skin].texture, StikerHive.getPosition() + cameraPosition,
                                 new Rectangle?(aStikers[skin].getCurrentModuleRect(StikerHive.animFrame)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 StikerHive.rotation,
                                 new Vector2(aStikers[skin].getModuleWidth() / 2, aStikers[skin].getModuleHeight() / 2),
                                 1.0f,
@@ -46,7 +46,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(aBouncer[skin].texture, Bouncer.getPosition() + cameraPosition,
                                 new Rectangle?(aBouncer[skin].getCurrentModuleRect(Bouncer.animFrame)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 Bouncer.rotation,
                                 new Vector2(aBouncer[skin].getModuleWidth() / 2, aBouncer[skin].getModuleHeight() / 2),
                                 1.0f,
@@ -58,7 +58,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(aAbsorber[skin].texture, Absorber.getPosition() + cameraPosition,
                                 new Rectangle?(aAbsorber[skin].getCurrentModuleRect(Absorber.animFrame)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 Absorber.rotation,
                                 new Vector2(aAbsorber[skin].getModuleWidth() / 2, aAbsorber[skin].getModuleHeight() / 2),
                                 1.0f,
@@ -70,7 +70,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(aLeech[skin].texture, leech.getPosition() + cameraPosition,
                                 new Rectangle?(aLeech[skin].getCurrentModuleRect(leech.animFrame)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 leech.rotation,
                                 new Vector2(aLeech[skin].getModuleWidth() / 2, aLeech[skin].getModuleHeight() / 2),
                                 1.0f,
@@ -84,7 +84,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(aStikers[skin].texture, stiker.getPosition() + cameraPosition,
                                 new Rectangle?(aStikers[skin].getCurrentModuleRect(stiker.animFrame)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 stiker.rotation,
                                 new Vector2(aStikers[skin].getModuleWidth() / 2, aStikers[skin].getModuleHeight() / 2),
                                 0.5f,
@@ -100,7 +100,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(mHex[skin], drone.getPosition() + cameraPosition,
                                 new Rectangle?(new Rectangle(0, 0, mHex[skin].Width, mHex[skin].Height)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 drone.rotation,
                                 new Vector2(mHex[skin].Width / 2, mHex[skin].Height / 2),
                                 0.5f,
@@ -116,7 +116,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(mCirculo, prism.getPosition() + cameraPosition,
                                 new Rectangle?(new Rectangle(0, 0, mCirculo.Width, mCirculo.Height)),
-                                new Color(0, 255, 0, alpha),
+                                new Color(0, 255, 0, (int)alpha),
                                 prism.rotation,
                                 new Vector2(mCirculo.Width / 2, mCirculo.Height / 2),
                                 1.0f,
@@ -127,7 +127,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(mPrismWall, wall.getPosition() + cameraPosition,
                                 new Rectangle?(new Rectangle(0, 0, mPrismWall.Width, mPrismWall.Height)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 wall.rotation,
                                 new Vector2(mPrismWall.Width / 2, mPrismWall.Height / 2),
                                 1.0f,
@@ -139,7 +139,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(mCirculo, orb.getPosition() + cameraPosition,
                                 new Rectangle?(new Rectangle(0, 0, mCirculo.Width, mCirculo.Height)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 orb.rotation,
                                 new Vector2(mCirculo.Width / 2, mCirculo.Height / 2),
                                 1.0f,
@@ -157,7 +157,7 @@ namespace Fittest
             EnemyFire efire = (EnemyFire)enemy;
             mSpriteBatch.Draw(mFire, efire.getPosition() + cameraPosition,
                                 new Rectangle?(new Rectangle(0, 0, mFire.Width, mFire.Height)),
-                                new Color(255, 255, 255, efire.alpha),
+                                new Color(255, 255, 255, (int)efire.alpha),
                                 0,
                                 new Vector2(mFire.Width / 2, mFire.Height / 2),
                                 0.5f,
@@ -168,7 +168,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(mHiveBoss, hive.getPosition() + cameraPosition,
                                 new Rectangle?(new Rectangle(0, 0, mHiveBoss.Width, mHiveBoss.Height)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 hive.rotation,
                                 new Vector2(mHiveBoss.Width / 2, mHiveBoss.Height / 2),
                                 1.0f,
@@ -191,7 +191,7 @@ namespace Fittest
                     {
                         mSpriteBatch.Draw(mHex[skin], shrinker.getPosition() + cameraPosition,
                                             new Rectangle?(new Rectangle(0, 0, mHex[skin].Width, mHex[skin].Height)),
-                                            new Color(255, 255, 255, alpha),
+                                            new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mHex[skin].Width / 2, mHex[skin].Height / 2),
                                             1.0f,
@@ -202,7 +202,7 @@ namespace Fittest
                     {
                         mSpriteBatch.Draw(mPenta[skin], shrinker.getPosition() + cameraPosition,
                                             new Rectangle?(new Rectangle(0, 0, mPenta[skin].Width, mPenta[skin].Height)),
-                                            new Color(255, 255, 255, alpha),
+                                            new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mPenta[skin].Width / 2, mPenta[skin].Height / 2),
                                             1.0f,
@@ -214,7 +214,7 @@ namespace Fittest
                     {
                         mSpriteBatch.Draw(mSquare[skin], shrinker.getPosition() + cameraPosition,
                                             new Rectangle?(new Rectangle(0, 0, mSquare[skin].Width, mSquare[skin].Height)),
-                                            new Color(255, 255, 255, alpha),
+                                            new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mSquare[skin].Width / 2, mSquare[skin].Height / 2),
                                             1.0f,
@@ -226,7 +226,7 @@ namespace Fittest
                     {
                         mSpriteBatch.Draw(mTriangle[skin], shrinker.getPosition() + cameraPosition,
                                             new Rectangle?(new Rectangle(0, 0, mTriangle[skin].Width, mTriangle[skin].Height)),
-                                            new Color(255, 255, 255, alpha),
+                                            new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mTriangle[skin].Width / 2, mTriangle[skin].Height / 2),
                                             1.0f,
@@ -237,7 +237,7 @@ namespace Fittest
                     {
                         mSpriteBatch.Draw(mLine[skin], shrinker.getPosition() + cameraPosition,
                                             new Rectangle?(new Rectangle(0, 0, mLine[skin].Width, mLine[skin].Height)),
-                                            new Color(255, 255, 255, alpha),
+                                            new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mLine[skin].Width / 2, mLine[skin].Height / 2),
                                             1.0f,
@@ -259,7 +259,7 @@ namespace Fittest
             {
                 mSpriteBatch.Draw(aVulnerableShooters[skin].texture, enemy.getPosition() + cameraPosition,
                                                 new Rectangle?(aVulnerableShooters[skin].getCurrentModuleRect(enemy.animFrame)),
-                                                new Color(255, 255, 255, alpha),
+                                                new Color(255, 255, 255, (int)alpha),
                                                 enemy.rotation,
                                                 new Vector2(aVulnerableShooters[skin].getModuleWidth() / 2, aVulnerableShooters[skin].getModuleHeight() / 2),
                                                 1.0f,
@@ -270,7 +270,7 @@ namespace Fittest
             {
                 mSpriteBatch.Draw(aShooters[skin].texture, enemy.getPosition() + cameraPosition,
                                 new Rectangle?(aShooters[skin].getCurrentModuleRect(enemy.animFrame)),
-                                new Color(255, 255, 255, alpha),
+                                new Color(255, 255, 255, (int)alpha),
                                 enemy.rotation,
                                 new Vector2(aShooters[skin].getModuleWidth() / 2, aShooters[skin].getModuleHeight() / 2),
                                 1.0f,
@@ -283,7 +283,7 @@ namespace Fittest
         {
             mSpriteBatch.Draw(mSpikes[skin], spike.getPosition() + cameraPosition,
                                                 new Rectangle?(new Rectangle(0, 0, mSpikes[skin].Width, mSpikes[skin].Height)),
-                                                new Color(255, 255, 255, alpha),
+                                                new Color(255, 255, 255, (int)alpha),
                                                 spike.rotation,
                                                 new Vector2(mSpikes[skin].Width / 2, mSpikes[skin].Height / 2),
                                                 1.0f,
@@ -366,10 +366,10 @@ namespace Fittest
                         // the cases stays opaque white and ignores alpha.
                         switch (playerNum)
                         {
-                            case (int)PlayerStatus.Red: color = new Color(255, 0, 0, alpha); break;
-                            case (int)PlayerStatus.Green: color = new Color(0, 255, 0, alpha); break;
-                            case (int)PlayerStatus.Blue: color = new Color(0, 0, 255, alpha); break;
-                            case (int)PlayerStatus.Yellow: color = new Color(255, 255, 0, alpha); break;
+                            case (int)PlayerStatus.Red: color = new Color(255, 0, 0, (int)alpha); break;
+                            case (int)PlayerStatus.Green: color = new Color(0, 255, 0, (int)alpha); break;
+                            case (int)PlayerStatus.Blue: color = new Color(0, 0, 255, (int)alpha); break;
+                            case (int)PlayerStatus.Yellow: color = new Color(255, 255, 0, (int)alpha); break;
                         }
                         mSpriteBatch.Draw(mPlayer[skin], Game1.player[playerNum].getPosition() + cameraPosition,
                                                     new Rectangle?(new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height)),
@@ -387,7 +387,7 @@ namespace Fittest
                             // to centre it on the ship.
                             mSpriteBatch.Draw(mShield, Game1.player[playerNum].getPosition() + cameraPosition -
                                                     new Vector2(mShield.Width / 2, mShield.Height / 2),
-                                                    new Color(255, 255, 255, (byte)(nextRandom() * 200f)));
+                                                    new Color(255, 255, 255, (int)(byte)(nextRandom() * 200f)));
                         }
                         // Attached stikers sit on 8 slots spaced 45 degrees apart on a ring of
                         // radius 8. For i = 2 the angle is pi/2 and the offset is (0, 8). A ninth
@@ -416,7 +416,7 @@ namespace Fittest
 
                             mSpriteBatch.Draw(aLeech[skin].texture, new Vector2((float)xpos, (float)ypos) + cameraPosition,
                                                 new Rectangle?(aLeech[skin].getCurrentModuleRect(Game1.player[playerNum].animFrame)),
-                                                new Color(255, 255, 255, alpha),
+                                                new Color(255, 255, 255, (int)alpha),
                                                 Game1.player[playerNum].rotation + i * (float)Math.PI * 2 / 8,
                                                 new Vector2(aLeech[skin].getModuleWidth() / 2, aLeech[skin].getModuleHeight() / 2),
                                                 0.5f,
@@ -443,7 +443,7 @@ namespace Fittest
                         // The field grows with warpTime / 100 and fades as 255 - warpTime falls.
                         mSpriteBatch.Draw(warpField, Game1.player[playerNum].getPosition() + cameraPosition,
                                                     new Rectangle?(new Rectangle(0, 0, warpField.Width, warpField.Height)),
-                                                    new Color(255, 255, 255, (byte)(255 - Game1.player[playerNum].warpTime)),
+                                                    new Color(255, 255, 255, (int)(byte)(255 - Game1.player[playerNum].warpTime)),
                                                     0,
                                                     new Vector2(warpField.Width / 2, warpField.Height / 2),
                                                     (float)(Game1.player[playerNum].warpTime / 100),
@@ -477,79 +477,79 @@ namespace Fittest
             // counts as a kill and is removed, but is not pooled.
             switch (enemy.getName())
             {
-                case (int)EnemyType.Seeker:
+                case (int)ENEMIES.SEEKER:
                     {
                         seekerList.Add(enemy);
                     } break;
-                case (int)EnemyType.Shrinker:
+                case (int)ENEMIES.SHRINKER:
                     {
                         shrinkerList.Add(enemy);
                     } break;
-                case (int)EnemyType.Floater:
+                case (int)ENEMIES.FLOATER:
                     {
                         floaterList.Add(enemy);
                     } break;
-                case (int)EnemyType.Shooter:
+                case (int)ENEMIES.SHOOTER:
                     {
                         shooterList.Add(enemy);
                     } break;
-                case (int)EnemyType.Feeder:
+                case (int)ENEMIES.FEEDER:
                     {
                         feederList.Add(enemy);
                     } break;
-                case (int)EnemyType.StikerHive:
+                case (int)ENEMIES.STIKER_HIVE:
                     {
                         stikerHiveList.Add(enemy);
                     } break;
-                case (int)EnemyType.Rod:
+                case (int)ENEMIES.ROD:
                     {
                         rodList.Add(enemy);
                     } break;
-                case (int)EnemyType.Bouncer:
+                case (int)ENEMIES.BOUNCER:
                     {
                         bouncerList.Add(enemy);
                     } break;
-                case (int)EnemyType.Absorber:
+                case (int)ENEMIES.ABSORBER:
                     {
                         absorberList.Add(enemy);
                     } break;
-                case (int)EnemyType.Leech:
+                case (int)ENEMIES.LEECH:
                     {
                         leechList.Add(enemy);
                     } break;
-                case (int)EnemyType.Squiddy:
+                case (int)ENEMIES.SQUIDDY:
                     {
                         squiddyList.Add(enemy);
                     } break;
-                case (int)EnemyType.Stiker:
+                case (int)ENEMIES.STIKER:
                     {
                         stikerList.Add(enemy);
                     } break;
                 // A spinner is not pooled. It is only marked idle, and it still counts as a kill.
-                case (int)EnemyType.Spinner:
+                case (int)ENEMIES.SPINNER:
                     {
                         Spinner spinner = (Spinner)enemy;
                         spinner.idle = true;
                     } break;
-                case (int)EnemyType.Spike:
+                case (int)ENEMIES.SPIKE:
                     {
                         numberOfkills--;
                         spikeList.Add(enemy);
                     } break;
-                case (int)EnemyType.Drone:
+                case (int)ENEMIES.DRONE:
                     {
                         droneList.Add(enemy);
                     } break;
-                case (int)EnemyType.Interdictor:
+                case (int)ENEMIES.INTERDICTOR:
                     {
                         interdictorList.Add(enemy);
                     } break;
-                case (int)EnemyType.Bullet:
+                case (int)ENEMIES.ENEMY_BULLET:
                     {
                         numberOfkills--;
                         bulletList.Add(enemy);
                     } break;
-                case (int)EnemyType.EnemyFire:
+                case (int)ENEMIES.ENEMY_FIRE:
                     {
                         numberOfkills--;
                         enemyFireList.Add(enemy);
@@ -557,7 +557,7 @@ namespace Fittest
                 // Destroying a spiral also destroys each bead and its child controller. Each of
                 // those goes through this method with its own type, so each may add its own kill
                 // and pool entry.
-                case (int)EnemyType.Spiral:
+                case (int)ENEMIES.SPIRAL:
                     {
                         Spiral spiral = (Spiral)enemy;
                         // beadList is only read in this loop, not changed, so the foreach is not

@@ -231,7 +231,7 @@ namespace Fittest
 			this.graphics.GraphicsDevice.Clear(Color.White);
 			// The logo's alpha comes from mAlphaValue, which is supplied elsewhere, so the fade is
 			// driven outside this method.
-			mSpriteBatch.Draw(this.logo, new Vector2((float)(640 - this.logo.Width / 2), (float)(360 - this.logo.Height / 2)), new Color(255, 255, 255, this.mAlphaValue));
+			mSpriteBatch.Draw(this.logo, new Vector2((float)(640 - this.logo.Width / 2), (float)(360 - this.logo.Height / 2)), new Color(255, 255, 255, (int)this.mAlphaValue));
 			// This blocks the game thread for 100 ms on every splash frame, which holds the splash
 			// at roughly 10 frames per second or less.
 			Thread.Sleep(100);

@@ -137,7 +137,7 @@ namespace Fittest
         static Texture2D mCore, mShieldOuter, mShieldCenter, mShieldInner, lightningLine;
 
         static Texture2D m1;
-        Texture2D m2, m3, m4;
+        static Texture2D m2, m3, m4;
         Texture2D mPrismWall;
         static Texture2D mWall;
 

@@ -48,7 +48,7 @@ namespace Fittest
         protected float minScale;
         protected float maxScale;
 
-        protected SpriteBlendMode spriteBlendMode;
+        protected BlendState spriteBlendMode;
 
 
         protected abstract void InitializeConstants();
@@ -209,7 +209,7 @@ namespace Fittest
         {
             // tell sprite batch to begin, using the spriteBlendMode specified in
             // initializeConstants
-            Game1.mSpriteBatch.Begin(spriteBlendMode);
+            Game1.mSpriteBatch.Begin(SpriteSortMode.Deferred, spriteBlendMode);
 
             foreach (Particle p in particles)
             {

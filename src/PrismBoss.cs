@@ -47,7 +47,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)Sprite.SpriteName.ENEMY_PRISM_BOSS;
+            return (int)ENEMIES.PRISM_BOSS;
         }
 
         public override void update(int time)  //miliseconds

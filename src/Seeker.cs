@@ -28,7 +28,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)Sprite.SpriteName.ENEMY_SEEKER;
+            return (int)ENEMIES.SEEKER;
         }
 
         public override void update(Player player, int time) //miliseconds

@@ -25,7 +25,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)Sprite.SpriteName.ENEMY_SIMON_BOSS_NODE;
+            return (int)ENEMIES.SIMON_BOSS;
         }
 
         /// <summary>

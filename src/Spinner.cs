@@ -21,7 +21,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)Sprite.SpriteName.ENEMY_SPINNER;
+            return (int)ENEMIES.SPINNER;
         }
 
         /// <summary>

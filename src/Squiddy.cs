@@ -18,7 +18,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)Sprite.SpriteName.ENEMY_SQUID;
+            return (int)ENEMIES.SQUIDDY;
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)Sprite.SpriteName.ENEMY_HIVE;
+            return (int)ENEMIES.STIKER_HIVE;
         }
 
         public override void update(int time) //miliseconds

@@ -26,7 +26,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)Sprite.SpriteName.ENEMY_SUPER_SQUID;
+            return (int)ENEMIES.SUPER_SQUID;
         }
 
         public override void update(int miliseconds) 
