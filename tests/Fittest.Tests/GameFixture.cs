@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using Fittest;
+using Microsoft.Xna.Framework;
+using Xunit;
+
+namespace Fittest.Tests
+{
+    /// <summary>
+    /// One real Game1 for the whole test run, started the way Program starts it (under Xvfb with
+    /// ALSOFT_DRIVERS=null) and stepped frame by frame until it reaches the main menu. Everything
+    /// that touches the game runs on one thread of its own, the one that owns the GL context.
+    /// High scores go to a temporary folder through the storage stand-in.
+    /// </summary>
+    public sealed class GameFixture : IDisposable
+    {
+        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        public Game1 Game;
+        public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "fittest-tests-" + Guid.NewGuid().ToString("N"));
+        readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        readonly Thread thread;
+        object platform;
+        MethodInfo pollEvents, runQueuedGlWork;
+
+        public GameFixture()
+        {
+            Directory.CreateDirectory(DataFolder);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataFolder);
+            thread = new Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); }) { IsBackground = true };
+            thread.Start();
+            Invoke<object>(() =>
+            {
+                Game = new Game1();
+                Game.RunOneFrame();
+                platform = typeof(Game).GetField("Platform", All).GetValue(Game);
+                pollEvents = platform.GetType().GetMethod("SdlRunLoop", All);
+                runQueuedGlWork = typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading").GetMethod("Run", All);
+                return null;
+            });
+            Until(() => State == GAMESTATES.MENU, 3000);
+        }
+
+        /// <summary>Runs f on the game's thread and hands back its result or its exception.</summary>
+        public T Invoke<T>(Func<T> f)
+        {
+            if (Thread.CurrentThread == thread)
+                return f();
+            T result = default(T);
+            ExceptionDispatchInfo error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    try { result = f(); }
+                    catch (Exception e) { error = ExceptionDispatchInfo.Capture(e is TargetInvocationException ? e.InnerException : e); }
+                    done.Set();
+                });
+                done.Wait();
+            }
+            if (error != null)
+                error.Throw();
+            return result;
+        }
+
+        public int State
+        {
+            get { return (int)this["gameState"]; }
+            set { this["gameState"] = value; }
+        }
+
+        public object this[string name]
+        {
+            get { return Invoke(() => { FieldInfo f = typeof(Game1).GetField(name, All); return f != null ? f.GetValue(Game) : typeof(Game1).GetProperty(name, All).GetValue(Game); }); }
+            set { Invoke<object>(() => { FieldInfo f = typeof(Game1).GetField(name, All); if (f != null) f.SetValue(Game, value); else typeof(Game1).GetProperty(name, All).SetValue(Game, value); return null; }); }
+        }
+
+        public object Call(string name, params object[] args)
+        {
+            return Invoke(() => typeof(Game1).GetMethod(name, All).Invoke(Game, args));
+        }
+
+        /// <summary>One pass of the platform's own loop: input events, Tick, queued GL work.</summary>
+        public void Frames(int count)
+        {
+            Invoke<object>(() =>
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    pollEvents.Invoke(platform, null);
+                    Game.Tick();
+                    runQueuedGlWork.Invoke(null, null);
+                }
+                return null;
+            });
+        }
+
+        /// <summary>Steps frames until the condition holds; fails after max frames.</summary>
+        public void Until(Func<bool> condition, int max)
+        {
+            Invoke<object>(() =>
+            {
+                for (int i = 0; i < max && !condition(); i++)
+                    Frames(1);
+                Assert.True(condition(), "not reached in " + max + " frames; state " + State);
+                return null;
+            });
+        }
+
+        public void Dispose()
+        {
+            Invoke<object>(() => { Game.Dispose(); return null; });
+            work.CompleteAdding();
+            try { Directory.Delete(DataFolder, true); } catch (IOException) { }
+        }
+    }
+
+    [CollectionDefinition("game")]
+    public class GameCollection : ICollectionFixture<GameFixture> { }
+}
