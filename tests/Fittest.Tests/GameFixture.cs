@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Diagnostics;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Fittest;
@@ -14,7 +16,8 @@ namespace Fittest.Tests
     /// One real Game1 for the whole test run, started the way Program starts it (under Xvfb with
     /// ALSOFT_DRIVERS=null) and stepped frame by frame until it reaches the main menu. Everything
     /// that touches the game runs on one thread of its own, the one that owns the GL context.
-    /// High scores go to a temporary folder through the storage stand-in.
+    /// High scores go to a temporary folder through the storage stand-in. Four virtual pads come
+    /// from ../shared/tools/vpad, loaded into this process before the game starts SDL.
     /// </summary>
     public sealed class GameFixture : IDisposable
     {
@@ -27,10 +30,14 @@ namespace Fittest.Tests
         object platform;
         MethodInfo pollEvents, runQueuedGlWork;
 
+        [DllImport("libc")]
+        static extern int setenv(string name, string value, int overwrite);
+
         public GameFixture()
         {
             Directory.CreateDirectory(DataFolder);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataFolder);
+            StartPads();
             thread = new Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); }) { IsBackground = true };
             thread.Start();
             Invoke<object>(() =>
@@ -43,6 +50,50 @@ namespace Fittest.Tests
                 return null;
             });
             Until(() => State == GAMESTATES.MENU, 3000);
+        }
+
+        string padFifo;
+        StreamWriter pads;
+
+        void StartPads()
+        {
+            string root = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "tests")))
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            string library = Path.Combine(DataFolder, "libvpad.so");
+            Process gcc = Process.Start("gcc", "-shared -fPIC -O2 -o " + library + " " + Path.Combine(root, "../shared/tools/vpad/vpad.c") + " -ldl -lpthread");
+            gcc.WaitForExit();
+            Assert.Equal(0, gcc.ExitCode);
+            padFifo = Path.Combine(DataFolder, "vpad.fifo");
+            setenv("VPAD_COUNT", "4", 1);
+            setenv("VPAD_FIFO", padFifo, 1);
+            NativeLibrary.Load(library);
+        }
+
+        /// <summary>Sends one vpad command ("1 down A", "2 axis LEFTX -32768", "3 reset").</summary>
+        public void Pad(string command)
+        {
+            if (pads == null)
+            {
+                Until(() => File.Exists(padFifo) && GamePadConnected(), 600);
+                pads = new StreamWriter(new FileStream(padFifo, FileMode.Open, FileAccess.Write)) { AutoFlush = true };
+            }
+            pads.WriteLine(command);
+            Thread.Sleep(30);
+        }
+
+        bool GamePadConnected()
+        {
+            return Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.Four).IsConnected;
+        }
+
+        /// <summary>Presses and releases one button of pad n (1-4), with frames held and after.</summary>
+        public void Press(int pad, string button, int heldFrames = 3)
+        {
+            Pad(pad + " down " + button);
+            Frames(heldFrames);
+            Pad(pad + " up " + button);
+            Frames(3);
         }
 
         /// <summary>Runs f on the game's thread and hands back its result or its exception.</summary>
@@ -113,6 +164,8 @@ namespace Fittest.Tests
 
         public void Dispose()
         {
+            if (pads != null)
+                pads.Dispose();
             Invoke<object>(() => { Game.Dispose(); return null; });
             work.CompleteAdding();
             try { Directory.Delete(DataFolder, true); } catch (IOException) { }

@@ -19,5 +19,6 @@ namespace Fittest.Tests
             Assert.Equal(GAMESTATES.MENU, game.State);
             Assert.True(Game1.music.IsPlaying);
         }
+
     }
 }
