@@ -250,7 +250,7 @@ namespace Fittest
                 drawString("" + highScoreData.Score[i - 1], 600, 160 + i * 50, 1);
             }
 
-            drawString("PRESS START TO CONTINUE", 400, 750, 1);
+            drawString("PRESS START TO CONTINUE", 400, 700, 1);
         }
 
         private void drawWorld(GameTime gameTime)

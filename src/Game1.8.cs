@@ -223,13 +223,12 @@ namespace Fittest
                             keyDelay = 0;
                         }
                         currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
-                        // The hold timer resets when either the stick has left the direction or
-                        // the opposite D-pad button is released. Because of the ||, a stick-only
-                        // hold is usually reset every frame.
-                        if (currentState1.Left.X < 0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Released)
+                        // The hold timer resets only when both the stick and the D-pad have let
+                        // go of that direction.
+                        if (currentState1.Left.X < 0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Released)
                             thumbStickTime[i, 3] = 0;
                         currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
-                        if (currentState1.Left.X > -0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Released)
+                        if (currentState1.Left.X > -0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Released)
                             thumbStickTime[i, 2] = 0;
 
                         // Clamps to 0..25 rather than wrapping. This keeps alphabet[curItem] in
@@ -400,11 +399,11 @@ namespace Fittest
                             Play("Fittest Menu Direction");
                             keyDelay = 0;
                         }
-                        // Unlike initials entry, these use &&. A hold timer resets only when both
-                        // the stick and the D-pad have let go of that direction.
-                        if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X < 0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Released)
+                        // As in initials entry, a hold timer resets only when both the stick and
+                        // the D-pad have let go of that direction.
+                        if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X < 0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Released)
                             thumbStickTime[i, 3] = 0;
-                        if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X > -0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Released)
+                        if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X > -0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Released)
                             thumbStickTime[i, 2] = 0;
 
                         // A fresh B or Back leaves submenus 5, 6 and 7 for the main wheel.

@@ -19,6 +19,5 @@ namespace Fittest.Tests
             Assert.Equal(GAMESTATES.MENU, game.State);
             Assert.True(Game1.music.IsPlaying);
         }
-
     }
 }
