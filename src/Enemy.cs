@@ -90,9 +90,9 @@ namespace Fittest
             if (animTimer > 60)
             {
                 animFrame++;
-                // Each name wraps against its own animation table; names not listed keep counting
-                // without wrapping.
-                switch (name)
+                // Each getName() id wraps against its own animation table; ids not listed keep
+                // counting without wrapping.
+                switch (getName())
                 {
                     case 0:
                         if (animFrame >= Game1.aEnemy[Game1.nextSkin].count) animFrame = 0;

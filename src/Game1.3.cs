@@ -1232,7 +1232,7 @@ namespace Fittest
 
                     // While time slow is active, everything below runs only about once every 50
                     // ms. When it ends after 10 s the pitch ramps back up and the rest of that
-                    // frame is skipped.
+                    // frame's play is skipped; the pad states are still taken at the end of Update.
                     if (timeSlow == true)
                     {
                         timeSlowDuration += gameTime.ElapsedGameTime.Milliseconds;
@@ -1242,7 +1242,7 @@ namespace Fittest
                             pitchUp = true;
                             timeSlowDuration = 0;
                             timeSlowCounter = 0;
-                            return;
+                            break;
                         }
                         else
                         {
@@ -1252,7 +1252,7 @@ namespace Fittest
                                 timeSlowCounter = 0;
                             }
                             else
-                                return;
+                                break;
                         }
                     }
 

@@ -798,25 +798,25 @@ namespace Fittest
                         }
 
 
-                        // Arrow keys drive player[i] by raw pad number, not through
+                        // Arrow keys drive the player that pad i controls, through
                         // getPlayerFromController. Keyboard speed is ±50 against a stick's ±1.
                         if (player[getPlayerFromController(i)] != null)
                         {
                             if (keyboardState.IsKeyDown(Keys.Left))
                             {
-                                player[i].setSpeedX(-50);
+                                player[getPlayerFromController(i)].setSpeedX(-50);
                             }
                             if (keyboardState.IsKeyDown(Keys.Right))
                             {
-                                player[i].setSpeedX(50);
+                                player[getPlayerFromController(i)].setSpeedX(50);
                             }
                             if (keyboardState.IsKeyDown(Keys.Up))
                             {
-                                player[i].setSpeedY(-50);
+                                player[getPlayerFromController(i)].setSpeedY(-50);
                             }
                             if (keyboardState.IsKeyDown(Keys.Down))
                             {
-                                player[i].setSpeedY(50);
+                                player[getPlayerFromController(i)].setSpeedY(50);
                             }
 
                             // The stick overrides keyboard speed. Movement is blocked while

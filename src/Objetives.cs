@@ -95,6 +95,9 @@ namespace Fittest
                     break;
                 case 5:
                     objState = 5;
+                    // The objective is over: its player is no longer judged by the next one.
+                    if (Game1.player[playerName] != null)
+                        Game1.player[playerName].setPlayerPlayingObjetive(false);
                     break;
             }
         }

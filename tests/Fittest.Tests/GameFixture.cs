@@ -8,6 +8,7 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using Fittest;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace Fittest.Tests
@@ -84,16 +85,45 @@ namespace Fittest.Tests
 
         bool GamePadConnected()
         {
-            return Microsoft.Xna.Framework.Input.GamePad.GetState(PlayerIndex.Four).IsConnected;
+            return GamePad.GetState(PlayerIndex.Four).IsConnected;
         }
 
-        /// <summary>Presses and releases one button of pad n (1-4), with frames held and after.</summary>
-        public void Press(int pad, string button, int heldFrames = 3)
+        /// <summary>Presses and releases one button of pad n (1-4).</summary>
+        public void Press(int pad, string button, int heldFrames = 2)
         {
-            Pad(pad + " down " + button);
+            Hold(pad, pad + " down " + button, pad + " up " + button, heldFrames);
+        }
+
+        /// <summary>
+        /// Sends down, holds for heldFrames from the frame where the game sees the pad change, sends
+        /// up and waits until the game sees it back, so a busy machine cannot drop or stretch a press.
+        /// </summary>
+        public void Hold(int pad, string down, string up, int heldFrames = 2)
+        {
+            PlayerIndex index = (PlayerIndex)(pad - 1);
+            GamePadState before = Invoke(() => GamePad.GetState(index));
+            Func<bool> same = () =>
+            {
+                GamePadState now = GamePad.GetState(index);
+                return now.Buttons == before.Buttons && now.DPad == before.DPad && now.Triggers == before.Triggers && now.ThumbSticks == before.ThumbSticks;
+            };
+            Pad(down);
+            Until(() => !same(), 60);
             Frames(heldFrames);
-            Pad(pad + " up " + button);
-            Frames(3);
+            Pad(up);
+            Until(same, 60);
+            Frames(2);
+        }
+
+        /// <summary>Holds or releases a key, as the platform does on SDL's key events.</summary>
+        public void Key(Keys key, bool down)
+        {
+            Invoke<object>(() =>
+            {
+                var keys = (System.Collections.Generic.List<Keys>)platform.GetType().GetField("_keys", All).GetValue(platform);
+                if (down) keys.Add(key); else keys.Remove(key);
+                return null;
+            });
         }
 
         /// <summary>Runs f on the game's thread and hands back its result or its exception.</summary>
@@ -116,6 +146,11 @@ namespace Fittest.Tests
             if (error != null)
                 error.Throw();
             return result;
+        }
+
+        public void Do(Action a)
+        {
+            Invoke<object>(() => { a(); return null; });
         }
 
         public int State

@@ -1,0 +1,91 @@
+using Microsoft.Xna.Framework;
+using Xunit;
+
+namespace Fittest.Tests
+{
+    [Collection("game")]
+    public class PlayFaultTests
+    {
+        readonly GameFixture game;
+
+        public PlayFaultTests(GameFixture game)
+        {
+            this.game = game;
+        }
+
+        /// <summary>Starts ARCADE from the play menu with pad 1, as the menu code does on A.</summary>
+        void StartArcade()
+        {
+            game.State = GAMESTATES.MENU;
+            game["curMenu"] = 5;
+            game["curItem"] = 0;
+            game.Press(1, "A");
+            Assert.Equal(GAMESTATES.INGAME, game.State);
+        }
+
+        [Fact]
+        public void Play_OnePressDuringTimeSlowActsOnce()
+        {
+            StartArcade();
+            game.Do(() => { Game1.player[0].warpPower = 1000; Game1.timeSlow = true; });
+            game.Press(1, "B", 6);
+            game.Frames(20);
+            int warp = game.Invoke(() => Game1.player[0].warpPower);
+            game.Do(() => Game1.timeSlow = false);
+            Assert.InRange(warp, 750, 1000);
+        }
+
+        [Fact]
+        public void Play_ArrowKeysMoveThePlayerOfAJoinedPad()
+        {
+            StartArcade();
+            game.Press(3, "START");
+            Assert.NotNull(Game1.player[1]);
+            game.Do(() => Game1.player[1].setPosition(new Vector2(700, 500)));
+            game.Key(Microsoft.Xna.Framework.Input.Keys.Left, true);
+            game.Frames(10);
+            game.Key(Microsoft.Xna.Framework.Input.Keys.Left, false);
+            game.Frames(2);
+            Assert.True(game.Invoke(() => Game1.player[1].getPosition().X) < 700);
+        }
+
+        [Fact]
+        public void Objectives_SecondObjectiveJudgesOnlyThePlayerWhoTookIt()
+        {
+            StartArcade();
+            game.Press(3, "START");
+            Objetives obj = (Objetives)game["obj"];
+            game.Do(() => { Game1.player[0].setPosition(new Vector2(300, 300)); Game1.player[1].setPosition(new Vector2(900, 600)); });
+            TakeObjective(obj, 0);
+            game.Do(() => { obj.setState(4); obj.timer = 1990; });
+            game.Until(() => obj.getState() == OBJECTIVES.DISABLED, 10);
+
+            TakeObjective(obj, 1);
+            // Type 1 is "don't shoot"; player 1 (pad 1) shoots while player 2 keeps it.
+            typeof(Objetives).GetField("type", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(obj, 1);
+            game.Do(() => obj.timer = 1990);
+            game.Pad("1 axis RIGHTX 32767");
+            game.Frames(30);
+            game.Pad("1 axis RIGHTX 0");
+            Assert.Equal(OBJECTIVES.PLAYING, game.Invoke(() => obj.getState()));
+        }
+
+        /// <summary>Places a fresh objective on player n, who takes it on the next update.</summary>
+        void TakeObjective(Objetives obj, int n)
+        {
+            game.Do(() => { obj.setState(0); obj.setPosition(Game1.player[n].getPosition()); });
+            game.Until(() => obj.getState() == OBJECTIVES.COUNTDOWN, 10);
+        }
+
+        [Fact]
+        public void Enemies_AnimationFramesWrapWithinTheirAnimation()
+        {
+            Enemy head = (Enemy)game["spiderBossHead"];
+            for (int i = 0; i < 200; i++)
+            {
+                game.Do(() => head.update(20));
+                Assert.InRange(head.animFrame, 0, Game1.aSpiderBossHead.count - 1);
+            }
+        }
+    }
+}
