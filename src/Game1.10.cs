@@ -534,12 +534,14 @@ namespace Fittest
 
             }
 
-            // When no level fits, it leaves mode other than 1 through gameState 8, pauses, and
+            // When no level fits, it leaves mode other than 1 through gameState 8, paused there, and
             // forces mode 1. It refills the list only if mode was already 1. The recursive call
             // then succeeds because mode 1 accepts any level, provided the list is not empty.
             if (gameMode != 1)
+            {
                 gameState = 8;
-            isPaused = true;
+                isPaused = true;
+            }
 
             if (gameMode == 1)
                 initLevels();
@@ -1004,8 +1006,11 @@ namespace Fittest
             // Order matters here. Enemies are cleared before initLevels and switchSkin, so the new
             // level starts empty, and currentSkin is read only after switchSkin sets currentLevel.
             // If a skin switch is already running, switchSkin does nothing and currentLevel keeps
-            // its previous value.
-            enemies.Clear();
+            // its previous value. Enemies go back to their pools, which would otherwise run dry
+            // game after game.
+            while (enemies.Count > 0)
+                destroyEnemy(enemies[0]);
+            numberOfkills = 0;
             initLevels();
             switchSkin(0);
             currentSkin = currentLevel.skin;

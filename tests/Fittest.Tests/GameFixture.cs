@@ -115,6 +115,50 @@ namespace Fittest.Tests
             Frames(2);
         }
 
+        /// <summary>
+        /// Leaves any state through the high-score table's own Back path, which resets the menu,
+        /// empties the player slots and restarts the menu music; a session is left first.
+        /// </summary>
+        public void ToMenu()
+        {
+            for (int i = 1; i <= 4; i++)
+                Pad(i + " reset");
+            Until(() =>
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    GamePadState pad = GamePad.GetState((PlayerIndex)i);
+                    if (pad.Buttons != new GamePadButtons() || pad.DPad != new GamePadDPad() || pad.ThumbSticks != new GamePadThumbSticks() || pad.Triggers != new GamePadTriggers())
+                        return false;
+                }
+                return true;
+            }, 60);
+            Do(() =>
+            {
+                if (Game1.networkSession != null)
+                    Game1.networkSession.Dispose();
+                Game1.networkSession = null;
+                Game1.isPaused = false;
+                Game1.timeSlow = false;
+                // Left over from a boss or a skin fade, these would carry into the next game.
+                Game1.bubbleBoss.isActive = false;
+                Game1.switchingSkins = false;
+                Game1.currentSkin = Game1.nextSkin;
+                State = GAMESTATES.HIGHSCORES;
+            });
+            Press(1, "BACK");
+            Assert.Equal(GAMESTATES.MENU, State);
+        }
+
+        /// <summary>From the main menu: NEW GAME, then ARCADE, with Start on pad 1.</summary>
+        public void StartArcade()
+        {
+            Press(1, "START");
+            Press(1, "START");
+            Assert.Equal(GAMESTATES.INGAME, State);
+            Assert.Equal(GAME_MODES.ARCADE, this["gameMode"]);
+        }
+
         /// <summary>Holds or releases a key, as the platform does on SDL's key events.</summary>
         public void Key(Keys key, bool down)
         {

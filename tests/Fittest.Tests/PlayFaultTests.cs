@@ -13,20 +13,11 @@ namespace Fittest.Tests
             this.game = game;
         }
 
-        /// <summary>Starts ARCADE from the play menu with pad 1, as the menu code does on A.</summary>
-        void StartArcade()
-        {
-            game.State = GAMESTATES.MENU;
-            game["curMenu"] = 5;
-            game["curItem"] = 0;
-            game.Press(1, "A");
-            Assert.Equal(GAMESTATES.INGAME, game.State);
-        }
-
         [Fact]
         public void Play_OnePressDuringTimeSlowActsOnce()
         {
-            StartArcade();
+            game.ToMenu();
+            game.StartArcade();
             game.Do(() => { Game1.player[0].warpPower = 1000; Game1.timeSlow = true; });
             game.Press(1, "B", 6);
             game.Frames(20);
@@ -38,7 +29,8 @@ namespace Fittest.Tests
         [Fact]
         public void Play_ArrowKeysMoveThePlayerOfAJoinedPad()
         {
-            StartArcade();
+            game.ToMenu();
+            game.StartArcade();
             game.Press(3, "START");
             Assert.NotNull(Game1.player[1]);
             game.Do(() => Game1.player[1].setPosition(new Vector2(700, 500)));
@@ -52,7 +44,8 @@ namespace Fittest.Tests
         [Fact]
         public void Objectives_SecondObjectiveJudgesOnlyThePlayerWhoTookIt()
         {
-            StartArcade();
+            game.ToMenu();
+            game.StartArcade();
             game.Press(3, "START");
             Objetives obj = (Objetives)game["obj"];
             game.Do(() => { Game1.player[0].setPosition(new Vector2(300, 300)); Game1.player[1].setPosition(new Vector2(900, 600)); });
