@@ -323,7 +323,7 @@ namespace Fittest
             if (networkSession != null && !networkSession.IsHost)
                 return 0;
 
-            // Only kinds below SPINNER_HIVE count toward the budget, each worth SPAWN.ENEMY_POINTS
+            // Only kinds below ENEMIES.COUNT count toward the budget, each worth SPAWN.ENEMY_POINTS
             // for its kind. Bosses and other higher kinds add nothing.
             int numberOfDifficulty = 0;
             foreach (Enemy e in enemies)
@@ -340,8 +340,8 @@ namespace Fittest
             // adds positive points, so ENEMY_POINTS for every reachable index must be above zero.
             while (numberOfDifficulty < (9 * (round / 7) + 1))
             {
-                // Picks one of the unlocked kinds uniformly. Anything above TRIDENT is clamped to
-                // TRIDENT, so the switch and the ENEMY_POINTS lookup stay within the handled
+                // Picks one of the unlocked kinds uniformly. Anything above INTERDICTOR is clamped
+                // to it, so the switch and the ENEMY_POINTS lookup stay within the handled
                 // range.
                 int index = (int)getUnlockedEnemies()[(int)((float)nextRandom() * getUnlockedEnemies().Count)];
                 if (index > (int)ENEMIES.INTERDICTOR)
