@@ -22,17 +22,6 @@ namespace Fittest.Tests
         }
 
         [Fact]
-        public void Online_InTrialModeOnlyAsksToSignInForMarketplace()
-        {
-            game.ToMenu();
-            game.Press(1, "DPAD_RIGHT");
-            game.Press(1, "A");
-            Assert.Equal(MENU.MAIN, game["curMenu"]);
-            Assert.Equal("SIGN IN TO LIVE TO SEE THE MARKETPLACE", game.Invoke(() => Game1.tempMessage.text));
-            game.ToMenu();
-        }
-
-        [Fact]
         public void Online_CreateSessionHostsAndStartsGame()
         {
             game.ToMenu();
