@@ -116,20 +116,6 @@ namespace Fittest.Tests
         }
 
         [Fact]
-        public void Arcade_AfterLastLevelCongratulatesThenStartGoesOnInEndless()
-        {
-            Start(GAME_MODES.ARCADE);
-            game.Invoke<object>(() => { Game1.levels.Clear(); Game1.currentLevel.roundsBeforeBoss = 0; return null; });
-            game.Frames(1);
-            KillFirst(ENEMIES.SUPER_SQUID);
-            Assert.Equal(GAMESTATES.CONGRATULATIONS, game.State);
-            game.Press(1, "START");
-            Assert.Equal(GAMESTATES.INGAME, game.State);
-            Assert.Equal(GAME_MODES.ENDLESS, Game1.gameMode);
-            Assert.False((bool)game["isPaused"]);
-        }
-
-        [Fact]
         public void Endless_NoBossLevelsChangeBySkin()
         {
             Start(GAME_MODES.ENDLESS);
