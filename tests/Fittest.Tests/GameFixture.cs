@@ -29,6 +29,12 @@ namespace Fittest.Tests
         readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         readonly Thread thread;
         object platform;
+
+        /// <summary>MonoGame's platform object, whose loop the fixture steps in its place.</summary>
+        public object Platform
+        {
+            get { return platform; }
+        }
         MethodInfo pollEvents, runQueuedGlWork;
 
         [DllImport("libc")]

@@ -257,22 +257,17 @@ namespace Fittest.Tests
         /// </summary>
         bool ExitRequested()
         {
-            return game.Invoke(() => (int)ExitingField().GetValue(Platform()) > 0);
+            return game.Invoke(() => (int)ExitingField().GetValue(game.Platform) > 0);
         }
 
         void KeepRunning()
         {
-            game.Invoke(() => { ExitingField().SetValue(Platform(), 0); return 0; });
+            game.Invoke(() => { ExitingField().SetValue(game.Platform, 0); return 0; });
         }
 
         FieldInfo ExitingField()
         {
-            return Platform().GetType().GetField("_isExiting", All);
-        }
-
-        object Platform()
-        {
-            return typeof(Game).GetField("Platform", All).GetValue(game.Game);
+            return game.Platform.GetType().GetField("_isExiting", All);
         }
     }
 }
