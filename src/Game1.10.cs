@@ -552,11 +552,12 @@ namespace Fittest
 
         /// <summary>
         /// Returns the nearest live player, or a chaff decoy if one is nearer. It returns null only
-        /// when all four slots are empty and no chaff beats the starting value of 2400.
+        /// when all four slots are empty and no chaff is within the starting distance of 2400.
+        /// Players and chaffs are compared by squared distance.
         /// </summary>
         public static Player closestPlayer(Actor enemy)
         {
-            float currentDistance = 1200 * 2;
+            float currentDistance = (1200 * 2) * (1200 * 2);
 
             Player p = null;
             for (int i = 0; i < 4; i++)
@@ -586,7 +587,7 @@ namespace Fittest
 
             foreach (Player c in chaffList)
             {
-                float newDistance = (Vector2.Distance(c.getPosition(), enemy.getPosition()));
+                float newDistance = (Vector2.DistanceSquared(c.getPosition(), enemy.getPosition()));
                 if (newDistance < currentDistance)
                 {
                     currentDistance = newDistance;
@@ -788,7 +789,7 @@ namespace Fittest
         /// </summary>
         public static void shootMissile(Vector2 position)
         {
-            Random target = new Random();
+            Random target = rnd;
             bool done = false;
 
             while (!done)

@@ -290,11 +290,11 @@ namespace Fittest
                     gameState = (int)GAMESTATES.MENU;
                     for (int i = 0; i < 5; i++)
                         player[i] = null;
-                    tempMessage = null;
                     curItem = 0;
                     menuRotation = 0;
                     angleToRotateTo = (float)(Math.PI / 2);
                     stopAllVibrations();
+                    return;
                 }
 
                 Console.WriteLine("localGamerCount=" + localGamerCount);
@@ -646,7 +646,10 @@ namespace Fittest
             }
             else
             {
-                Guide.BeginShowStorageDeviceSelector(LoadHighScoresCallback, null);
+                // Waits for the selector, so that the table is loaded before it is returned.
+                IAsyncResult result = Guide.BeginShowStorageDeviceSelector(null, null);
+                result.AsyncWaitHandle.WaitOne();
+                LoadHighScoresCallback(result);
             }
             return data;
         }

@@ -23,7 +23,7 @@ namespace Fittest
             {
                 mSpriteBatch = new SpriteBatch(graphics.GraphicsDevice);
 
-                ContentManager contentManager = new ContentManager(Services);
+                ContentManager contentManager = content;
 
                 mShield = contentManager.Load<Texture2D>("Content/shield");
                 mMenuBackground = contentManager.Load<Texture2D>("Content/menu");
@@ -76,7 +76,7 @@ namespace Fittest
             cue = soundBank.GetCue(Name);
             cue.Play();
         }
-        catch { cue = soundBank.GetCue("Fittest Menu Direction"); } 
+        catch { cue = soundBank.GetCue("Fittest Menu Direction"); cue.Play(); } 
         }
 
 

@@ -597,9 +597,10 @@ namespace Fittest
                     toBeRemoved.Clear();
 
                     // The rumble state machine above runs even while paused, so pending vibrations
-                    // are still stopped and removed. Everything below stops while paused.
+                    // are still stopped and removed. Everything below stops while paused; the pad
+                    // states are still taken at the end of Update.
                     if (isPaused)
-                        return;
+                        break;
 
                     if (tempMessage != null)
                         if (tempMessage.isDisplayed)
@@ -940,7 +941,7 @@ namespace Fittest
 
                     // Checked again because the network update above may pause the game.
                     if (isPaused)
-                        return;
+                        break;
 
                     // In mode 0 the level's boss spawns once its round count reaches 0. In mode 1
                     // the skin is reset instead. In mode 2 a boss appears whenever none is on
@@ -1486,10 +1487,10 @@ namespace Fittest
                                         for (int j = 0; j < 8; j++)
                                         {
                                             Play("Fittest EnemyAttack StickerExplodes Ver1");
-                                            // 1.1780972450961724 is 3π/8, so j from 0 to 7 puts
-                                            // the 8 stickers 67.5° apart on a 40 px circle.
-                                            float x2 = hive.getPositionX() + (float)(40 * Math.Cos(j * 1.1780972450961724));
-                                            float y2 = hive.getPositionY() + (float)(40 * Math.Sin(j * 1.1780972450961724));
+                                            // 0.7853981633974483 is π/4, so j from 0 to 7 puts
+                                            // the 8 stickers 45° apart on a 40 px circle.
+                                            float x2 = hive.getPositionX() + (float)(40 * Math.Cos(j * 0.7853981633974483));
+                                            float y2 = hive.getPositionY() + (float)(40 * Math.Sin(j * 0.7853981633974483));
 
                                             spawnStiker(new Vector2(x2, y2));
                                         }
@@ -1514,14 +1515,13 @@ namespace Fittest
                                 case 19:
                                     Core castCore = (Core)enemies[i];
                                     castCore.update(sysTime.ElapsedGameTime.Milliseconds);
-                                    // Only a core with a parent shoots, every 4000 ms. The step is
-                                    // TwoPi/6, but the loop includes j = 6, so 7 bullets are fired
-                                    // and two of them overlap.
+                                    // Only a core with a parent shoots, every 4000 ms: 6 bullets
+                                    // TwoPi/6 apart.
                                     if ((castCore.timeSinceLastShot > 4000) && (castCore.parent != null))
                                     {
                                         float incPerBullet = MathHelper.TwoPi / 6;
                                         Vector2 slope = new Vector2();
-                                        for (int j = 0; j <= 6; j++)
+                                        for (int j = 0; j < 6; j++)
                                         {
                                             slope.X = (float)Math.Sin(castCore.rotation + ((j) * (incPerBullet)));
                                             slope.Y = -1f * (float)Math.Cos(castCore.rotation + ((j) * (incPerBullet)));

@@ -282,8 +282,8 @@ namespace Fittest
                 if (mainSpringBossCore.isActive) drawSpringyBoss();
                 if (portal1.isActive){ drawPortal(portal1); drawPortal(activator1);}
                 if (portal2.isActive){ drawPortal(portal2); drawPortal(activator2);}
-                if (portal2.isActive){ drawPortal(portal3); drawPortal(activator3);}
-                if (portal2.isActive){ drawPortal(portal4); drawPortal(activator4);}
+                if (portal3.isActive){ drawPortal(portal3); drawPortal(activator3);}
+                if (portal4.isActive){ drawPortal(portal4); drawPortal(activator4);}
                 if (ralvoNo01_Ship != null && ralvoNo01_Ship.isActive) drawRalvoNo01(gameTime.ElapsedGameTime.Milliseconds);
                 if (spiderBossHead != null && spiderBossHead.isActive) drawSpiderBoss();
                 if (simonCore.redNode != null && simonCore.redNode.isActive &&
@@ -386,8 +386,8 @@ namespace Fittest
         {
             foreach (PowerUp pW in powerUps)
             {
-                if (pW.flashing == true) alpha = (byte)(nextRandom() * 255);
-                mSpriteBatch.Draw(mPowerUp[pW.getType()], pW.getPosition() + cameraPosition, new Rectangle(0, 0, mPowerUp[pW.getType()].Width, mPowerUp[pW.getType()].Height), new Color((byte)255, (byte)255, (byte)255, alpha), 0f, new Vector2((float)(mPowerUp[pW.getType()].Width / 2), (float)(mPowerUp[pW.getType()].Height / 2)), 1f, SpriteEffects.None, 0f);
+                byte pWalpha = pW.flashing == true ? (byte)(nextRandom() * 255) : alpha;
+                mSpriteBatch.Draw(mPowerUp[pW.getType()], pW.getPosition() + cameraPosition, new Rectangle(0, 0, mPowerUp[pW.getType()].Width, mPowerUp[pW.getType()].Height), new Color((byte)255, (byte)255, (byte)255, pWalpha), 0f, new Vector2((float)(mPowerUp[pW.getType()].Width / 2), (float)(mPowerUp[pW.getType()].Height / 2)), 1f, SpriteEffects.None, 0f);
             }
         }
 

@@ -313,7 +313,7 @@ namespace Fittest
                 if (bullet.isActive)
                     mSpriteBatch.Draw(currAnim.texture, bullet.getPosition() + cameraPosition,
                                                 new Rectangle?(currAnim.getCurrentModuleRect(bullet.animFrame)),
-                                                new Color(255f,255f,255f,(float)bullet.alpha),
+                                                new Color(255, 255, 255, bullet.alpha),
                                                 bullet.rotation,
                                                 new Vector2(currAnim.getModuleWidth() / 2, currAnim.getModuleHeight() / 2),
                                                 1.0f,
@@ -402,7 +402,7 @@ namespace Fittest
                                         new Rectangle?(new Rectangle(0, 0, mStikers[skin].Width, mStikers[skin].Height)),
                                         Color.White,
                                         Game1.player[playerNum].rotation + i * (float)Math.PI * 2 / 8,
-                                        new Vector2(mPlayer[skin].Width / 2, mPlayer[skin].Height / 2),
+                                        new Vector2(mStikers[skin].Width / 2, mStikers[skin].Height / 2),
                                         0.5f,
                                         SpriteEffects.None,
                                         0);

@@ -343,15 +343,14 @@ namespace Fittest
             if (networkSession != null)
             {
                 networkSession.Dispose();
-                
+                networkSession = null;
             }
             for (int i = 0; i < 4; i++)
                 player[i] = null;
             try
             {
-                // If creation throws, the exception is swallowed. networkSession then still refers
-                // to the disposed session, so callers cannot tell that creation failed by checking
-                // for null.
+                // If creation throws, the exception is swallowed. networkSession is then null,
+                // so callers can tell that creation failed by checking for null.
                 networkSession = NetworkSession.Create(NetworkSessionType.SystemLink, maxGamers, maxGamers);
                 HookSessionEvents();
             }
@@ -376,6 +375,7 @@ namespace Fittest
                 if (networkSession != null)
                 {
                     networkSession.Dispose();
+                    networkSession = null;
                 }
                 using (AvailableNetworkSessionCollection availableSessions =
                     NetworkSession.Find(NetworkSessionType.SystemLink, 3,

@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Net;
 using Xunit;
 
 namespace Fittest.Tests
@@ -60,6 +61,11 @@ namespace Fittest.Tests
                 Assert.Equal(GAMESTATES.MENU, game.State);
                 Assert.Null(game["networkSession"]);
                 Assert.Equal("No Sessions Found", game.Invoke(() => Game1.tempMessage.text));
+
+                // A session left open by an earlier online game is left, not kept once disposed.
+                game.Do(() => Game1.networkSession = NetworkSession.Create(NetworkSessionType.SystemLink, 2, 2));
+                game.Press(1, "A");
+                Assert.Null(game["networkSession"]);
             }
             finally
             {

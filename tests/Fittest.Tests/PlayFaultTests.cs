@@ -27,6 +27,43 @@ namespace Fittest.Tests
         }
 
         [Fact]
+        public void Play_OnePressWhilePausedActsOnce()
+        {
+            game.ToMenu();
+            game.StartArcade();
+            game.Do(() => { Game1.player[0].warpPower = 1000; Game1.isPaused = true; });
+            // Left shoulder throws a chaff for 80 warp power, paused or not.
+            game.Press(1, "LEFTSHOULDER", 6);
+            int warp = game.Invoke(() => Game1.player[0].warpPower);
+            game.Do(() => Game1.isPaused = false);
+            Assert.Equal(920, warp);
+        }
+
+        [Fact]
+        public void Enemies_ChaseTheNearerOfPlayerAndChaff()
+        {
+            game.ToMenu();
+            game.StartArcade();
+            game.Do(() =>
+            {
+                Game1.player[0].setPosition(new Vector2(700, 500));
+                Enemy enemy = new Floater(new Vector2(700, 600), ref Game1.aCircle[0]);
+                Player chaff = new Player(new Vector2(700, 1000), ref Game1.aPlayer[0]);
+                Game1.chaffList.Add(chaff);
+                try
+                {
+                    Assert.Same(Game1.player[0], Game1.closestPlayer(enemy));
+                    chaff.setPosition(new Vector2(700, 650));
+                    Assert.Same(chaff, Game1.closestPlayer(enemy));
+                }
+                finally
+                {
+                    Game1.chaffList.Remove(chaff);
+                }
+            });
+        }
+
+        [Fact]
         public void Play_ArrowKeysMoveThePlayerOfAJoinedPad()
         {
             game.ToMenu();
