@@ -662,9 +662,9 @@ namespace Fittest
                             {
                                 if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                                 {
-                                    // isPaused is toggled rather than set, so it relies on every
-                                    // pause and unpause path toggling it exactly once.
-                                    isPaused = !isPaused;
+                                    // isPaused is set, not toggled, so two pads pressing Start
+                                    // in the same frame still leave it right.
+                                    isPaused = false;
                                     gameState = 1;
                                 }
 
@@ -710,7 +710,7 @@ namespace Fittest
                                 curItem = 0;
                                 menuRotation = 0;
                                 angleToRotateTo = MathHelper.TwoPi / 4;
-                                isPaused = !isPaused;
+                                isPaused = false;
                             }
                         }
                         if (player[getPlayerFromController(i)] != null)
@@ -738,7 +738,7 @@ namespace Fittest
                             {
                                 if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                                 {
-                                    isPaused = !isPaused;
+                                    isPaused = false;
                                     gameState = 1;
                                 }
                             }
@@ -756,7 +756,7 @@ namespace Fittest
                                     curItem = 0;
                                     menuRotation = 0;
                                     angleToRotateTo = MathHelper.TwoPi / 4;
-                                    isPaused = !isPaused;
+                                    isPaused = false;
                                 }
                             }
                         }
@@ -774,7 +774,7 @@ namespace Fittest
                             {
                                 if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                                 {
-                                    isPaused = !isPaused;
+                                    isPaused = true;
                                     gameState = 6;
                                     stopAllVibrations();
                                 }

@@ -100,6 +100,20 @@ namespace Fittest.Tests
         }
 
         [Fact]
+        public void Pause_TwoPadsPressingStartTogetherPauseAndStartResumes()
+        {
+            game.ToMenu();
+            game.StartArcade();
+            game.Press(3, "START");
+            game.Hold(1, "1 down START\n3 down START", "1 up START\n3 up START");
+            Assert.Equal(GAMESTATES.IGM, game.State);
+            Assert.True(game.Invoke(() => Game1.isPaused));
+            game.Press(1, "START");
+            Assert.Equal(GAMESTATES.INGAME, game.State);
+            Assert.False(game.Invoke(() => Game1.isPaused));
+        }
+
+        [Fact]
         public void Pause_ConfirmBReturnsToPauseNotToMenu()
         {
             game.ToMenu();
