@@ -378,10 +378,10 @@ namespace Fittest
                 for (j = (int)yMin; j <= yMax; j++)
                 {
                     cY = y - j;
-                    // Linear falloff from 1 at the brush centre to 0 at radius r; clamped to 0..1
-                    // and divided by 10000 before being added.
+                    // Linear falloff from 1 at the brush centre to 0 at radius r; clamped to 0..1,
+                    // scaled by the strength s and divided by 10000 before being added.
                     f = (float)(1 - (Math.Sqrt(cX * cX + cY * cY) / r));
-                    field[i, j] += range(f, 0, 1) / 10000;
+                    field[i, j] += s * range(f, 0, 1) / 10000;
                 }
             }
         }

@@ -1,0 +1,30 @@
+using System;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Xunit;
+
+namespace Fittest.Tests
+{
+    [Collection("game")]
+    public class ObjectFaultTests
+    {
+        readonly GameFixture game;
+
+        public ObjectFaultTests(GameFixture game)
+        {
+            this.game = game;
+        }
+
+        [Fact]
+        public void Fluid_ForceFollowsDirectionAndDensityStrength()
+        {
+            DynamicFluid fluid = new DynamicFluid();
+            FieldInfo uPrev = typeof(DynamicFluid).GetField("uPrev", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo densPrev = typeof(DynamicFluid).GetField("densPrev", BindingFlags.NonPublic | BindingFlags.Instance);
+            fluid.setForce(new Vector2(250, 250), new Vector2(-3, 0), false);
+            Assert.True(((float[,])uPrev.GetValue(fluid))[25, 25] < 0);
+            fluid.setForce(new Vector2(250, 250), Vector2.Zero, true);
+            Assert.Equal(0, ((float[,])densPrev.GetValue(fluid))[25, 25]);
+        }
+    }
+}
