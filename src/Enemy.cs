@@ -84,11 +84,11 @@ namespace Fittest
         // ---------------------------------------
         void UpdateAnim(int time)
         {
-            // Frames step once the counter passes 60 ms. The counter is never reset here, so after
-            // that every call advances a frame.
+            // Frames step once the counter passes 60 ms, and the counter starts again from 0.
             animTimer += time;
             if (animTimer > 60)
             {
+                animTimer = 0;
                 animFrame++;
                 // Each getName() id wraps against its own animation table; ids not listed keep
                 // counting without wrapping.

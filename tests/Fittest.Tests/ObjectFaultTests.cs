@@ -26,5 +26,17 @@ namespace Fittest.Tests
             fluid.setForce(new Vector2(250, 250), Vector2.Zero, true);
             Assert.Equal(0, ((float[,])densPrev.GetValue(fluid))[25, 25]);
         }
+
+        [Fact]
+        public void Enemies_AnimationStepsOncePer60Ms()
+        {
+            Enemy squid = new Enemy(Vector2.Zero, ref Game1.aSuperSquid) { name = 20 };
+            game.Do(() =>
+            {
+                for (int i = 0; i < 6; i++)
+                    squid.update(20);
+            });
+            Assert.Equal(1, squid.animFrame);
+        }
     }
 }
