@@ -8,6 +8,7 @@ namespace Fittest
     class Shooter : Enemy
     {
         int timer;
+        int canDieTimer;
         public bool canDie = false;
         public Shooter(Vector2 position, ref Animation anim) : base(position, ref anim)
         {
@@ -39,6 +40,7 @@ namespace Fittest
                     Game1.spawnSpike(position, new Vector2(x, y));
                 }
                 canDie = true;
+                canDieTimer = 0;
             }
 
         }
@@ -75,16 +77,16 @@ namespace Fittest
             // Moves 2 × levelMod per update along the unit speed.
             position = position+ (speed * 2 * (float)levelMod);
 
-            // After spikes are released, life is restored to 8 and canDie cleared once timer
+            // After spikes are released, life is restored to 8 and canDie cleared once canDieTimer
             // passes 7000.
             if (canDie == true)
             {
-                timer = timer + gameTime.ElapsedGameTime.Milliseconds;
-                if(timer > 7000)
+                canDieTimer = canDieTimer + gameTime.ElapsedGameTime.Milliseconds;
+                if(canDieTimer > 7000)
                 {
                     canDie = false;
                     life = 8;
-                    timer = 0;
+                    canDieTimer = 0;
                 }
             }
         }

@@ -38,5 +38,19 @@ namespace Fittest.Tests
             });
             Assert.Equal(1, squid.animFrame);
         }
+
+        [Fact]
+        public void Shooter_RecoversLifeSevenSecondsAfterReleasingSpikes()
+        {
+            Shooter shooter = new Shooter(new Vector2(700, 500), ref Game1.aShooters[0]);
+            game.Do(() =>
+            {
+                shooter.wasHit(0, 7);
+                for (int i = 0; i < 500; i++)
+                    shooter.update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16)));
+            });
+            Assert.False(shooter.canDie);
+            Assert.Equal(8, shooter.life);
+        }
     }
 }
