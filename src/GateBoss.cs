@@ -52,13 +52,14 @@ namespace Fittest
         }
 
         /// <summary>
-        /// More than 10 damage since the last laser starts a new charge.
+        /// More than 10 damage since the last laser starts a new charge, once the boss is in and
+        /// attacking normally (state 1).
         /// </summary>
         public override void wasHit(int plyNum, int amount)
         {
             base.wasHit(plyNum, amount);
             timesHitSinceLastLaser = timesHitSinceLastLaser + amount;
-            if(timesHitSinceLastLaser>10)
+            if(timesHitSinceLastLaser>10 && state == 1)
             {
                 state = 2;
                 timer = 0;

@@ -52,5 +52,25 @@ namespace Fittest.Tests
             Assert.False(shooter.canDie);
             Assert.Equal(8, shooter.life);
         }
+
+        [Fact]
+        public void GateBoss_HitWhileTheLaserFiresAddsNoSecondLaser()
+        {
+            game.ToMenu();
+            game.StartArcade();
+            int lasers = game.Invoke(() =>
+            {
+                game.Game.spawnBoss(ENEMIES.GATE_BOSS);
+                GateBoss boss = (GateBoss)Game1.enemies.Find(e => e is GateBoss);
+                Action<int> updates = n => { for (int i = 0; i < n; i++) boss.update(16); };
+                updates(200); // enters
+                boss.wasHit(0, 11);
+                updates(260); // charges and fires
+                boss.wasHit(0, 11);
+                updates(300);
+                return Game1.enemies.FindAll(e => e == boss.laser).Count;
+            });
+            Assert.Equal(1, lasers);
+        }
     }
 }
