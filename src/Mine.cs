@@ -41,7 +41,7 @@ namespace Fittest
             state = (int)States.LIGHT_OFF;
             playerNum = source;
             position = pos;
-            // lastLandMark is not cleared here, so a reused mine continues from its old mark.
+            lastLandMark = 0;
             timer=0;
         }
 

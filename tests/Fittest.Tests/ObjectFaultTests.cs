@@ -72,5 +72,26 @@ namespace Fittest.Tests
             });
             Assert.Equal(1, lasers);
         }
+
+        [Fact]
+        public void Mines_ReusedMineExplodesAfterTheSameTime()
+        {
+            int[] updates = new int[2];
+            game.Do(() =>
+            {
+                Mine mine = Game1.mineList[0];
+                for (int n = 0; n < 2; n++)
+                {
+                    mine.newMine(new Vector2(300, 300), 0);
+                    while (mine.state != 2 && updates[n] < 400)
+                    {
+                        mine.update(16);
+                        updates[n]++;
+                    }
+                }
+            });
+            Assert.InRange(updates[0], 300, 350);
+            Assert.Equal(updates[0], updates[1]);
+        }
     }
 }
