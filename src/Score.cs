@@ -32,9 +32,9 @@ namespace Fittest
         {
             pointsSinceLastReset -= amount;
             if (pointsSinceLastReset < 0) pointsSinceLastReset = 0;
-            // Falling below the last jump point loses one multiplier level, and the jump point is
-            // halved.
-            if (pointsSinceLastReset < previousJumpAt)
+            // Falling below the last jump point loses one multiplier level, down to 1, and the jump
+            // point is halved.
+            if (pointsSinceLastReset < previousJumpAt && multiplier > 1)
             {
                 multiplier--;
                 previousJumpAt /= 2;

@@ -93,5 +93,20 @@ namespace Fittest.Tests
             Assert.InRange(updates[0], 300, 350);
             Assert.Equal(updates[0], updates[1]);
         }
+
+        [Fact]
+        public void Score_LostPointsLeaveTheMultiplierAtOne()
+        {
+            Score score = new Score();
+            game.Do(() =>
+            {
+                score.addPoints(1000, 0);
+                score.suckScore(10);
+                score.suckScore(500);
+                score.addPoints(100, 0);
+            });
+            Assert.Equal(1, score.multiplier);
+            Assert.Equal(1100, score.getScore());
+        }
     }
 }
