@@ -225,8 +225,9 @@ namespace Fittest
                 if (timeVulnerable >= 2500)
                 {
                     state = 0;
-                    // The next sequence is one entry longer.
-                    round++;
+                    // The next sequence is one entry longer, up to the 20 entries of orderArray.
+                    if (round < orderArray.Length)
+                        round++;
 
                     timeFloating = 0;
                     timeVulnerable = 0;

@@ -108,5 +108,28 @@ namespace Fittest.Tests
             Assert.Equal(1, score.multiplier);
             Assert.Equal(1100, score.getScore());
         }
+
+        [Fact]
+        public void SimonBoss_SurvivesSequencesPastTwentyEntries()
+        {
+            SimonBossCore core = new SimonBossCore(new Vector2(640, 360), Game1.aSimonBossCore);
+            game.Do(() =>
+            {
+                core.state = 0;
+                for (int sequence = 0; sequence < 18; sequence++)
+                {
+                    core.update(5001); // floats, then shows a new sequence
+                    while (core.state == 1)
+                        core.update(700);
+                    while (core.state == 3)
+                    {
+                        core.nodeHit = core.orderArray[core.counter];
+                        core.update(0);
+                    }
+                    core.update(2500); // vulnerable time ends
+                }
+            });
+            Assert.Equal(20, core.round);
+        }
     }
 }
