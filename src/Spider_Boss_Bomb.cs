@@ -20,7 +20,7 @@ namespace Fittest
         }
 
         public Spider_Boss_Bomb(Vector2 pos, Animation anim)
-            : base(pos)
+            : base(pos, ref anim)
         {
             pointValue = 200;
 
