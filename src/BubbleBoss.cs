@@ -76,17 +76,18 @@ namespace Fittest
                 }
                 for (int j = i + 1; j < drops.Count; j++)
                 {
-                    // Only drops under size 20 that still allow fusion can merge; a merged drop is
-                    // capped at 20.
-                    if (drops[i].checkCollision(drops[j]) && drops[i].getSize() < 20 && drops[j].getSize() < 20 && drops[i].isFusable() && drops[j].isFusable())
+                    // Only drops under size 20 that still allow fusion, and that are not already
+                    // being removed, can merge; a merged drop is capped at 20.
+                    if (drops[i].checkCollision(drops[j]) && drops[i].getSize() < 20 && drops[j].getSize() < 20 && drops[i].isFusable() && drops[j].isFusable() && !remove.Contains(drops[i]) && !remove.Contains(drops[j]))
                     {
+                        // The merged speed is weighted by both sizes before they are summed.
+                        drops[i].setSpeed((drops[i].getSpeed() * drops[i].getSize() + drops[j].getSpeed() * drops[j].getSize()) / (drops[i].getSize() + drops[j].getSize()));
                         drops[i].setSize(drops[i].getSize() + drops[j].getSize());
                         if (drops[i].getSize() > 20)
                         {
                             drops[i].setSize(20);
                         }
                         remove.Add(drops[j]);
-                        drops[i].setSpeed((drops[i].getSpeed() * drops[i].getSize() + drops[j].getSpeed() * drops[i].getSize()) / (drops[i].getSize() + drops[j].getSize()));
                         // Each drop fuses with at most one partner per frame.
                         break;
                     }

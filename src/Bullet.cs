@@ -96,6 +96,7 @@ namespace Fittest
         public void newMissile(Vector2 pos, int source, Enemy target)
         {
             lifetime = 0;
+            initialBoostTimer = 0;
             playerNum = source;
             speed = new Vector2(Game1.nextRandom() * 100 - 50, Game1.nextRandom() * 100 - 50);
             speed.Normalize();
@@ -118,8 +119,9 @@ namespace Fittest
                 
             }
 
-            // Allows a 100 unit margin beyond the field before the missile is recycled.
-            if (position.X < -100 || position.X > 1500 || position.Y < -100 || position.Y > 1100)
+            // Allows a 100 unit margin beyond the field before the missile is recycled, unless it
+            // has just burst above.
+            else if (position.X < -100 || position.X > 1500 || position.Y < -100 || position.Y > 1100)
             {
                 destroyBullet();
             }

@@ -37,14 +37,14 @@ namespace Fittest
 
         public override void update(int time)
         {            
-            // 1400 and 1000 match SCREEN.PLAYFIELDX and PLAYFIELDY; the check runs before the
-            // move, so the hidden point reverses before leaving the field.
-            if(auxPosition.X + auxSpeed.X > 1400 || auxPosition.X + auxSpeed.X < 0)
+            // 1400 and 1000 match SCREEN.PLAYFIELDX and PLAYFIELDY; the check tests the same ten
+            // steps as the move, so the hidden point reverses before leaving the field.
+            if(auxPosition.X + auxSpeed.X * 10 > 1400 || auxPosition.X + auxSpeed.X * 10 < 0)
             {
                 auxSpeed.X *= -1;
             }
 
-            if(auxPosition.Y + auxSpeed.Y > 1000 || auxPosition.Y + auxSpeed.Y < 0)
+            if(auxPosition.Y + auxSpeed.Y * 10 > 1000 || auxPosition.Y + auxSpeed.Y * 10 < 0)
             {
                 auxSpeed.Y *= -1;
             }

@@ -399,7 +399,8 @@ namespace Fittest
                 //Player adquiring the objetive and activating it:
                 for (int i = 0; i < 4; i++)
                 {
-                    if (player[i] != null)
+                    // Only the first player to touch it takes it.
+                    if (player[i] != null && getState() == 0)
                         if (player[i].CheckCollision(getPosition()))
                         {//activate objetive, if objetive has been selected
                             player[i].lastEnemyHittedIs(-1);

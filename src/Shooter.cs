@@ -13,8 +13,8 @@ namespace Fittest
         public Shooter(Vector2 position, ref Animation anim) : base(position, ref anim)
         {
             // Random direction, normalised to unit length.
-            speed.X = (float)(Game1.nextRandom() * 25f - 25f);
-            speed.Y = (float)(Game1.nextRandom() * 25f - 25f);
+            speed.X = (float)(Game1.nextRandom() * 50f - 25f);
+            speed.Y = (float)(Game1.nextRandom() * 50f - 25f);
             speed.Normalize();
             life = 10;
             pointValue = 100;
