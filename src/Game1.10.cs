@@ -789,7 +789,7 @@ namespace Fittest
         /// </summary>
         public static void shootMissile(Vector2 position)
         {
-            Random target = rnd;
+            Random target = new Random();
             bool done = false;
 
             while (!done)
