@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Fittest
+{
+    class Interdictor : Enemy
+    {
+        public Interdictor(Vector2 position, float rot, ref Animation anim)
+            : base(position, ref anim)
+        {
+            life = 1;
+            rotation = rot;
+        }
+
+        public override int getName()
+        {
+            return 12;
+        }
+
+        public override void update(int time)
+        {
+            rotation += 0.1f;
+        }
+    }
+}
