@@ -60,9 +60,9 @@ namespace Fittest
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
-                        GamePadButtons buttonspad = currentState.Buttons;
+                        GamePadButtons buttons = currentState.Buttons;
 
-                        if (buttonspad.B == ButtonState.Pressed || buttonspad.Back == ButtonState.Pressed)
+                        if (buttons.B == ButtonState.Pressed || buttons.Back == ButtonState.Pressed)
                         {
                             gameState = 0;
                             curItem = 0;
@@ -82,8 +82,8 @@ namespace Fittest
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
-                        GamePadButtons buttonspad = currentState.Buttons;
-                        if (buttonspad.B == ButtonState.Pressed || buttonspad.Back == ButtonState.Pressed)
+                        GamePadButtons buttons = currentState.Buttons;
+                        if (buttons.B == ButtonState.Pressed || buttons.Back == ButtonState.Pressed)
                         {
                             gameState = 0;
                             curItem = 0;
@@ -91,11 +91,11 @@ namespace Fittest
                             angleToRotateTo = MathHelper.TwoPi / 4;
                         }
 
-                        GamePadState temp = GamePad.GetState(getGamePadIndex(i));
-                        GamePadTriggers Triggersss = temp.Triggers;
+                        GamePadState padState = GamePad.GetState(getGamePadIndex(i));
+                        GamePadTriggers triggers = padState.Triggers;
                         // A trigger counts only on the frame it crosses 0.5 upward against
                         // oldGamePadState, so one pull advances the skin exactly once.
-                        if ((Triggersss.Left > 0.5f && oldGamePadState[i].Triggers.Left < 0.5f) || (temp.Triggers.Right > 0.5f && oldGamePadState[i].Triggers.Right < 0.5f))
+                        if ((triggers.Left > 0.5f && oldGamePadState[i].Triggers.Left < 0.5f) || (padState.Triggers.Right > 0.5f && oldGamePadState[i].Triggers.Right < 0.5f))
                         {
                             currentSkin++;
                             // Skips any skin number not in the listed set. Those left out are 9,
@@ -116,8 +116,8 @@ namespace Fittest
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
-                        GamePadButtons buttonspad = currentState.Buttons;
-                        if (buttonspad.A == ButtonState.Pressed || buttonspad.Start == ButtonState.Pressed && oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
+                        GamePadButtons buttons = currentState.Buttons;
+                        if (buttons.A == ButtonState.Pressed || buttons.Start == ButtonState.Pressed && oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                         {
                             gameState = 0;
                             curItem = 0;
@@ -144,9 +144,9 @@ namespace Fittest
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
-                        GamePadButtons buttonspad = currentState.Buttons;
+                        GamePadButtons buttons = currentState.Buttons;
 
-                        if (buttonspad.Start == ButtonState.Pressed)
+                        if (buttons.Start == ButtonState.Pressed)
                         {
                             if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                             {
@@ -178,34 +178,34 @@ namespace Fittest
                                 }
                             }
                         }
-                        GamePadThumbSticks currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
-                        if (currentState1.Left.X > 0.5 && oldGamePadState[i].ThumbSticks.Left.X < 0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Pressed && oldGamePadState[i].DPad.Right != ButtonState.Pressed)
+                        GamePadThumbSticks thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
+                        if (thumbSticks.Left.X > 0.5 && oldGamePadState[i].ThumbSticks.Left.X < 0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Pressed && oldGamePadState[i].DPad.Right != ButtonState.Pressed)
                         {
                             curItem++;
                         }
-                        currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
-                        if (currentState1.Left.X < -0.5 && oldGamePadState[i].ThumbSticks.Left.X > -0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Pressed && oldGamePadState[i].DPad.Left != ButtonState.Pressed)
+                        thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
+                        if (thumbSticks.Left.X < -0.5 && oldGamePadState[i].ThumbSticks.Left.X > -0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Pressed && oldGamePadState[i].DPad.Left != ButtonState.Pressed)
                         {
                             curItem--;
                         }
-                        currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
-                        if (currentState1.Left.Y > 0.5 && oldGamePadState[i].ThumbSticks.Left.Y < 0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Up == ButtonState.Pressed && oldGamePadState[i].DPad.Up != ButtonState.Pressed)
+                        thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
+                        if (thumbSticks.Left.Y > 0.5 && oldGamePadState[i].ThumbSticks.Left.Y < 0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Up == ButtonState.Pressed && oldGamePadState[i].DPad.Up != ButtonState.Pressed)
                         {
                             curItem -= 10;
                         }
-                        currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
-                        if (currentState1.Left.Y < -0.5 && oldGamePadState[i].ThumbSticks.Left.Y > -0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Down == ButtonState.Pressed && oldGamePadState[i].DPad.Down != ButtonState.Pressed)
+                        thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
+                        if (thumbSticks.Left.Y < -0.5 && oldGamePadState[i].ThumbSticks.Left.Y > -0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Down == ButtonState.Pressed && oldGamePadState[i].DPad.Down != ButtonState.Pressed)
                         {
                             curItem += 10;
                         }
 
-                        currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
+                        thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
                         // Time a direction has been held across consecutive frames is kept per
                         // pad. Column 3 is right and column 2 is left.
-                        if (currentState1.Left.X > 0.5 && oldGamePadState[i].ThumbSticks.Left.X > 0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Pressed && oldGamePadState[i].DPad.Right == ButtonState.Pressed)
+                        if (thumbSticks.Left.X > 0.5 && oldGamePadState[i].ThumbSticks.Left.X > 0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Pressed && oldGamePadState[i].DPad.Right == ButtonState.Pressed)
                             thumbStickTime[i, 3] += sysTime.ElapsedGameTime.Milliseconds;
-                        currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
-                        if (currentState1.Left.X < -0.5 && oldGamePadState[i].ThumbSticks.Left.X < -0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Pressed && oldGamePadState[i].DPad.Left == ButtonState.Pressed)
+                        thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
+                        if (thumbSticks.Left.X < -0.5 && oldGamePadState[i].ThumbSticks.Left.X < -0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Pressed && oldGamePadState[i].DPad.Left == ButtonState.Pressed)
                             thumbStickTime[i, 2] += sysTime.ElapsedGameTime.Milliseconds;
                         // keyDelay is one shared counter that grows once per pad per call, so with
                         // four pads it grows about four times per frame. Auto-repeat needs both
@@ -222,13 +222,13 @@ namespace Fittest
                             curItem--;
                             keyDelay = 0;
                         }
-                        currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
+                        thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
                         // The hold timer resets only when both the stick and the D-pad have let
                         // go of that direction.
-                        if (currentState1.Left.X < 0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Released)
+                        if (thumbSticks.Left.X < 0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Released)
                             thumbStickTime[i, 3] = 0;
-                        currentState1 = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
-                        if (currentState1.Left.X > -0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Released)
+                        thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
+                        if (thumbSticks.Left.X > -0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Released)
                             thumbStickTime[i, 2] = 0;
 
                         // Clamps to 0..25 rather than wrapping. This keeps alphabet[curItem] in
@@ -271,8 +271,8 @@ namespace Fittest
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
-                        GamePadButtons buttonspad = currentState.Buttons;
-                        if (buttonspad.Start == ButtonState.Pressed)
+                        GamePadButtons buttons = currentState.Buttons;
+                        if (buttons.Start == ButtonState.Pressed)
                         {
                             if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                             {
@@ -291,8 +291,8 @@ namespace Fittest
                             }
 
                         }
-                        buttonspad = GamePad.GetState(getGamePadIndex(i)).Buttons;
-                        if (buttonspad.Back == ButtonState.Pressed || buttonspad.B == ButtonState.Pressed)
+                        buttons = GamePad.GetState(getGamePadIndex(i)).Buttons;
+                        if (buttons.Back == ButtonState.Pressed || buttons.B == ButtonState.Pressed)
                         {
                             gameState = 0;
                             curMenu = 0;
@@ -318,8 +318,8 @@ namespace Fittest
                     {
 
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
-                        GamePadDPad gamePad = currentState.DPad;
-                        if (gamePad.Right == ButtonState.Pressed && oldGamePadState[i].DPad.Right != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X > 0.5 && oldGamePadState[i].ThumbSticks.Left.X < 0.5)
+                        GamePadDPad dPad = currentState.DPad;
+                        if (dPad.Right == ButtonState.Pressed && oldGamePadState[i].DPad.Right != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X > 0.5 && oldGamePadState[i].ThumbSticks.Left.X < 0.5)
                         {
                             curItem--;
                             switch (curMenu)
@@ -336,8 +336,8 @@ namespace Fittest
                         }
                         if (curMenu == 1)
                         {
-                            gamePad = GamePad.GetState(getGamePadIndex(i)).DPad;
-                            if (gamePad.Up == ButtonState.Pressed && oldGamePadState[i].DPad.Up != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.Y > 0.5 && oldGamePadState[i].ThumbSticks.Left.Y < 0.5)
+                            dPad = GamePad.GetState(getGamePadIndex(i)).DPad;
+                            if (dPad.Up == ButtonState.Pressed && oldGamePadState[i].DPad.Up != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.Y > 0.5 && oldGamePadState[i].ThumbSticks.Left.Y < 0.5)
                             {
                                 curItem--;
                             }
@@ -345,15 +345,15 @@ namespace Fittest
 
                         if (curMenu == 1)
                         {
-                            gamePad = GamePad.GetState(getGamePadIndex(i)).DPad;
-                            if (gamePad.Down == ButtonState.Pressed && oldGamePadState[i].DPad.Down != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.Y < -0.5 && oldGamePadState[i].ThumbSticks.Left.Y > -0.5)
+                            dPad = GamePad.GetState(getGamePadIndex(i)).DPad;
+                            if (dPad.Down == ButtonState.Pressed && oldGamePadState[i].DPad.Down != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.Y < -0.5 && oldGamePadState[i].ThumbSticks.Left.Y > -0.5)
                             {
                                 curItem++;
                             }
                         }
 
-                        gamePad = GamePad.GetState(getGamePadIndex(i)).DPad;
-                        if (gamePad.Left == ButtonState.Pressed && oldGamePadState[i].DPad.Left != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X < -0.5 && oldGamePadState[i].ThumbSticks.Left.X > -0.5)
+                        dPad = GamePad.GetState(getGamePadIndex(i)).DPad;
+                        if (dPad.Left == ButtonState.Pressed && oldGamePadState[i].DPad.Left != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X < -0.5 && oldGamePadState[i].ThumbSticks.Left.X > -0.5)
                         {
                             curItem++;
                             switch (curMenu)
@@ -657,8 +657,8 @@ namespace Fittest
                         if (player[getPlayerFromController(i)] != null)
                         {
                             GamePadState currentState = GamePad.GetState(getGamePadIndex(i));
-                            GamePadButtons buttonspad = currentState.Buttons;
-                            if (buttonspad.Start == ButtonState.Pressed)
+                            GamePadButtons buttons = currentState.Buttons;
+                            if (buttons.Start == ButtonState.Pressed)
                             {
                                 if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                                 {
@@ -673,8 +673,8 @@ namespace Fittest
                         if (player[getPlayerFromController(i)] != null)
                         {
                             GamePadState currentState = GamePad.GetState(getGamePadIndex(i));
-                            GamePadButtons buttonspad = currentState.Buttons;
-                            if (buttonspad.Back == ButtonState.Pressed)
+                            GamePadButtons buttons = currentState.Buttons;
+                            if (buttons.Back == ButtonState.Pressed)
                             {
                                 if (oldGamePadState[i].Buttons.Back != ButtonState.Pressed)
                                 {
@@ -693,9 +693,9 @@ namespace Fittest
                     {
                         if (player[getPlayerFromController(i)] != null)
                         {
-                            GamePadButtons buttonspad = GamePad.GetState(getGamePadIndex(i)).Buttons;
-                            if (buttonspad.Start == ButtonState.Pressed && oldGamePadState[i].Buttons.Start != ButtonState.Pressed
-                                || buttonspad.A == ButtonState.Pressed && oldGamePadState[i].Buttons.A != ButtonState.Pressed)
+                            GamePadButtons buttons = GamePad.GetState(getGamePadIndex(i)).Buttons;
+                            if (buttons.Start == ButtonState.Pressed && oldGamePadState[i].Buttons.Start != ButtonState.Pressed
+                                || buttons.A == ButtonState.Pressed && oldGamePadState[i].Buttons.A != ButtonState.Pressed)
                             {
                                 stopAllVibrations();
                                 gameState = 0;
@@ -715,9 +715,9 @@ namespace Fittest
                         }
                         if (player[getPlayerFromController(i)] != null)
                         {
-                            GamePadButtons buttonspad = GamePad.GetState(getGamePadIndex(i)).Buttons;
-                            if (buttonspad.Back == ButtonState.Pressed && oldGamePadState[i].Buttons.Back != ButtonState.Pressed
-                                || buttonspad.B == ButtonState.Pressed && oldGamePadState[i].Buttons.B != ButtonState.Pressed)
+                            GamePadButtons buttons = GamePad.GetState(getGamePadIndex(i)).Buttons;
+                            if (buttons.Back == ButtonState.Pressed && oldGamePadState[i].Buttons.Back != ButtonState.Pressed
+                                || buttons.B == ButtonState.Pressed && oldGamePadState[i].Buttons.B != ButtonState.Pressed)
                             {
                                 gameState = 6;
                             }
@@ -733,8 +733,8 @@ namespace Fittest
                         if (player[getPlayerFromController(i)] != null)
                         {
                             GamePadState currentState = GamePad.GetState(getGamePadIndex(i));
-                            GamePadButtons buttonspad = currentState.Buttons;
-                            if (buttonspad.Start == ButtonState.Pressed)
+                            GamePadButtons buttons = currentState.Buttons;
+                            if (buttons.Start == ButtonState.Pressed)
                             {
                                 if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                                 {
@@ -746,8 +746,8 @@ namespace Fittest
                         if (player[getPlayerFromController(i)] != null)
                         {
                             GamePadState currentState = GamePad.GetState(getGamePadIndex(i));
-                            GamePadButtons buttonspad = currentState.Buttons;
-                            if (buttonspad.Back == ButtonState.Pressed)
+                            GamePadButtons buttons = currentState.Buttons;
+                            if (buttons.Back == ButtonState.Pressed)
                             {
                                 if (oldGamePadState[i].Buttons.Back != ButtonState.Pressed)
                                 {
@@ -769,8 +769,8 @@ namespace Fittest
                         if (player[getPlayerFromController(i)] != null)
                         {
                             GamePadState currentState = GamePad.GetState(getGamePadIndex(i));
-                            GamePadButtons buttonspad = currentState.Buttons;
-                            if (buttonspad.Start == ButtonState.Pressed)
+                            GamePadButtons buttons = currentState.Buttons;
+                            if (buttons.Start == ButtonState.Pressed)
                             {
                                 if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                                 {
@@ -786,8 +786,8 @@ namespace Fittest
                         if (player[getPlayerFromController(i)] == null)
                         {
                             GamePadState currentState = GamePad.GetState(getGamePadIndex(i));
-                            GamePadButtons buttonspad = currentState.Buttons;
-                            if (buttonspad.Start == ButtonState.Pressed && !killedPlayer[getPlayerFromController(i)])
+                            GamePadButtons buttons = currentState.Buttons;
+                            if (buttons.Start == ButtonState.Pressed && !killedPlayer[getPlayerFromController(i)])
                             {
                                 playerController[i] = availablePlayers[0];
                                 availablePlayers.Remove(availablePlayers[0]);
@@ -1068,8 +1068,8 @@ namespace Fittest
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
-                        GamePadButtons buttonspad = currentState.Buttons;
-                        if (buttonspad.Start == ButtonState.Pressed)
+                        GamePadButtons buttons = currentState.Buttons;
+                        if (buttons.Start == ButtonState.Pressed)
                         {
                             if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                             {

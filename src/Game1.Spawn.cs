@@ -283,98 +283,98 @@ namespace Fittest {
         #region Player input
         /// <summary>
         /// With ifFirst true, this reports only the frame a button goes down: pressed now and
-        /// released in oldGamePadState[player]. With ifFirst false, it reports while held. Buttons
+        /// released in oldGamePadState[controller]. With ifFirst false, it reports while held. Buttons
         /// 0 to 5 are A, B, X, Y, LeftShoulder and RightShoulder, 6 and 7 are the left and right
         /// triggers, and any other value returns false.
         /// </summary>
-        public bool isButtonPressed(int button, int player, bool ifFirst) {
+        public bool isButtonPressed(int button, int controller, bool ifFirst) {
             switch (button) {
                 case 0: {
                     if (ifFirst) {
                         return
-                            GamePad.GetState(getGamePadIndex(player)).Buttons.A == ButtonState.Pressed
-                            && oldGamePadState[player].Buttons.A == ButtonState.Released;
+                            GamePad.GetState(getGamePadIndex(controller)).Buttons.A == ButtonState.Pressed
+                            && oldGamePadState[controller].Buttons.A == ButtonState.Released;
                     }
                     else {
                         return
-                            (GamePad.GetState(getGamePadIndex(player)).Buttons.A == ButtonState.Pressed);
+                            (GamePad.GetState(getGamePadIndex(controller)).Buttons.A == ButtonState.Pressed);
                     }
                 }
                 case 1: {
                     if (ifFirst) {
                         return
-                            GamePad.GetState(getGamePadIndex(player)).Buttons.B == ButtonState.Pressed
-                            && oldGamePadState[player].Buttons.B == ButtonState.Released;
+                            GamePad.GetState(getGamePadIndex(controller)).Buttons.B == ButtonState.Pressed
+                            && oldGamePadState[controller].Buttons.B == ButtonState.Released;
                     }
                     else {
                         return
-                            (GamePad.GetState(getGamePadIndex(player)).Buttons.B == ButtonState.Pressed);
+                            (GamePad.GetState(getGamePadIndex(controller)).Buttons.B == ButtonState.Pressed);
                     }
                 }
                 case 2: {
                     if (ifFirst) {
                         return
-                            GamePad.GetState(getGamePadIndex(player)).Buttons.X == ButtonState.Pressed
-                            && oldGamePadState[player].Buttons.X == ButtonState.Released;
+                            GamePad.GetState(getGamePadIndex(controller)).Buttons.X == ButtonState.Pressed
+                            && oldGamePadState[controller].Buttons.X == ButtonState.Released;
                     }
                     else {
                         return
-                            (GamePad.GetState(getGamePadIndex(player)).Buttons.X == ButtonState.Pressed);
+                            (GamePad.GetState(getGamePadIndex(controller)).Buttons.X == ButtonState.Pressed);
                     }
                 }
                 case 3: {
                     if (ifFirst) {
                         return
-                            GamePad.GetState(getGamePadIndex(player)).Buttons.Y == ButtonState.Pressed
-                            && oldGamePadState[player].Buttons.Y == ButtonState.Released;
+                            GamePad.GetState(getGamePadIndex(controller)).Buttons.Y == ButtonState.Pressed
+                            && oldGamePadState[controller].Buttons.Y == ButtonState.Released;
                     }
                     else {
                         return
-                            (GamePad.GetState(getGamePadIndex(player)).Buttons.Y == ButtonState.Pressed);
+                            (GamePad.GetState(getGamePadIndex(controller)).Buttons.Y == ButtonState.Pressed);
                     }
                 }
                 case 4: {
                     if (ifFirst) {
                         return
-                            GamePad.GetState(getGamePadIndex(player)).Buttons.LeftShoulder == ButtonState.Pressed
-                            && oldGamePadState[player].Buttons.LeftShoulder == ButtonState.Released;
+                            GamePad.GetState(getGamePadIndex(controller)).Buttons.LeftShoulder == ButtonState.Pressed
+                            && oldGamePadState[controller].Buttons.LeftShoulder == ButtonState.Released;
                     }
                     else {
                         return
-                            (GamePad.GetState(getGamePadIndex(player)).Buttons.LeftShoulder == ButtonState.Pressed);
+                            (GamePad.GetState(getGamePadIndex(controller)).Buttons.LeftShoulder == ButtonState.Pressed);
                     }
                 }
                 case 5: {
                     if (ifFirst) {
                         return
-                            GamePad.GetState(getGamePadIndex(player)).Buttons.RightShoulder == ButtonState.Pressed
-                            && oldGamePadState[player].Buttons.RightShoulder == ButtonState.Released;
+                            GamePad.GetState(getGamePadIndex(controller)).Buttons.RightShoulder == ButtonState.Pressed
+                            && oldGamePadState[controller].Buttons.RightShoulder == ButtonState.Released;
                     }
                     else {
                         return
-                            (GamePad.GetState(getGamePadIndex(player)).Buttons.RightShoulder == ButtonState.Pressed);
+                            (GamePad.GetState(getGamePadIndex(controller)).Buttons.RightShoulder == ButtonState.Pressed);
                     }
                 }
                 case 6: {
                     if (ifFirst) {
                         return
-                            GamePad.GetState(getGamePadIndex(player)).Triggers.Left > 0.5
-                            && oldGamePadState[player].Triggers.Left < 0.5;
+                            GamePad.GetState(getGamePadIndex(controller)).Triggers.Left > 0.5
+                            && oldGamePadState[controller].Triggers.Left < 0.5;
                     }
                     else {
                         return
-                            (GamePad.GetState(getGamePadIndex(player)).Triggers.Left > 0.5);
+                            (GamePad.GetState(getGamePadIndex(controller)).Triggers.Left > 0.5);
                     }
                 }
                 case 7: {
                     if (ifFirst) {
                         return
-                            GamePad.GetState(getGamePadIndex(player)).Triggers.Right > 0.5
-                            && oldGamePadState[player].Triggers.Right < 0.5;
+                            GamePad.GetState(getGamePadIndex(controller)).Triggers.Right > 0.5
+                            && oldGamePadState[controller].Triggers.Right < 0.5;
                     }
                     else {
                         return
-                            (GamePad.GetState(getGamePadIndex(player)).Triggers.Right > 0.5);
+                            (GamePad.GetState(getGamePadIndex(controller)).Triggers.Right > 0.5);
                     }
                 }
             }
@@ -389,13 +389,13 @@ namespace Fittest {
         /// flameRank: 0 fires forward, 1 fires forward and backward, and anything higher fires
         /// forward plus both perpendiculars.
         /// </summary>
-        public void shootFire(int plyrNum, int time) {
-            lastShot[plyrNum] += time;
+        public void shootFire(int playerNum, int time) {
+            lastShot[playerNum] += time;
 
-            if (lastShot[plyrNum] > 20) {
+            if (lastShot[playerNum] > 20) {
 
                 Play("Fittest PlayerAttack FlameFiring Ver1");
-                switch (player[plyrNum].flameRank) {
+                switch (player[playerNum].flameRank) {
                     case 0: {
                         // lastShot resets only when a flame is actually taken from fireList. With
                         // an empty pool the timer keeps growing, and a flame fires as soon as one
@@ -405,52 +405,52 @@ namespace Fittest {
                             // Each flame starts one shotDirrection step away from the player so it
                             // doesn't spawn on top of them. At rank 0 the speed is shotDirrection
                             // / 1.5, so a direction of length 6 gives a speed of 4.
-                            fireList[0].newFire(player[plyrNum].getPosition() + player[plyrNum].shotDirrection, player[plyrNum].shotDirrection / 1.5f, ref aFlame, plyrNum);
+                            fireList[0].newFire(player[playerNum].getPosition() + player[playerNum].shotDirrection, player[playerNum].shotDirrection / 1.5f, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
-                            lastShot[plyrNum] = 0;
+                            lastShot[playerNum] = 0;
                         }
                         break;
                     }
                     case 1: {
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
-                            fireList[0].newFire(player[plyrNum].getPosition() + player[plyrNum].shotDirrection, player[plyrNum].shotDirrection / 1.2f, ref aFlame, plyrNum);
+                            fireList[0].newFire(player[playerNum].getPosition() + player[playerNum].shotDirrection, player[playerNum].shotDirrection / 1.2f, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
-                            lastShot[plyrNum] = 0;
+                            lastShot[playerNum] = 0;
                         }
 
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
-                            fireList[0].newFire(player[plyrNum].getPosition() - player[plyrNum].shotDirrection, -player[plyrNum].shotDirrection / 1.2f, ref aFlame, plyrNum);
+                            fireList[0].newFire(player[playerNum].getPosition() - player[playerNum].shotDirrection, -player[playerNum].shotDirrection / 1.2f, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
-                            lastShot[plyrNum] = 0;
+                            lastShot[playerNum] = 0;
                         }
                         break;
                     }
                     default: {
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
-                            fireList[0].newFire(player[plyrNum].getPosition() + player[plyrNum].shotDirrection, player[plyrNum].shotDirrection, ref aFlame, plyrNum);
+                            fireList[0].newFire(player[playerNum].getPosition() + player[playerNum].shotDirrection, player[playerNum].shotDirrection, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
-                            lastShot[plyrNum] = 0;
+                            lastShot[playerNum] = 0;
                         }
 
                         // A rotation of PiOver2 gives the perpendicular direction, and -dir is the
                         // other side.
-                        Vector2 dir = Vector2.Transform(player[plyrNum].shotDirrection, Matrix.CreateRotationZ(MathHelper.PiOver2));
+                        Vector2 dir = Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(MathHelper.PiOver2));
 
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
-                            fireList[0].newFire(player[plyrNum].getPosition() + dir, dir, ref aFlame, plyrNum);
+                            fireList[0].newFire(player[playerNum].getPosition() + dir, dir, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
-                            lastShot[plyrNum] = 0;
+                            lastShot[playerNum] = 0;
                         }
 
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
-                            fireList[0].newFire(player[plyrNum].getPosition() - dir, -dir, ref aFlame, plyrNum);
+                            fireList[0].newFire(player[playerNum].getPosition() - dir, -dir, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
-                            lastShot[plyrNum] = 0;
+                            lastShot[playerNum] = 0;
                         }
                      
                         break;
@@ -463,7 +463,7 @@ namespace Fittest {
         /// Only the host, or a local game with no session, creates bullets. Clients return before
         /// advancing the cooldown.
         /// </summary>
-        public void shoot(int plyrNum, int time) {
+        public void shoot(int playerNum, int time) {
 
             if (networkSession != null && !networkSession.IsHost) {
                 return;
@@ -471,9 +471,9 @@ namespace Fittest {
 
             // time accumulates until it passes getShootSpeed(), then resets to 0. For example,
             // with a shoot speed of 100 and 16 per frame, a shot fires on the 7th frame, at 112.
-            lastShot[plyrNum] += time;
-            if (lastShot[plyrNum] > player[plyrNum].getShootSpeed()) {
-                lastShot[plyrNum] = 0;
+            lastShot[playerNum] += time;
+            if (lastShot[playerNum] > player[playerNum].getShootSpeed()) {
+                lastShot[playerNum] = 0;
                 // Any failure to play the cue is swallowed, so sound trouble never blocks a shot.
                 try {
                     soundBank.PlayCue("Fittest Demo Laser Shot");
@@ -481,14 +481,14 @@ namespace Fittest {
                 catch {
                 }
 
-                int gunLevel = player[plyrNum].getGunRank();
+                int gunLevel = player[playerNum].getGunRank();
 
                 switch (gunLevel) {
                     case 0: {
                         // the shot in the middle
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[plyrNum].getPosition(), player[plyrNum].shotDirrection, plyrNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), player[playerNum].shotDirrection, playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
@@ -500,14 +500,14 @@ namespace Fittest {
                             if (!b.isActive) {
                                 // The rotation is in radians: 0.1 is about 5.7 degrees either side
                                 // of shotDirrection, and 0.2 in rank 2 is about 11.5 degrees.
-                                b.newBullet(player[plyrNum].getPosition(), Vector2.Transform(player[plyrNum].shotDirrection, Matrix.CreateRotationZ(0.1f)), plyrNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(0.1f)), playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
 
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[plyrNum].getPosition(), Vector2.Transform(player[plyrNum].shotDirrection, Matrix.CreateRotationZ(-0.1f)), plyrNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(-0.1f)), playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
@@ -516,21 +516,21 @@ namespace Fittest {
                     case 2: {
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[plyrNum].getPosition(), Vector2.Transform(player[plyrNum].shotDirrection, Matrix.CreateRotationZ(0.2f)), plyrNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(0.2f)), playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
 
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[plyrNum].getPosition(), player[plyrNum].shotDirrection, plyrNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), player[playerNum].shotDirrection, playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
 
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[plyrNum].getPosition(), Vector2.Transform(player[plyrNum].shotDirrection, Matrix.CreateRotationZ(-0.2f)), plyrNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(-0.2f)), playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
@@ -677,11 +677,11 @@ namespace Fittest {
                         spinnerList[i].canMerge = false;
                         spinnerList[i].animation = aSpinner[nextSkin];
                         spinnerList[i].setPosition(pos);
-                        Vector2 temp = spinnerList[i].getSpeed();
+                        Vector2 direction = spinnerList[i].getSpeed();
                         // The speed is normalized, turned by nextRandom() radians, then scaled by
                         // 8. Only the direction of the previous speed survives.
-                        temp.Normalize();
-                        spinnerList[i].setSpeed(temp);
+                        direction.Normalize();
+                        spinnerList[i].setSpeed(direction);
 
                         spinnerList[i].setSpeed(Vector2.Transform(spinnerList[i].getSpeed(), Matrix.CreateRotationZ(nextRandom())));
                         spinnerList[i].setSpeed(spinnerList[i].getSpeed() * 8); //Spinner start spped
@@ -705,11 +705,11 @@ namespace Fittest {
                 if (spinnerList[i].idle) {
                     spinnerList[i].animation = aSpinner[nextSkin];
                     spinnerList[i].setPosition(pos);
-                    Vector2 temp = spinnerList[i].getSpeed();
-                    temp.Normalize();
+                    Vector2 direction = spinnerList[i].getSpeed();
+                    direction.Normalize();
                     // The speed follows the same round steps as life: at round 600 both speed and
                     // life scale by 3, giving speed 3 and life 2 + 2 = 4.
-                    spinnerList[i].setSpeed(temp * (1 + round / 300));
+                    spinnerList[i].setSpeed(direction * (1 + round / 300));
 
                     spinnerList[i].life = 2 + round / 300;
                     spinnerList[i].idle = false;
