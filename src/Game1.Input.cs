@@ -56,7 +56,7 @@ namespace Fittest
                 // State 10 is left for the main menu by B or Back from any of the four pads. This
                 // is a level check, not an edge check, so holding the button just keeps resetting
                 // the menu.
-                case 10:
+                case GAMESTATES.HELP:
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
@@ -64,7 +64,7 @@ namespace Fittest
 
                         if (buttons.B == ButtonState.Pressed || buttons.Back == ButtonState.Pressed)
                         {
-                            gameState = 0;
+                            gameState = GAMESTATES.MENU;
                             curItem = 0;
                             menuRotation = 0;
                             // Each return to the menu resets curItem, menuRotation and
@@ -78,14 +78,14 @@ namespace Fittest
 
                 // State 7 is skin selection: B or Back returns to the menu, and either trigger
                 // advances the skin.
-                case 7:
+                case GAMESTATES.GALLERY:
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
                         GamePadButtons buttons = currentState.Buttons;
                         if (buttons.B == ButtonState.Pressed || buttons.Back == ButtonState.Pressed)
                         {
-                            gameState = 0;
+                            gameState = GAMESTATES.MENU;
                             curItem = 0;
                             menuRotation = 0;
                             angleToRotateTo = MathHelper.TwoPi / 4;
@@ -112,14 +112,14 @@ namespace Fittest
                     break;
                 // State 3 goes back to the menu and restarts the menu music. The && binds tighter
                 // than ||, so A acts on level while Start acts on a fresh press.
-                case 3:
+                case GAMESTATES.LOGOS:
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
                         GamePadButtons buttons = currentState.Buttons;
                         if (buttons.A == ButtonState.Pressed || buttons.Start == ButtonState.Pressed && oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                         {
-                            gameState = 0;
+                            gameState = GAMESTATES.MENU;
                             curItem = 0;
                             menuRotation = 0;
                             angleToRotateTo = MathHelper.TwoPi / 4;
@@ -140,7 +140,7 @@ namespace Fittest
                 // State 5 is initials entry. curItem indexes alphabet in the range 0..25. Right
                 // and left move by 1, up and down jump by 10, A appends a letter and B deletes
                 // one.
-                case 5:
+                case GAMESTATES.NAME_ENTRY:
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
@@ -155,13 +155,13 @@ namespace Fittest
                                 // a red notice is shown and the game returns to the menu.
                                 if (highScoresAvailable)
                                 {
-                                    gameState = 4;
+                                    gameState = GAMESTATES.HIGHSCORES;
                                     SaveHighScore();
                                     highScoreData = LoadHighScores(HighScoresFilename);
                                 }
                                 else
                                 {
-                                    gameState = 0;
+                                    gameState = GAMESTATES.MENU;
                                     curItem = 0;
                                     menuRotation = 0;
                                     angleToRotateTo = MathHelper.TwoPi / 4;
@@ -267,7 +267,7 @@ namespace Fittest
                     break;
                 // State 4 shows the high-score table. A fresh Start returns to the menu; B or Back
                 // held at any level does the same and also resets curMenu.
-                case 4:
+                case GAMESTATES.HIGHSCORES:
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
@@ -276,7 +276,7 @@ namespace Fittest
                         {
                             if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                             {
-                                gameState = 0;
+                                gameState = GAMESTATES.MENU;
                                 curItem = 0;
                                 menuRotation = 0;
                                 angleToRotateTo = MathHelper.TwoPi / 4;
@@ -294,8 +294,8 @@ namespace Fittest
                         buttons = GamePad.GetState(getGamePadIndex(i)).Buttons;
                         if (buttons.Back == ButtonState.Pressed || buttons.B == ButtonState.Pressed)
                         {
-                            gameState = 0;
-                            curMenu = 0;
+                            gameState = GAMESTATES.MENU;
+                            curMenu = MENU.MAIN;
                             curItem = 0;
                             menuRotation = 0;
                             angleToRotateTo = MathHelper.TwoPi / 4;
@@ -313,7 +313,7 @@ namespace Fittest
                 // State 0 is the menu. Menus 0, 5, 6 and 7 are wheels, where right steps curItem
                 // down and rotates the target angle by one slot (TwoPi / item count). Menu 1 is a
                 // vertical list moved by up and down.
-                case 0:
+                case GAMESTATES.MENU:
                     for (int i = 0; i < 4; i++)
                     {
 
@@ -327,14 +327,14 @@ namespace Fittest
                                 // For example, with 8 items one step adds TwoPi / 8, about 0.785
                                 // rad. Menus missing from this switch move curItem without
                                 // rotating the wheel.
-                                case 0: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[0]; break;
-                                case 5: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[5]; break;
-                                case 6: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[6]; break;
-                                case 7: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[7]; break;
+                                case MENU.MAIN: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.MAIN]; break;
+                                case MENU.PLAY: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.PLAY]; break;
+                                case MENU.ONLINE: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.ONLINE]; break;
+                                case MENU.PLAYERLIMIT: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.PLAYERLIMIT]; break;
                             }
                             Play("Fittest Menu Direction");
                         }
-                        if (curMenu == 1)
+                        if (curMenu == MENU.CONTROLS)
                         {
                             dPad = GamePad.GetState(getGamePadIndex(i)).DPad;
                             if (dPad.Up == ButtonState.Pressed && oldGamePadState[i].DPad.Up != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.Y > 0.5 && oldGamePadState[i].ThumbSticks.Left.Y < 0.5)
@@ -343,7 +343,7 @@ namespace Fittest
                             }
                         }
 
-                        if (curMenu == 1)
+                        if (curMenu == MENU.CONTROLS)
                         {
                             dPad = GamePad.GetState(getGamePadIndex(i)).DPad;
                             if (dPad.Down == ButtonState.Pressed && oldGamePadState[i].DPad.Down != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.Y < -0.5 && oldGamePadState[i].ThumbSticks.Left.Y > -0.5)
@@ -358,10 +358,10 @@ namespace Fittest
                             curItem++;
                             switch (curMenu)
                             {
-                                case 0: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[0]; break;
-                                case 5: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[5]; break;
-                                case 6: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[6]; break;
-                                case 7: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[7]; break;
+                                case MENU.MAIN: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.MAIN]; break;
+                                case MENU.PLAY: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.PLAY]; break;
+                                case MENU.ONLINE: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.ONLINE]; break;
+                                case MENU.PLAYERLIMIT: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.PLAYERLIMIT]; break;
                             }
                             Play("Fittest Menu Direction");
                         }
@@ -378,10 +378,10 @@ namespace Fittest
                             curItem--;
                             switch (curMenu)
                             {
-                                case 0: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[0]; break;
-                                case 5: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[5]; break;
-                                case 6: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[6]; break;
-                                case 7: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[7]; break;
+                                case MENU.MAIN: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.MAIN]; break;
+                                case MENU.PLAY: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.PLAY]; break;
+                                case MENU.ONLINE: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.ONLINE]; break;
+                                case MENU.PLAYERLIMIT: angleToRotateTo += MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.PLAYERLIMIT]; break;
                             }
                             Play("Fittest Menu Direction");
                             keyDelay = 0;
@@ -391,10 +391,10 @@ namespace Fittest
                             curItem++;
                             switch (curMenu)
                             {
-                                case 0: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[0]; break;
-                                case 5: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[5]; break;
-                                case 6: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[6]; break;
-                                case 7: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[7]; break;
+                                case MENU.MAIN: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.MAIN]; break;
+                                case MENU.PLAY: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.PLAY]; break;
+                                case MENU.ONLINE: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.ONLINE]; break;
+                                case MENU.PLAYERLIMIT: angleToRotateTo -= MathHelper.TwoPi / MENU.ITEMCOUNT[MENU.PLAYERLIMIT]; break;
                             }
                             Play("Fittest Menu Direction");
                             keyDelay = 0;
@@ -409,9 +409,9 @@ namespace Fittest
                         // A fresh B or Back leaves submenus 5, 6 and 7 for the main wheel.
                         if (GamePad.GetState(getGamePadIndex(i)).Buttons.B == ButtonState.Pressed && oldGamePadState[i].Buttons.B != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).Buttons.Back == ButtonState.Pressed && oldGamePadState[i].Buttons.Back != ButtonState.Pressed)
                         {
-                            if (curMenu == 5 || curMenu == 6 || curMenu == 7)
+                            if (curMenu == MENU.PLAY || curMenu == MENU.ONLINE || curMenu == MENU.PLAYERLIMIT)
                             {
-                                curMenu = 0;
+                                curMenu = MENU.MAIN;
                                 curItem = 0;
                                 menuRotation = 0;
                                 angleToRotateTo = MathHelper.TwoPi / 4;
@@ -420,20 +420,20 @@ namespace Fittest
 
                         // Here && binds tighter than ||. Back held at any level resets any
                         // non-main menu, while B does so only outside menu 1.
-                        if (GamePad.GetState(getGamePadIndex(i)).Buttons.Back == ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).Buttons.B == ButtonState.Pressed && curMenu != 1)
+                        if (GamePad.GetState(getGamePadIndex(i)).Buttons.Back == ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).Buttons.B == ButtonState.Pressed && curMenu != MENU.CONTROLS)
                         {
-                            if (curMenu != 0)
+                            if (curMenu != MENU.MAIN)
                             {
-                                curMenu = 0;
+                                curMenu = MENU.MAIN;
                                 curItem = 0;
                                 menuRotation = 0;
                                 angleToRotateTo = MathHelper.TwoPi / 4;
                             }
                         }
                         // In menu 1, only Back leaves, so B is free for use within that menu.
-                        if (GamePad.GetState(getGamePadIndex(i)).Buttons.Back == ButtonState.Pressed && curMenu == 1)
+                        if (GamePad.GetState(getGamePadIndex(i)).Buttons.Back == ButtonState.Pressed && curMenu == MENU.CONTROLS)
                         {
-                            curMenu = 0;
+                            curMenu = MENU.MAIN;
                             curItem = 0;
                             menuRotation = 0;
                             angleToRotateTo = MathHelper.TwoPi / 4;
@@ -445,16 +445,16 @@ namespace Fittest
                         Play("Fittest Menu Confirmation");
                         switch (curMenu)
                         {
-                            case 1:
+                            case MENU.CONTROLS:
                                 break;
                             // Main wheel items: 0 single-player modes, 1 quit confirmation (menu
                             // 4), 2 menu 3, 3 high scores, 4 skin choice, 5 menu 1, 6 state 10, 7
                             // network play or the marketplace.
-                            case 0:
+                            case MENU.MAIN:
                                 switch (curItem)
                                 {
                                     case 0:
-                                        curMenu = 5;
+                                        curMenu = MENU.PLAY;
                                         // Choosing single player clears any network session, so
                                         // later checks treat all players as local.
                                         networkSession = null;
@@ -484,7 +484,7 @@ namespace Fittest
                                         {
                                             if (Gamer.SignedInGamers.Count > 0)
                                             {
-                                                curMenu = 6;
+                                                curMenu = MENU.ONLINE;
                                             }
                                             else
                                             {
@@ -495,19 +495,19 @@ namespace Fittest
 
                                         break;
                                     case 6:
-                                        gameState = 10;
+                                        gameState = GAMESTATES.HELP;
                                         break;
                                     case 5:
-                                        curMenu = 1;
+                                        curMenu = MENU.CONTROLS;
                                         transitioningState = true;
                                         break;
                                     case 4:
-                                        gameState = 7;
+                                        gameState = GAMESTATES.GALLERY;
                                         break;
                                     case 3:
                                         if (highScoresAvailable)
                                         {
-                                            gameState = 4;
+                                            gameState = GAMESTATES.HIGHSCORES;
                                         }
                                         else
                                         {
@@ -516,10 +516,10 @@ namespace Fittest
                                         }
                                         break;
                                     case 2:
-                                        curMenu = 3;
+                                        curMenu = MENU.CREDITS;
                                         break;
                                     case 1:
-                                        curMenu = 4;
+                                        curMenu = MENU.QUIT;
                                         break;
                                 }
                                 // Each main-menu choice starts its target at the first item with
@@ -528,7 +528,7 @@ namespace Fittest
                                 menuRotation = 0;
                                 angleToRotateTo = MathHelper.TwoPi / 4;
                                 break;
-                            case 5:
+                            case MENU.PLAY:
                                 switch (curItem)
                                 {
                                     // Each mode makes pad i controller slot 0 and marks the other
@@ -574,25 +574,25 @@ namespace Fittest
                                 break;
                             // Menu 4 is the quit confirmation: item 1 exits and any other item
                             // returns to the main wheel.
-                            case 4:
+                            case MENU.QUIT:
                                 if (curItem == 1)
                                 {
                                     Exit();
                                 }
                                 else
                                 {
-                                    curMenu = 0;
+                                    curMenu = MENU.MAIN;
                                     curItem = 0;
                                     menuRotation = 0;
                                     angleToRotateTo = MathHelper.TwoPi / 4;
                                 }
                                 break;
 
-                            case 6:
+                            case MENU.ONLINE:
                                 switch (curItem)
                                 {
                                     case 0://create match
-                                        curMenu = 7;
+                                        curMenu = MENU.PLAYERLIMIT;
                                         break;
                                     case 1://join match
                                         // The game starts only if JoinSession reports success; on
@@ -605,20 +605,20 @@ namespace Fittest
                                 }
                                 break;
 
-                            case 7:
+                            case MENU.PLAYERLIMIT:
                                 // Menu 7 picks the session size, where item n means n + 2 gamers
                                 // (item 0 gives 2). After creating the session, the player goes to
                                 // mode selection.
                                 maxGamers = curItem + 2;
                                 CreateSession();
-                                curMenu = 5;
+                                curMenu = MENU.PLAY;
                                 curItem = 0;
                                 menuRotation = 0;
                                 angleToRotateTo = MathHelper.TwoPi / 4;
 
                                 break;
                             default:
-                                curMenu = 0;
+                                curMenu = MENU.MAIN;
                                 curItem = 0;
                                 menuRotation = 0;
                                 angleToRotateTo = MathHelper.TwoPi / 4;
@@ -651,7 +651,7 @@ namespace Fittest
                     break;
                 // State 6 is paused. Start resumes play (state 1) and Back opens the quit prompt
                 // (state 9). Only pads that control a live player are listened to.
-                case 6:
+                case GAMESTATES.IGM:
                     for (int i = 0; i < 4; i++)
                     {
                         if (player[getPlayerFromController(i)] != null)
@@ -665,7 +665,7 @@ namespace Fittest
                                     // isPaused is set, not toggled, so two pads pressing Start
                                     // in the same frame still leave it right.
                                     isPaused = false;
-                                    gameState = 1;
+                                    gameState = GAMESTATES.INGAME;
                                 }
 
                             }
@@ -678,7 +678,7 @@ namespace Fittest
                             {
                                 if (oldGamePadState[i].Buttons.Back != ButtonState.Pressed)
                                 {
-                                    gameState = 9;
+                                    gameState = GAMESTATES.CONFIRMATION;
                                 }
 
                             }
@@ -688,7 +688,7 @@ namespace Fittest
                     break;
                 // State 9 is the quit prompt. Start or A ends the game and returns to the menu,
                 // and Back or B returns to the pause state.
-                case 9:
+                case GAMESTATES.CONFIRMATION:
                     for (int i = 0; i < 4; i++)
                     {
                         if (player[getPlayerFromController(i)] != null)
@@ -698,7 +698,7 @@ namespace Fittest
                                 || buttons.A == ButtonState.Pressed && oldGamePadState[i].Buttons.A != ButtonState.Pressed)
                             {
                                 stopAllVibrations();
-                                gameState = 0;
+                                gameState = GAMESTATES.MENU;
                                 for (int j = 0; j < 5; j++)
                                 {
                                     player[j] = null;
@@ -719,7 +719,7 @@ namespace Fittest
                             if (buttons.Back == ButtonState.Pressed && oldGamePadState[i].Buttons.Back != ButtonState.Pressed
                                 || buttons.B == ButtonState.Pressed && oldGamePadState[i].Buttons.B != ButtonState.Pressed)
                             {
-                                gameState = 6;
+                                gameState = GAMESTATES.IGM;
                             }
                         }
 
@@ -727,7 +727,7 @@ namespace Fittest
                     break;
                 // State 8 is a second pause state. Its Back stops vibration and goes to initials
                 // entry (state 5) instead of quitting.
-                case 8:
+                case GAMESTATES.CONGRATULATIONS:
                     for (int i = 0; i < 4; i++)
                     {
                         if (player[getPlayerFromController(i)] != null)
@@ -739,7 +739,7 @@ namespace Fittest
                                 if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                                 {
                                     isPaused = false;
-                                    gameState = 1;
+                                    gameState = GAMESTATES.INGAME;
                                 }
                             }
                         }
@@ -752,7 +752,7 @@ namespace Fittest
                                 if (oldGamePadState[i].Buttons.Back != ButtonState.Pressed)
                                 {
                                     stopAllVibrations();
-                                    gameState = 5;
+                                    gameState = GAMESTATES.NAME_ENTRY;
                                     curItem = 0;
                                     menuRotation = 0;
                                     angleToRotateTo = MathHelper.TwoPi / 4;
@@ -763,7 +763,7 @@ namespace Fittest
                     }
                     break;
                 // State 1 is gameplay. Start pauses and stops vibration.
-                case 1:
+                case GAMESTATES.INGAME:
                     for (int i = 0; i < 4; i++)
                     {
                         if (player[getPlayerFromController(i)] != null)
@@ -775,7 +775,7 @@ namespace Fittest
                                 if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                                 {
                                     isPaused = true;
-                                    gameState = 6;
+                                    gameState = GAMESTATES.IGM;
                                     stopAllVibrations();
                                 }
                             }
@@ -1064,7 +1064,7 @@ namespace Fittest
                     break;
                 // State 2 ends on a fresh Start: every player is cleared, vibration stops and the
                 // menu music restarts.
-                case 2:
+                case GAMESTATES.EXIT:
                     for (int i = 0; i < 4; i++)
                     {
                         GamePadState currentState = GamePad.GetState(getGamePadIndex(i));//pass index
@@ -1073,7 +1073,7 @@ namespace Fittest
                         {
                             if (oldGamePadState[i].Buttons.Start != ButtonState.Pressed)
                             {
-                                gameState = 0;
+                                gameState = GAMESTATES.MENU;
                                 for (int j = 0; j < 5; j++)
                                 {
                                     player[j] = null;
