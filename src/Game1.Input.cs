@@ -98,10 +98,10 @@ namespace Fittest
                         if ((triggers.Left > 0.5f && oldGamePadState[i].Triggers.Left < 0.5f) || (padState.Triggers.Right > 0.5f && oldGamePadState[i].Triggers.Right < 0.5f))
                         {
                             currentSkin++;
-                            // Skips any skin number not in the listed set. Those left out are 9,
-                            // 14 and 16, and values above 16 wrap to 0. For example, 8 steps to 9,
-                            // which is skipped, then to 10.
-                            while (currentSkin != 1 && currentSkin != 6 && currentSkin != 10 && currentSkin != 7 && currentSkin != 4 && currentSkin != 13 && currentSkin != 8 && currentSkin != 11 && currentSkin != 3 && currentSkin != 12 && currentSkin != 5 && currentSkin != 15 && currentSkin != 2 && currentSkin != 0)
+                            // Skips any skin number not in the listed set. Those left out are 9
+                            // (MECHANICAL), 14 (VICU) and 16, and values above 16 wrap to 0. For example, 8
+                            // steps to 9, which is skipped, then to 10.
+                            while (currentSkin != SKINS.WHITE_N_RED && currentSkin != SKINS.WHITE && currentSkin != SKINS.VEGETABLES && currentSkin != SKINS.SEA && currentSkin != SKINS.PEACE && currentSkin != SKINS.NEON && currentSkin != SKINS.MAP && currentSkin != SKINS.INSECTS && currentSkin != SKINS.HALLOWEEN && currentSkin != SKINS.CYAN && currentSkin != SKINS.CELL && currentSkin != SKINS.CASINO && currentSkin != SKINS.BOB && currentSkin != SKINS.BLOB)
                             {
                                 currentSkin++;
                                 if (currentSkin > 16)
@@ -203,21 +203,21 @@ namespace Fittest
                         // Time a direction has been held across consecutive frames is kept per
                         // pad. Column 3 is right and column 2 is left.
                         if (thumbSticks.Left.X > 0.5 && oldGamePadState[i].ThumbSticks.Left.X > 0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Pressed && oldGamePadState[i].DPad.Right == ButtonState.Pressed)
-                            thumbStickTime[i, 3] += sysTime.ElapsedGameTime.Milliseconds;
+                            thumbStickTime[i, DIRECTIONS.RIGHT] += sysTime.ElapsedGameTime.Milliseconds;
                         thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
                         if (thumbSticks.Left.X < -0.5 && oldGamePadState[i].ThumbSticks.Left.X < -0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Pressed && oldGamePadState[i].DPad.Left == ButtonState.Pressed)
-                            thumbStickTime[i, 2] += sysTime.ElapsedGameTime.Milliseconds;
+                            thumbStickTime[i, DIRECTIONS.LEFT] += sysTime.ElapsedGameTime.Milliseconds;
                         // keyDelay is one shared counter that grows once per pad per call, so with
                         // four pads it grows about four times per frame. Auto-repeat needs both
                         // the hold time and keyDelay above 1000.
                         keyDelay += sysTime.ElapsedGameTime.Milliseconds;
                         // Held right repeats after 500 ms; held left repeats after 350 ms.
-                        if (thumbStickTime[i, 3] > 500 && keyDelay > 1000)
+                        if (thumbStickTime[i, DIRECTIONS.RIGHT] > KEYS.TIME_TILL_REPEAT && keyDelay > KEYS.KEY_DELAY)
                         {
                             curItem++;
                             keyDelay = 0;
                         }
-                        if (thumbStickTime[i, 2] > 350 && keyDelay > 1000)
+                        if (thumbStickTime[i, DIRECTIONS.LEFT] > 350 && keyDelay > KEYS.KEY_DELAY)
                         {
                             curItem--;
                             keyDelay = 0;
@@ -226,10 +226,10 @@ namespace Fittest
                         // The hold timer resets only when both the stick and the D-pad have let
                         // go of that direction.
                         if (thumbSticks.Left.X < 0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Released)
-                            thumbStickTime[i, 3] = 0;
+                            thumbStickTime[i, DIRECTIONS.RIGHT] = 0;
                         thumbSticks = GamePad.GetState(getGamePadIndex(i)).ThumbSticks;
                         if (thumbSticks.Left.X > -0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Released)
-                            thumbStickTime[i, 2] = 0;
+                            thumbStickTime[i, DIRECTIONS.LEFT] = 0;
 
                         // Clamps to 0..25 rather than wrapping. This keeps alphabet[curItem] in
                         // range, assuming alphabet has 26 entries.
@@ -369,11 +369,11 @@ namespace Fittest
                         // Auto-repeat on the wheel uses the same held-time and shared keyDelay
                         // rules as initials entry, with right and left reversed for curItem.
                         if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X > 0.5 && oldGamePadState[i].ThumbSticks.Left.X > 0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Pressed && oldGamePadState[i].DPad.Right == ButtonState.Pressed)
-                            thumbStickTime[i, 3] += sysTime.ElapsedGameTime.Milliseconds;
+                            thumbStickTime[i, DIRECTIONS.RIGHT] += sysTime.ElapsedGameTime.Milliseconds;
                         if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X < -0.5 && oldGamePadState[i].ThumbSticks.Left.X < -0.5 || GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Pressed && oldGamePadState[i].DPad.Left == ButtonState.Pressed)
-                            thumbStickTime[i, 2] += sysTime.ElapsedGameTime.Milliseconds;
+                            thumbStickTime[i, DIRECTIONS.LEFT] += sysTime.ElapsedGameTime.Milliseconds;
                         keyDelay += sysTime.ElapsedGameTime.Milliseconds;
-                        if (thumbStickTime[i, 3] > 500 && keyDelay > 1000)
+                        if (thumbStickTime[i, DIRECTIONS.RIGHT] > KEYS.TIME_TILL_REPEAT && keyDelay > KEYS.KEY_DELAY)
                         {
                             curItem--;
                             switch (curMenu)
@@ -386,7 +386,7 @@ namespace Fittest
                             Play("Fittest Menu Direction");
                             keyDelay = 0;
                         }
-                        if (thumbStickTime[i, 2] > 350 && keyDelay > 1000)
+                        if (thumbStickTime[i, DIRECTIONS.LEFT] > 350 && keyDelay > KEYS.KEY_DELAY)
                         {
                             curItem++;
                             switch (curMenu)
@@ -402,9 +402,9 @@ namespace Fittest
                         // As in initials entry, a hold timer resets only when both the stick and
                         // the D-pad have let go of that direction.
                         if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X < 0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Right == ButtonState.Released)
-                            thumbStickTime[i, 3] = 0;
+                            thumbStickTime[i, DIRECTIONS.RIGHT] = 0;
                         if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left.X > -0.5 && GamePad.GetState(getGamePadIndex(i)).DPad.Left == ButtonState.Released)
-                            thumbStickTime[i, 2] = 0;
+                            thumbStickTime[i, DIRECTIONS.LEFT] = 0;
 
                         // A fresh B or Back leaves submenus 5, 6 and 7 for the main wheel.
                         if (GamePad.GetState(getGamePadIndex(i)).Buttons.B == ButtonState.Pressed && oldGamePadState[i].Buttons.B != ButtonState.Pressed || GamePad.GetState(getGamePadIndex(i)).Buttons.Back == ButtonState.Pressed && oldGamePadState[i].Buttons.Back != ButtonState.Pressed)
@@ -535,37 +535,37 @@ namespace Fittest
                                     // three pads with 4. Per the Spanish comment, 4 means an
                                     // observer that is not available.
                                     case 0:
-                                        gameMode = 0;
+                                        gameMode = GAME_MODES.ARCADE;
                                         playerController[i] = 0;
                                         for (int j = 0; j < 4; j++)
                                         {
                                             if (j != i)
                                                 //lo pongo como observer no disponible
-                                                playerController[j] = 4;
+                                                playerController[j] = PlayerState.Not_Set;
                                         }
                                         startGame(getPlayerFromController(i));
                                         playerCount = 1;
                                         break;
                                     case 1:
-                                        gameMode = 1;
+                                        gameMode = GAME_MODES.ENDLESS;
                                         playerController[i] = 0;
                                         for (int j = 0; j < 4; j++)
                                         {
                                             if (j != i)
                                                 //lo pongo como observer no disponible
-                                                playerController[j] = 4;
+                                                playerController[j] = PlayerState.Not_Set;
                                         }
                                         startGame(getPlayerFromController(i));
                                         playerCount = 1;
                                         break;
                                     case 2:
-                                        gameMode = 2;
+                                        gameMode = GAME_MODES.BOSS_RUSH;
                                         playerController[i] = 0;
                                         for (int j = 0; j < 4; j++)
                                         {
                                             if (j != i)
                                                 //lo pongo como observer no disponible
-                                                playerController[j] = 4;
+                                                playerController[j] = PlayerState.Not_Set;
                                         }
                                         startGame(getPlayerFromController(i));
                                         playerCount = 1;
@@ -876,12 +876,12 @@ namespace Fittest
                             //switch
                             if (!isPaused && isButtonPressed(Buttons[1], i, false))// non repeating
                             {
-                                player[getPlayerFromController(i)].currentWeapon = 2;
+                                player[getPlayerFromController(i)].currentWeapon = WEAPONS.FIRE;
                             }
                             //switch back
                             if (!isPaused && isButtonPressed(Buttons[0], i, false))// non repeating
                             {
-                                player[getPlayerFromController(i)].currentWeapon = 0;
+                                player[getPlayerFromController(i)].currentWeapon = WEAPONS.BULLET;
                             }
                             //lightning
                             if (!isPaused && isButtonPressed(Buttons[3], i, true) && player[getPlayerFromController(i)].warpPower > 50)
@@ -891,10 +891,10 @@ namespace Fittest
                                 LightningAvailableEnemies.Clear();
                                 foreach (Enemy enemy in enemies)
                                 {
-                                    if (enemy.getName() != 37 && enemy.getName() != 15 && enemy.getName() != 21 && enemy.getName() != 22 && enemy.getName() != 26 && enemy.getName() != 24 && enemy.getName() != 18)
+                                    if (enemy.getName() != ENEMIES.BEAD && enemy.getName() != ENEMIES.SPIKE && enemy.getName() != ENEMIES.WALL && enemy.getName() != ENEMIES.ENEMY_FIRE && enemy.getName() != ENEMIES.LASER && enemy.getName() != ENEMIES.PORTAL && enemy.getName() != ENEMIES.SHIELD)
                                         LightningAvailableEnemies.Add(enemy);
                                 }
-                                lightning(player[getPlayerFromController(i)], 15, getPlayerFromController(i));
+                                lightning(player[getPlayerFromController(i)], LIGHTNING_GUN.MAX_JUMPS, getPlayerFromController(i));
                             }
                             //playerbomb
                             if (!isPaused && isButtonPressed(Buttons[7], i, true))
@@ -903,9 +903,9 @@ namespace Fittest
                             }
 
                             //missiles
-                            if (!isPaused && isButtonPressed(Buttons[2], i, true) && !isPaused && player[getPlayerFromController(i)].warpPower > 250)
+                            if (!isPaused && isButtonPressed(Buttons[2], i, true) && !isPaused && player[getPlayerFromController(i)].warpPower > MISSILES.COST)
                             {
-                                player[getPlayerFromController(i)].warpPower -= 250;
+                                player[getPlayerFromController(i)].warpPower -= MISSILES.COST;
                                 for (int m = 0; m < player[getPlayerFromController(i)].missileCount; m++)
                                 {
                                     Play("Fittest PlayerAttack MissileFire Ver1");
@@ -940,7 +940,7 @@ namespace Fittest
                             skinSwitchStep = 0;
                             nextSkin = currentSkin + 1;
                             // Unlike the skin menu, this wraps at 16 and skips no values.
-                            if (nextSkin >= 16)
+                            if (nextSkin >= SKINS.COUNT)
                                 nextSkin = 0;
                         }
 
