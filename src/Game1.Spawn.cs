@@ -50,7 +50,7 @@ namespace Fittest {
             List<Enemy> targetables = new List<Enemy>();
 
             foreach (Enemy e in enemies) {
-                if (e.getName() != 21 && e.getName() != 22 && e.getName() != 26 && e.getName() != 6) {
+                if (e.getName() != ENEMIES.WALL && e.getName() != ENEMIES.ENEMY_FIRE && e.getName() != ENEMIES.LASER && e.getName() != ENEMIES.BOUNCER) {
                     targetables.Add(e);
                 }
             }
@@ -81,14 +81,14 @@ namespace Fittest {
 
                 if (nearest != null) {
                     // An enemy whose getName() is 7 takes no damage and also ends the chain.
-                    if (nearest.getName() != 7) {
+                    if (nearest.getName() != ENEMIES.ROD) {
                         nearest.wasHit(originalShooter, 1);
                     }
 
                     // The decrement comes before the check, so a call with jumpsRemaining 1
                     // strikes once and stops.
                     jumpsRemaining--;
-                    if (jumpsRemaining > 0 && enemies.Count > 0 && nearest.getName() != 7) {
+                    if (jumpsRemaining > 0 && enemies.Count > 0 && nearest.getName() != ENEMIES.ROD) {
                         lightning(nearest, jumpsRemaining, originalShooter);
                     }
                     else {
@@ -109,7 +109,7 @@ namespace Fittest {
         /// isTargeted, or null if none qualifies. Only enemies in that list are candidates.
         /// </summary>
         Enemy getNearestEnemy(Actor source) {
-            int closest = 200;
+            int closest = LIGHTNING_GUN.MAX_DISTANCE;
             Enemy retVal = null;
 
             if (enemies.Count == 0) {
@@ -484,7 +484,7 @@ namespace Fittest {
                 int gunLevel = player[playerNum].getGunRank();
 
                 switch (gunLevel) {
-                    case 0: {
+                    case GUNS.ONE_SHOT: {
                         // the shot in the middle
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
@@ -494,7 +494,7 @@ namespace Fittest {
                         }
                         break;
                     }
-                    case 1: {
+                    case GUNS.TWO_SHOTS: {
                         // the two offset from the shot in the middle, by 5 degrees
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
@@ -513,7 +513,7 @@ namespace Fittest {
                         }
                         break;
                     }
-                    case 2: {
+                    case GUNS.THREE_SHOTS: {
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
                                 b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(0.2f)), playerNum, ref aShot[nextSkin]);
@@ -686,7 +686,7 @@ namespace Fittest {
                         spinnerList[i].setSpeed(Vector2.Transform(spinnerList[i].getSpeed(), Matrix.CreateRotationZ(nextRandom())));
                         spinnerList[i].setSpeed(spinnerList[i].getSpeed() * 8); //Spinner start spped
 
-                        spinnerList[i].life = 2; // spinner life!
+                        spinnerList[i].life = SPINNER.LIFE; // spinner life!
                         spinnerList[i].idle = false;
                         enemies.Add(spinnerList[i]);
                         spinnerList[i].count = 1;
@@ -711,7 +711,7 @@ namespace Fittest {
                     // life scale by 3, giving speed 3 and life 2 + 2 = 4.
                     spinnerList[i].setSpeed(direction * (1 + round / 300));
 
-                    spinnerList[i].life = 2 + round / 300;
+                    spinnerList[i].life = SPINNER.LIFE + round / 300;
                     spinnerList[i].idle = false;
 
                     spinnerList[i].reset(0);
