@@ -820,9 +820,9 @@ namespace Fittest
                             }
 
                             // The stick overrides keyboard speed. Movement is blocked while
-                            // warping or while WBC.state is 3. Y is negated because stick up is
-                            // positive and screen up is negative.
-                            if (WBC.state != 3 && !player[getPlayerFromController(i)].isWarping())
+                            // warping or while WBC.state is STATE_MOVE_PLAYERS. Y is negated because stick
+                            // up is positive and screen up is negative.
+                            if (WBC.state != WallBossCenter.STATE_MOVE_PLAYERS && !player[getPlayerFromController(i)].isWarping())
                             {
                                 if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Left != new Vector2(0, 0))//if left thumb is pressed
                                 {
