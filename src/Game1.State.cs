@@ -78,38 +78,38 @@ namespace Fittest
 		static bool isLightningShooting = false;
 
 		#region Textures
-		static Texture2D[] mShot = new Texture2D[16];
-		static Texture2D[] mEnemyShot = new Texture2D[16];
+		static Texture2D[] mShot = new Texture2D[SKINS.COUNT];
+		static Texture2D[] mEnemyShot = new Texture2D[SKINS.COUNT];
 		#endregion
 
 		#region Animations
-		public static Animation[] aPlayer = new Animation[16];
-		public static Animation[] aEnemy = new Animation[16];
-		public static Animation[] aShot = new Animation[16];
-		public static Animation[] aEnemyShot = new Animation[16];
-		public static Animation[] aParticle = new Animation[16];
-		public static Animation[] aHex = new Animation[16];
-		public static Animation[] aPenta = new Animation[16];
-		public static Animation[] aSquare = new Animation[16];
-		public static Animation[] aTriangle = new Animation[16];
-		public static Animation[] aLine = new Animation[16];
+		public static Animation[] aPlayer = new Animation[SKINS.COUNT];
+		public static Animation[] aEnemy = new Animation[SKINS.COUNT];
+		public static Animation[] aShot = new Animation[SKINS.COUNT];
+		public static Animation[] aEnemyShot = new Animation[SKINS.COUNT];
+		public static Animation[] aParticle = new Animation[SKINS.COUNT];
+		public static Animation[] aHex = new Animation[SKINS.COUNT];
+		public static Animation[] aPenta = new Animation[SKINS.COUNT];
+		public static Animation[] aSquare = new Animation[SKINS.COUNT];
+		public static Animation[] aTriangle = new Animation[SKINS.COUNT];
+		public static Animation[] aLine = new Animation[SKINS.COUNT];
 
-        public static Animation[] aCircle = new Animation[16];
-		public static Animation[] aBouncer = new Animation[16];
-		public static Animation[] aAbsorber = new Animation[16];
-		public static Animation[] aLeech = new Animation[16];
+        public static Animation[] aCircle = new Animation[SKINS.COUNT];
+		public static Animation[] aBouncer = new Animation[SKINS.COUNT];
+		public static Animation[] aAbsorber = new Animation[SKINS.COUNT];
+		public static Animation[] aLeech = new Animation[SKINS.COUNT];
 
-        public static Animation[] aStikers = new Animation[16];
-        public static Animation[] aShooters = new Animation[16];
-        public static Animation[] aSpikes = new Animation[16];
-        public static Animation[] aRod = new Animation[16];
-        public static Animation[] aSquid = new Animation[16];
-        public static Animation[] aFeederShooting = new Animation[16];
-        public static Animation[] aFeederFeeding = new Animation[16];
-        public static Animation[] aVulnerableShooters = new Animation[16];
-        public static Animation[] aSpinner = new Animation[16];
-        public static Animation[] aSpinner2 = new Animation[16];
-        public static Animation[] aSpinner3 = new Animation[16];
+        public static Animation[] aStikers = new Animation[SKINS.COUNT];
+        public static Animation[] aShooters = new Animation[SKINS.COUNT];
+        public static Animation[] aSpikes = new Animation[SKINS.COUNT];
+        public static Animation[] aRod = new Animation[SKINS.COUNT];
+        public static Animation[] aSquid = new Animation[SKINS.COUNT];
+        public static Animation[] aFeederShooting = new Animation[SKINS.COUNT];
+        public static Animation[] aFeederFeeding = new Animation[SKINS.COUNT];
+        public static Animation[] aVulnerableShooters = new Animation[SKINS.COUNT];
+        public static Animation[] aSpinner = new Animation[SKINS.COUNT];
+        public static Animation[] aSpinner2 = new Animation[SKINS.COUNT];
+        public static Animation[] aSpinner3 = new Animation[SKINS.COUNT];
 		#endregion
 		
 		#region Character Lists
@@ -174,7 +174,7 @@ namespace Fittest
 		#endregion
 
 		#region GameStates
-		public static int gameState = 11;
+		public static int gameState = GAMESTATES.LOADING;
 		static List<Enemy> bulletList = new List<Enemy>();
 		static List<Enemy> seekerList = new List<Enemy>();
 		static List<Enemy> spikeList = new List<Enemy>();

@@ -63,7 +63,7 @@ namespace Fittest
         int lineDisplacement = 0;
         int lineDisplacement2 = -150;
 
-        int creditYpos = 720;
+        int creditYpos = SCREEN.SCR_H;
         float circRot = 0;
         float angleToRotateTo = (float)Math.PI / 2;
 
@@ -153,33 +153,33 @@ namespace Fittest
         public static Animation aMissile;
 
 
-        Texture2D[] mPlayer = new Texture2D[16];
-        Texture2D[] mEnemy = new Texture2D[16];
-        Texture2D[] mBackground = new Texture2D[16];
-        Texture2D[] mParticle = new Texture2D[16];
-        Texture2D[] mHex = new Texture2D[16];
-        Texture2D[] mPenta = new Texture2D[16];
-        Texture2D[] mSquare = new Texture2D[16];
-        Texture2D[] mTriangle = new Texture2D[16];
-        Texture2D[] mLine = new Texture2D[16];
-        Texture2D[] mCircle = new Texture2D[16];
-        Texture2D[] mBouncer = new Texture2D[16];
-        Texture2D[] mAbsorber = new Texture2D[16];
-        Texture2D[] mLeech = new Texture2D[16];
-        Texture2D[] mStikers = new Texture2D[16];
-        Texture2D[] mShooters = new Texture2D[16];
-        Texture2D[] mSpikes = new Texture2D[16];
-        Texture2D[] mRod = new Texture2D[16];
-        Texture2D[] mSquid = new Texture2D[16];
-        Texture2D[] mFeederShooting = new Texture2D[16];
-        Texture2D[] mFeederFeeding = new Texture2D[16];
-        Texture2D[] mSpinner = new Texture2D[16];
-        Texture2D[] mSpinner2 = new Texture2D[16];
-        Texture2D[] mSpinner3 = new Texture2D[16];
-        Texture2D[] mVulnerableShooters = new Texture2D[16];
+        Texture2D[] mPlayer = new Texture2D[SKINS.COUNT];
+        Texture2D[] mEnemy = new Texture2D[SKINS.COUNT];
+        Texture2D[] mBackground = new Texture2D[SKINS.COUNT];
+        Texture2D[] mParticle = new Texture2D[SKINS.COUNT];
+        Texture2D[] mHex = new Texture2D[SKINS.COUNT];
+        Texture2D[] mPenta = new Texture2D[SKINS.COUNT];
+        Texture2D[] mSquare = new Texture2D[SKINS.COUNT];
+        Texture2D[] mTriangle = new Texture2D[SKINS.COUNT];
+        Texture2D[] mLine = new Texture2D[SKINS.COUNT];
+        Texture2D[] mCircle = new Texture2D[SKINS.COUNT];
+        Texture2D[] mBouncer = new Texture2D[SKINS.COUNT];
+        Texture2D[] mAbsorber = new Texture2D[SKINS.COUNT];
+        Texture2D[] mLeech = new Texture2D[SKINS.COUNT];
+        Texture2D[] mStikers = new Texture2D[SKINS.COUNT];
+        Texture2D[] mShooters = new Texture2D[SKINS.COUNT];
+        Texture2D[] mSpikes = new Texture2D[SKINS.COUNT];
+        Texture2D[] mRod = new Texture2D[SKINS.COUNT];
+        Texture2D[] mSquid = new Texture2D[SKINS.COUNT];
+        Texture2D[] mFeederShooting = new Texture2D[SKINS.COUNT];
+        Texture2D[] mFeederFeeding = new Texture2D[SKINS.COUNT];
+        Texture2D[] mSpinner = new Texture2D[SKINS.COUNT];
+        Texture2D[] mSpinner2 = new Texture2D[SKINS.COUNT];
+        Texture2D[] mSpinner3 = new Texture2D[SKINS.COUNT];
+        Texture2D[] mVulnerableShooters = new Texture2D[SKINS.COUNT];
         Texture2D mHiveBoss;
 
-        Texture2D[] mPowerUp = new Texture2D[10];
+        Texture2D[] mPowerUp = new Texture2D[POWER_UP.COUNT];
 
         Texture2D mObj;
 
@@ -188,7 +188,7 @@ namespace Fittest
         Texture2D mPortal, mActivator;
 
         public static Animation aWall, aSuperSquid, aCirculo, aPrismWall;
-        Animation[] aBackground = new Animation[16];
+        Animation[] aBackground = new Animation[SKINS.COUNT];
         public static Animation aDrone;
         public static Animation aHiveBoss;
         Animation aPowerUp;
@@ -464,7 +464,7 @@ namespace Fittest
         {
             networkSession.Dispose();
             networkSession = null;
-            gameState = 0;
+            gameState = GAMESTATES.MENU;
             for (int i = 0; i < 5; i++)
                 player[i] = null;
 
