@@ -56,7 +56,7 @@ namespace Fittest
         }
 
 
-        public static void Play(String Name) 
+        public static void Play(String cueName) 
         { 
         
         soundsThisFrame++;
@@ -73,7 +73,7 @@ namespace Fittest
         {
             // An unknown cue name makes GetCue throw, which sends control to the fallback lookup
             // of "Fittest Menu Direction".
-            cue = soundBank.GetCue(Name);
+            cue = soundBank.GetCue(cueName);
             cue.Play();
         }
         catch { cue = soundBank.GetCue("Fittest Menu Direction"); cue.Play(); } 
