@@ -590,9 +590,9 @@ namespace Fittest
                         }
                     }
 
-                    foreach (Rumble rumblea in toBeRemoved)
+                    foreach (Rumble finishedRumble in toBeRemoved)
                     {
-                        rumbles.Remove(rumblea);
+                        rumbles.Remove(finishedRumble);
                     }
                     toBeRemoved.Clear();
 
@@ -712,9 +712,9 @@ namespace Fittest
                     }
 
                     // Spider bombs head toward the player closest to the spider head.
-                    foreach (Spider_Boss_Bomb Sbomb in spiderBossBombList)
+                    foreach (Spider_Boss_Bomb spiderBomb in spiderBossBombList)
                     {
-                        Sbomb.update(sysTime.ElapsedGameTime.Milliseconds, closestPlayer(spiderBossHead));
+                        spiderBomb.update(sysTime.ElapsedGameTime.Milliseconds, closestPlayer(spiderBossHead));
                     }
 
                     // spiderBossHead must be non-null here, because isActive is read before the
@@ -822,22 +822,22 @@ namespace Fittest
                     }
 
                     //Update chaffs
-                    foreach (Player inPlayer in chaffList)
+                    foreach (Player chaff in chaffList)
                     {
 
-                        inPlayer.update(sysTime.ElapsedGameTime.Milliseconds);
+                        chaff.update(sysTime.ElapsedGameTime.Milliseconds);
 
-                        if (inPlayer.getPositionX() > 1400 || inPlayer.getPositionX() < 0 || inPlayer.getPositionY() > 1000 || inPlayer.getPositionY() < 0)
+                        if (chaff.getPositionX() > 1400 || chaff.getPositionX() < 0 || chaff.getPositionY() > 1000 || chaff.getPositionY() < 0)
                         {
-                            chaffsToRemove.Add(inPlayer);
+                            chaffsToRemove.Add(chaff);
                         }
                     }
 
                     // chaffsToRemove is never cleared in this method. Removing entries that are
                     // already gone from chaffList does nothing, but the list keeps growing.
-                    foreach (Player inPlayer in chaffsToRemove)
+                    foreach (Player chaff in chaffsToRemove)
                     {
-                        chaffList.Remove(inPlayer);
+                        chaffList.Remove(chaff);
                     }
 
                     for (int i = 0; i < 4; i++)
@@ -979,22 +979,22 @@ namespace Fittest
                     // enumerated. The second removal pass that follows finds nothing left to
                     // remove.
                     List<Lightning> lightningsToRemove = new List<Lightning>();
-                    foreach (Lightning inLightning in lightningList)
+                    foreach (Lightning lightning in lightningList)
                     {
-                        inLightning.update();
-                        if (inLightning.life < 1)
-                            lightningsToRemove.Add(inLightning);
+                        lightning.update();
+                        if (lightning.life < 1)
+                            lightningsToRemove.Add(lightning);
                     }
 
-                    foreach (Lightning inLightning in lightningsToRemove)
+                    foreach (Lightning lightning in lightningsToRemove)
                     {
-                        lightningList.Remove(inLightning);
+                        lightningList.Remove(lightning);
                     }
 
 
-                    foreach (Lightning inLightning in lightningsToRemove)
+                    foreach (Lightning lightning in lightningsToRemove)
                     {
-                        lightningList.Remove(inLightning);
+                        lightningList.Remove(lightning);
                     }
 
                     for (int i = 0; i < 4; i++)
@@ -1303,11 +1303,11 @@ namespace Fittest
                             if (enemies[i].getName() == 39)
                             {
                                 bossOnStage = false;
-                                PrismBoss pb = (PrismBoss)enemies[i];
+                                PrismBoss prismBoss = (PrismBoss)enemies[i];
                                 for (int j = 0; j < 4; j++)
-                                    enemiesToRemove.Add(pb.walls[j]);
+                                    enemiesToRemove.Add(prismBoss.walls[j]);
                                 for (int j = 0; j < 6; j++)
-                                    enemiesToRemove.Add(pb.orbs[j]);
+                                    enemiesToRemove.Add(prismBoss.orbs[j]);
                                 switchSkin(0);
 
                             }
@@ -1360,16 +1360,16 @@ namespace Fittest
                             }
                             if (enemies[i].getName() == 25)
                             {
-                                GateBoss gb = (GateBoss)enemies[i];
-                                enemiesToRemove.Add(gb.gateA1);
-                                enemiesToRemove.Add(gb.gateA2);
-                                enemiesToRemove.Add(gb.gateB1);
-                                enemiesToRemove.Add(gb.gateB2);
-                                enemiesToRemove.Add(gb.switch1);
-                                enemiesToRemove.Add(gb.switch2);
-                                enemiesToRemove.Add(gb.bottom);
-                                enemiesToRemove.Add(gb.top);
-                                enemiesToRemove.Add(gb.side);
+                                GateBoss gateBoss = (GateBoss)enemies[i];
+                                enemiesToRemove.Add(gateBoss.gateA1);
+                                enemiesToRemove.Add(gateBoss.gateA2);
+                                enemiesToRemove.Add(gateBoss.gateB1);
+                                enemiesToRemove.Add(gateBoss.gateB2);
+                                enemiesToRemove.Add(gateBoss.switch1);
+                                enemiesToRemove.Add(gateBoss.switch2);
+                                enemiesToRemove.Add(gateBoss.bottom);
+                                enemiesToRemove.Add(gateBoss.top);
+                                enemiesToRemove.Add(gateBoss.side);
                                 bossOnStage = false;
                                 switchSkin(0);
                             }
@@ -1412,10 +1412,10 @@ namespace Fittest
                             {
                                 if (player[j] != null && player[j].isWarping() && Vector2.DistanceSquared(enemies[i].getPosition(), player[j].getWarpPosition()) < 50000)
                                 {
-                                    Vector2 distance = Vector2.Subtract(enemies[i].getPosition(), player[j].getWarpPosition());
-                                    distance.Normalize();
-                                    distance = distance * 10;
-                                    enemies[i].setPosition(Vector2.Add(enemies[i].getPosition(), distance));
+                                    Vector2 push = Vector2.Subtract(enemies[i].getPosition(), player[j].getWarpPosition());
+                                    push.Normalize();
+                                    push = push * 10;
+                                    enemies[i].setPosition(Vector2.Add(enemies[i].getPosition(), push));
                                 }
                             }
                         }
@@ -1429,12 +1429,12 @@ namespace Fittest
                             switch (enemies[i].getName())
                             {
                                 case 17:
-                                    BossHive bh = (BossHive)enemies[i];
-                                    bh.update(gameTime.ElapsedGameTime.Milliseconds);
-                                    if ((bh.bossState == 2) && (bh.timeSinceLastDrone > 2000))
+                                    BossHive bossHive = (BossHive)enemies[i];
+                                    bossHive.update(gameTime.ElapsedGameTime.Milliseconds);
+                                    if ((bossHive.bossState == 2) && (bossHive.timeSinceLastDrone > 2000))
                                     {
                                         spawnDrone(enemies[i].getPosition(), -1);
-                                        bh.timeSinceLastDrone = 0;
+                                        bossHive.timeSinceLastDrone = 0;
                                     }
                                     break;
                                 case 0:
@@ -1448,22 +1448,22 @@ namespace Fittest
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     break;
                                 case 1:
-                                    Shrinker blocker = (Shrinker)enemies[i];
-                                    blocker.update(sysTime.ElapsedGameTime.Milliseconds);
-                                    if (blocker.timeSinceLastShot > 2000)
+                                    Shrinker shrinker = (Shrinker)enemies[i];
+                                    shrinker.update(sysTime.ElapsedGameTime.Milliseconds);
+                                    if (shrinker.timeSinceLastShot > 2000)
                                     {
                                         // The Shrinker fires getSides() + 1 bullets evenly around
                                         // it, turned a quarter turn from its rotation, once more
                                         // than 2000 ms have passed since its last shot.
-                                        float incPerBullet = MathHelper.TwoPi / (blocker.getSides() + 1);
+                                        float incPerBullet = MathHelper.TwoPi / (shrinker.getSides() + 1);
                                         Vector2 slope = new Vector2();
-                                        for (int j = 0; j <= blocker.getSides(); j++)
+                                        for (int j = 0; j <= shrinker.getSides(); j++)
                                         {
-                                            slope.X = (float)Math.Sin(blocker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
-                                            slope.Y = -1f * (float)Math.Cos(blocker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
+                                            slope.X = (float)Math.Sin(shrinker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
+                                            slope.Y = -1f * (float)Math.Cos(shrinker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
                                             slope.Normalize();
-                                            spawnEnemyBullet(Vector2.Add(blocker.getPosition(), slope * 15), slope * 8);
-                                            blocker.timeSinceLastShot = 0;
+                                            spawnEnemyBullet(Vector2.Add(shrinker.getPosition(), slope * 15), slope * 8);
+                                            shrinker.timeSinceLastShot = 0;
                                         }
 
 
@@ -1489,10 +1489,10 @@ namespace Fittest
                                             Play("Fittest EnemyAttack StickerExplodes Ver1");
                                             // 0.7853981633974483 is π/4, so j from 0 to 7 puts
                                             // the 8 stickers 45° apart on a 40 px circle.
-                                            float x2 = hive.getPositionX() + (float)(40 * Math.Cos(j * 0.7853981633974483));
-                                            float y2 = hive.getPositionY() + (float)(40 * Math.Sin(j * 0.7853981633974483));
+                                            float stikerX = hive.getPositionX() + (float)(40 * Math.Cos(j * 0.7853981633974483));
+                                            float stikerY = hive.getPositionY() + (float)(40 * Math.Sin(j * 0.7853981633974483));
 
-                                            spawnStiker(new Vector2(x2, y2));
+                                            spawnStiker(new Vector2(stikerX, stikerY));
                                         }
                                         particleExplosion(enemies[i].getPosition(), 50, 15, 3);
                                         enemiesToRemove.Add(enemies[i]);
@@ -1506,28 +1506,28 @@ namespace Fittest
                                     break;
                                 case 4:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
-                                    Feeder fFeeder = (Feeder)enemies[i];
-                                    if (fFeeder.isFeederShooting(sysTime))
+                                    Feeder feeder = (Feeder)enemies[i];
+                                    if (feeder.isFeederShooting(sysTime))
                                     {
-                                        spawnEnemyBullet(fFeeder.getPosition(), fFeeder.getSpeed() * 15);
+                                        spawnEnemyBullet(feeder.getPosition(), feeder.getSpeed() * 15);
                                     }
                                     break;
                                 case 19:
-                                    Core castCore = (Core)enemies[i];
-                                    castCore.update(sysTime.ElapsedGameTime.Milliseconds);
+                                    Core core = (Core)enemies[i];
+                                    core.update(sysTime.ElapsedGameTime.Milliseconds);
                                     // Only a core with a parent shoots, every 4000 ms: 6 bullets
                                     // TwoPi/6 apart.
-                                    if ((castCore.timeSinceLastShot > 4000) && (castCore.parent != null))
+                                    if ((core.timeSinceLastShot > 4000) && (core.parent != null))
                                     {
                                         float incPerBullet = MathHelper.TwoPi / 6;
                                         Vector2 slope = new Vector2();
                                         for (int j = 0; j < 6; j++)
                                         {
-                                            slope.X = (float)Math.Sin(castCore.rotation + ((j) * (incPerBullet)));
-                                            slope.Y = -1f * (float)Math.Cos(castCore.rotation + ((j) * (incPerBullet)));
+                                            slope.X = (float)Math.Sin(core.rotation + ((j) * (incPerBullet)));
+                                            slope.Y = -1f * (float)Math.Cos(core.rotation + ((j) * (incPerBullet)));
                                             slope.Normalize();
-                                            spawnEnemyBullet(Vector2.Add(castCore.getPosition(), slope * 15), slope * 8);
-                                            castCore.timeSinceLastShot = 0;
+                                            spawnEnemyBullet(Vector2.Add(core.getPosition(), slope * 15), slope * 8);
+                                            core.timeSinceLastShot = 0;
                                         }
 
 
@@ -1776,9 +1776,9 @@ namespace Fittest
                             }
                         }
                     }
-                    foreach (PowerUp PUtoRemove in powerUpsToRemove)
+                    foreach (PowerUp powerUpToRemove in powerUpsToRemove)
                     {
-                        powerUps.Remove(PUtoRemove);
+                        powerUps.Remove(powerUpToRemove);
                     }
                     powerUpsToRemove.Clear();
                     break;
