@@ -32,7 +32,7 @@ namespace Fittest
             if (shots.Count > maxBullets) { maxBullets = shots.Count; Console.WriteLine("maxBullets is " + maxBullets); }
             // Opening the system guide during gameplay pauses the game and moves it to state 6, so
             // play does not carry on behind the overlay.
-            if (Microsoft.Xna.Framework.GamerServices.Guide.IsVisible && gameState == 1) { isPaused = true; gameState = 6; }
+            if (Microsoft.Xna.Framework.GamerServices.Guide.IsVisible && gameState == GAMESTATES.INGAME) { isPaused = true; gameState = GAMESTATES.IGM; }
             // Pitch moves one step per frame toward a bound, 0 when rising and 50 when falling.
             // Both flags clear at either bound, so the ramp stops as soon as it gets there.
             if (pitchDown || pitchUp)
@@ -69,7 +69,7 @@ namespace Fittest
             {
 
                 //Loading Screen
-                case 11:
+                case GAMESTATES.LOADING:
                     // A separate ContentManager is used by the loader thread, so textures loaded
                     // there belong to this manager and not to the game's main Content.
                     ContentManager loader = new ContentManager(Services);
@@ -312,7 +312,7 @@ namespace Fittest
                         // The game moves to the intro state before high scores and music are
                         // ready, and the remaining steps still run on this thread. While the intro
                         // plays, music can still be null or a previous cue.
-                        gameState = 3;
+                        gameState = GAMESTATES.LOGOS;
                         try
                         {
                             // A failure to load high scores is swallowed so that a missing or
@@ -343,7 +343,7 @@ namespace Fittest
                         loadingContentThread.Start();
                     break;
                 //Intro Screen
-                case 3:
+                case GAMESTATES.LOGOS:
                     // Intro timeline in ms: 0–2000 fade in the first logo, then 2000–4000 fade it
                     // out, swap to logo2 exactly at 4000, 4000–6000 fade in, and after 6000 fade
                     // out to the menu.
@@ -396,7 +396,7 @@ namespace Fittest
                     //Returns to the menu
                     if (mAlphaValue < 2 && logoAnimationTimer > 6000)
                     {
-                        gameState = 0;
+                        gameState = GAMESTATES.MENU;
                         curItem = 0;
                         menuRotation = 0.00f;
                         angleToRotateTo = (float)(Math.PI / 2.0f);
@@ -416,7 +416,7 @@ namespace Fittest
                     }
                     break;
                 //Menu
-                case 0:
+                case GAMESTATES.MENU:
                     // The menu is state 0. Temporary messages still count down here so they expire
                     // while the menu is open.
                     if (tempMessage != null)
@@ -548,7 +548,7 @@ namespace Fittest
                     }
                     break;
                 //Gameplay
-                case 1:
+                case GAMESTATES.INGAME:
                     // Network updates are throttled to one send/receive pass every 100 ms and not
                     // once per frame.
                     if (networkSession != null)
@@ -913,15 +913,15 @@ namespace Fittest
 
                             if (highScoreData.Score[9] < score.getScore())
                             {
-                                gameState = 5;
+                                gameState = GAMESTATES.NAME_ENTRY;
                             }
                             else if (highScoresAvailable)
                             {
-                                gameState = 4;
+                                gameState = GAMESTATES.HIGHSCORES;
                             }
                             else
                             {
-                                gameState = 0;
+                                gameState = GAMESTATES.MENU;
                                 curItem = 0;
                                 menuRotation = 0.00f;
                                 angleToRotateTo = (float)(Math.PI / 2.0f);
@@ -935,7 +935,7 @@ namespace Fittest
                         }
                         else
                         {
-                            gameState = 0;
+                            gameState = GAMESTATES.MENU;
                         }
                     }
 
