@@ -175,7 +175,7 @@ namespace Fittest
                         loadCounter++;
 
                         //Skin textures
-                        for (int skin = 0; skin < 16; skin++)
+                        for (int skin = 0; skin < SKINS.COUNT; skin++)
                         {
                             string folder = "Content/Skin" + skin;
                             mPlayer[skin] = loader.Load<Texture2D>(folder + "/whiteplayer");
@@ -208,7 +208,7 @@ namespace Fittest
                         }
                         // Ten power-up textures are loaded, PU0..PU9, which matches the power-up
                         // types 0..9 handled in the gameplay pickup code below.
-                        for (int index = 0; index < 10; index++)
+                        for (int index = 0; index < POWER_UP.COUNT; index++)
                         {
                             mPowerUp[index] = loader.Load<Texture2D>("Content/PU" + index);
                         }
@@ -237,7 +237,7 @@ namespace Fittest
                         drawing.InitTextures(mSpriteBatch, lightningLine);
 
                         //Skin animations
-                        for (int skin = 0; skin < 16; skin++)
+                        for (int skin = 0; skin < SKINS.COUNT; skin++)
                         {
                             aPlayer[skin] = new Animation(2, 2, 4, 100, mPlayer[skin]);
                             aEnemy[skin] = new Animation(1, 1, 1, 60, mEnemy[skin]);
@@ -399,7 +399,7 @@ namespace Fittest
                         gameState = GAMESTATES.MENU;
                         curItem = 0;
                         menuRotation = 0.00f;
-                        angleToRotateTo = (float)(Math.PI / 2.0f);
+                        angleToRotateTo = MathHelper.PiOver2;
 
                         try
                         {
@@ -409,7 +409,7 @@ namespace Fittest
                             music.Play();
                         }
                         catch { }
-                        curItem = (int)0;
+                        curItem = 0;
                         // Resets the timer so the intro runs again from the start if gameState is
                         // ever set back to 3.
                         logoAnimationTimer = 0;
@@ -424,7 +424,7 @@ namespace Fittest
                             tempMessage.update(gameTime.ElapsedGameTime.Milliseconds);
                     // Menu 1 is button remapping. Buttons[] maps 8 slots to action ids 0..7, and
                     // curItem is the slot being edited.
-                    if (curMenu == 1)
+                    if (curMenu == MENU.CONTROLS)
                     {
                         // Every controller 0..3 is polled, so any pad can remap the buttons.
                         for (int i = 0; i < 4; i++)
@@ -572,20 +572,20 @@ namespace Fittest
                     {
                         switch (rumble.action)
                         {
-                            case 2:
+                            case RUMBLE_STATES.STOP:
                                 // Rumbles are removed after the loop, because removing them from
                                 // rumbles inside the foreach would break the enumeration.
-                                GamePad.SetVibration(getGamePadIndex(rumble.owner), (float)0, (float)0);
+                                GamePad.SetVibration(getGamePadIndex(rumble.owner), 0f, 0f);
                                 toBeRemoved.Add(rumble);
                                 break;
-                            case 1:
+                            case RUMBLE_STATES.COUNTDOWN:
                                 rumble.length -= gameTime.ElapsedGameTime.Milliseconds;
                                 if (rumble.length < 1)
-                                    rumble.action = 2;
+                                    rumble.action = RUMBLE_STATES.STOP;
                                 break;
-                            case 0:
+                            case RUMBLE_STATES.START:
                                 GamePad.SetVibration(getGamePadIndex(rumble.owner), rumble.left, rumble.right);
-                                rumble.action = 1;
+                                rumble.action = RUMBLE_STATES.COUNTDOWN;
                                 break;
                         }
                     }
@@ -827,7 +827,7 @@ namespace Fittest
 
                         chaff.update(sysTime.ElapsedGameTime.Milliseconds);
 
-                        if (chaff.getPositionX() > 1400 || chaff.getPositionX() < 0 || chaff.getPositionY() > 1000 || chaff.getPositionY() < 0)
+                        if (chaff.getPositionX() > SCREEN.PLAYFIELDX || chaff.getPositionX() < 0 || chaff.getPositionY() > SCREEN.PLAYFIELDY || chaff.getPositionY() < 0)
                         {
                             chaffsToRemove.Add(chaff);
                         }
@@ -901,7 +901,7 @@ namespace Fittest
                     if (playerCount < 1)
                     {
                         stopAllVibrations();
-                        playerController = new int[] { 4, 4, 4, 4 };
+                        playerController = new int[] { PlayerState.Not_Set, PlayerState.Not_Set, PlayerState.Not_Set, PlayerState.Not_Set };
 
                         if (highScoresAvailable)
                         {
@@ -924,7 +924,7 @@ namespace Fittest
                                 gameState = GAMESTATES.MENU;
                                 curItem = 0;
                                 menuRotation = 0.00f;
-                                angleToRotateTo = (float)(Math.PI / 2.0f);
+                                angleToRotateTo = MathHelper.PiOver2;
                                 // This loop goes to 5, so player must have at least 5 slots.
                                 for (int i = 0; i < 5; i++) { player[i] = null; }
                                 tempMessage = new TempMessage("Storage Device Not Available", 5000, Color.Red);
@@ -950,17 +950,17 @@ namespace Fittest
                     {
                         switch (gameMode)
                         {
-                            case 0:
+                            case GAME_MODES.ARCADE:
                                 spawnBoss(currentLevel.boss);
                                 break;
-                            case 1:
+                            case GAME_MODES.ENDLESS:
                                 switchSkin(0);
                                 break;
                         }
 
                     }
 
-                    if (!bossOnStage && gameMode == 2)
+                    if (!bossOnStage && gameMode == GAME_MODES.BOSS_RUSH)
                     {
                         spawnBoss(currentLevel.boss);
                     }
@@ -1005,10 +1005,10 @@ namespace Fittest
                         {
                             switch (player[i].currentWeapon)
                             {
-                                case 0:
+                                case WEAPONS.BULLET:
                                     shoot(i, sysTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 2:
+                                case WEAPONS.FIRE:
                                     shootFire(i, sysTime.ElapsedGameTime.Milliseconds);
                                     break;
                             }
