@@ -1133,37 +1133,37 @@ namespace Fittest
                                     {
                                         // Enemy 17 spawns a drone up to 100 px off on each axis
                                         // for the shooter before it takes damage.
-                                        case 17:
+                                        case ENEMIES.BOSS_HIVE:
                                             spawnDrone(Vector2.Add(enemies[j].getPosition(), new Vector2((float)(rnd.NextDouble() * 100), (float)(rnd.NextDouble() * 100))), thisBullet.getPlayerNumber());
                                             enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
                                             break;
-                                        case 0:
-                                        case 2:
-                                        case 7:
-                                        case 13:
-                                        case 14:
-                                        case 16:
-                                        case 22:
+                                        case ENEMIES.SEEKER:
+                                        case ENEMIES.FLOATER:
+                                        case ENEMIES.ROD:
+                                        case ENEMIES.STIKER:
+                                        case ENEMIES.DRONE:
+                                        case ENEMIES.ENEMY_BULLET:
+                                        case ENEMIES.ENEMY_FIRE:
                                             enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
                                             break;
-                                        case 1:
+                                        case ENEMIES.SHRINKER:
                                             enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
                                             break;
-                                        case 5:
+                                        case ENEMIES.STIKER_HIVE:
                                             enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
                                             break;
-                                        case 3:
+                                        case ENEMIES.SHOOTER:
                                             enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
                                             break;
                                         // Enemy 6 deflects the bullet by a random angle of 0..1
                                         // rad and does not take damage. The bullet survives too,
                                         // because of the check after this switch.
-                                        case 6:
+                                        case ENEMIES.BOUNCER:
                                             thisBullet.setSpeed(Vector2.Transform(thisBullet.getSpeed(), Matrix.CreateRotationZ(nextRandom())));
                                             thisBullet.rotation = (float)Math.Atan2(thisBullet.getSpeedY(), thisBullet.getSpeedX());
                                             Play("Fittest EnemyAttack BouncerBounce Ver1");
                                             break;
-                                        case 4:
+                                        case ENEMIES.FEEDER:
                                             Feeder feeder = (Feeder)enemies[j];
                                             Vector2 sum = thisBullet.getSpeed();
                                             sum.Normalize();
@@ -1188,20 +1188,20 @@ namespace Fittest
                                             break;
                                         // Enemy 42 is the Simon core and only takes damage while
                                         // simonCore is vulnerable.
-                                        case 42:
+                                        case ENEMIES.SIMON_BOSS:
                                             if (simonCore.isVulnerable)
                                                 enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
                                             break;
-                                        case 8:
-                                        case 9:
-                                        case 10:
-                                        case 11:
-                                        case 12:
-                                        case 15:
-                                        case 18:
-                                        case 19:
-                                        case 20:
-                                        case 21:
+                                        case ENEMIES.SQUIDDY:
+                                        case ENEMIES.ABSORBER:
+                                        case ENEMIES.LEECH:
+                                        case ENEMIES.SPINNER:
+                                        case ENEMIES.INTERDICTOR:
+                                        case ENEMIES.SPIKE:
+                                        case ENEMIES.SHIELD:
+                                        case ENEMIES.CORE:
+                                        case ENEMIES.SUPER_SQUID:
+                                        case ENEMIES.WALL:
                                         default:
                                             enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
                                             break;
@@ -1209,7 +1209,7 @@ namespace Fittest
                                     // The bullet is destroyed on every hit except against enemy 6.
                                     // It can still hit further enemies later in the j loop this
                                     // same frame.
-                                    if (enemies[j].getName() != 6)
+                                    if (enemies[j].getName() != ENEMIES.BOUNCER)
                                         thisBullet.destroyBullet();
                                 }
                             }
@@ -1288,19 +1288,19 @@ namespace Fittest
                             enemiesToRemove.Add(enemies[i]);
                             // Types 15, 16 and 22 die without the small explosion, and type 22
                             // also dies silently.
-                            if (enemies[i].getName() != 16 && enemies[i].getName() != 15 && enemies[i].getName() != 22)
+                            if (enemies[i].getName() != ENEMIES.ENEMY_BULLET && enemies[i].getName() != ENEMIES.SPIKE && enemies[i].getName() != ENEMIES.ENEMY_FIRE)
                                 particleExplosion(enemies[i].getPosition(), 30, 5, 7);
                             score.addPoints(enemies[i].pointValue, enemies[i].lastHitBy);
-                            if (enemies[i].getName() != 22)
+                            if (enemies[i].getName() != ENEMIES.ENEMY_FIRE)
                                 Play("Fittest EnemyNarrative EnemyDestroyed Ver1");
                             // A boss's death clears bossOnStage, so waves spawn again, and resets
                             // the skin. Each boss type also queues or disables its extra parts.
-                            if (enemies[i].getName() == 36)
+                            if (enemies[i].getName() == ENEMIES.SPIRAL)
                             {
                                 bossOnStage = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 39)
+                            if (enemies[i].getName() == ENEMIES.PRISM_BOSS)
                             {
                                 bossOnStage = false;
                                 PrismBoss prismBoss = (PrismBoss)enemies[i];
@@ -1311,7 +1311,7 @@ namespace Fittest
                                 switchSkin(0);
 
                             }
-                            if (enemies[i].getName() == 19)
+                            if (enemies[i].getName() == ENEMIES.CORE)
                             {
                                 bossOnStage = false;
 
@@ -1323,7 +1323,7 @@ namespace Fittest
                                 mainSpringBossCore.isActive = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 32)
+                            if (enemies[i].getName() == ENEMIES.BLADE_BOSS_SHIP)
                             {
                                 bossOnStage = false;
                                 ralvoNo01_Ship.isActive = false;
@@ -1334,7 +1334,7 @@ namespace Fittest
                                 }
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 28)
+                            if (enemies[i].getName() == ENEMIES.SPIDER_BOSS)
                             {
                                 spiderBossHead.isActive = false;
                                 enemiesToRemove.Add(spiderBossHead);
@@ -1343,7 +1343,7 @@ namespace Fittest
                                 bossOnStage = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 42)
+                            if (enemies[i].getName() == ENEMIES.SIMON_BOSS)
                             {
                                 simonCore.isActive = false;
                                 simonCore.greenNode.isActive = false;
@@ -1358,7 +1358,7 @@ namespace Fittest
                                 enemiesToRemove.Add(simonCore);
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 25)
+                            if (enemies[i].getName() == ENEMIES.GATE_BOSS)
                             {
                                 GateBoss gateBoss = (GateBoss)enemies[i];
                                 enemiesToRemove.Add(gateBoss.gateA1);
@@ -1373,12 +1373,12 @@ namespace Fittest
                                 bossOnStage = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 17)
+                            if (enemies[i].getName() == ENEMIES.BOSS_HIVE)
                             {
                                 bossOnStage = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 23)
+                            if (enemies[i].getName() == ENEMIES.WBC)
                             {
                                 bossOnStage = false;
                                 wallH1.life = 0;
@@ -1393,7 +1393,7 @@ namespace Fittest
                             }
                             // Type 23 also matches here, so for it bossOnStage is cleared and the
                             // skin switched twice.
-                            if (enemies[i].getName() == 20 || enemies[i].getName() == 23 || enemies[i].getName() == 29 || enemies[i].getName() == 30)
+                            if (enemies[i].getName() == ENEMIES.SUPER_SQUID || enemies[i].getName() == ENEMIES.WBC || enemies[i].getName() == ENEMIES.BUBBLE_BOSS || enemies[i].getName() == ENEMIES.SPRINGY_BOSS)
                             {
                                 bossOnStage = false;
                                 isSuperSquidOnStage = false;
@@ -1406,7 +1406,7 @@ namespace Fittest
                         #region fixenemiesposition
                         // While a player is warping, enemies other than type 21 within about 224
                         // px of the warp point are pushed 10 px per frame directly away from it.
-                        if (enemies[i].getName() != 21)
+                        if (enemies[i].getName() != ENEMIES.WALL)
                         {
                             for (int j = 0; j < 4; j++)
                             {
@@ -1428,7 +1428,7 @@ namespace Fittest
                         {
                             switch (enemies[i].getName())
                             {
-                                case 17:
+                                case ENEMIES.BOSS_HIVE:
                                     BossHive bossHive = (BossHive)enemies[i];
                                     bossHive.update(gameTime.ElapsedGameTime.Milliseconds);
                                     if ((bossHive.bossState == 2) && (bossHive.timeSinceLastDrone > 2000))
@@ -1437,17 +1437,17 @@ namespace Fittest
                                         bossHive.timeSinceLastDrone = 0;
                                     }
                                     break;
-                                case 0:
-                                case 6:
+                                case ENEMIES.SEEKER:
+                                case ENEMIES.BOUNCER:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 10:
+                                case ENEMIES.LEECH:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 8:
+                                case ENEMIES.SQUIDDY:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 1:
+                                case ENEMIES.SHRINKER:
                                     Shrinker shrinker = (Shrinker)enemies[i];
                                     shrinker.update(sysTime.ElapsedGameTime.Milliseconds);
                                     if (shrinker.timeSinceLastShot > 2000)
@@ -1469,17 +1469,17 @@ namespace Fittest
 
                                     }
                                     break;
-                                case 2:
-                                case 16:
+                                case ENEMIES.FLOATER:
+                                case ENEMIES.ENEMY_BULLET:
                                     ((Actor)enemies[i]).update(gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 9:
+                                case ENEMIES.ABSORBER:
                                     ((Actor)enemies[i]).update(gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 23:
+                                case ENEMIES.WBC:
                                     enemies[i].update(gameTime);
                                     break;
-                                case 5:
+                                case ENEMIES.STIKER_HIVE:
                                     StikerHive hive = (StikerHive)enemies[i];
                                     ((Actor)hive).update(sysTime.ElapsedGameTime.Milliseconds);
                                     if (hive.HiveExploded())
@@ -1498,13 +1498,13 @@ namespace Fittest
                                         enemiesToRemove.Add(enemies[i]);
                                     }
                                     break;
-                                case 13:
+                                case ENEMIES.STIKER:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 3:
+                                case ENEMIES.SHOOTER:
                                     enemies[i].update(sysTime);
                                     break;
-                                case 4:
+                                case ENEMIES.FEEDER:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     Feeder feeder = (Feeder)enemies[i];
                                     if (feeder.isFeederShooting(sysTime))
@@ -1512,7 +1512,7 @@ namespace Fittest
                                         spawnEnemyBullet(feeder.getPosition(), feeder.getSpeed() * 15);
                                     }
                                     break;
-                                case 19:
+                                case ENEMIES.CORE:
                                     Core core = (Core)enemies[i];
                                     core.update(sysTime.ElapsedGameTime.Milliseconds);
                                     // Only a core with a parent shoots, every 4000 ms: 6 bullets
@@ -1534,7 +1534,7 @@ namespace Fittest
                                     }
                                     break;
                                 // The spider head is updated on its own above and is skipped here.
-                                case 28:
+                                case ENEMIES.SPIDER_BOSS:
                                     break;
                                 default:
                                     ((Actor)enemies[i]).update(gameTime.ElapsedGameTime.Milliseconds);
@@ -1551,7 +1551,7 @@ namespace Fittest
                             if (player[j] != null)
                             {
                                 // Touching enemy type 21 or 12 stops the player's warp.
-                                if (enemies[i].getName() == 21 || enemies[i].getName() == 12)
+                                if (enemies[i].getName() == ENEMIES.WALL || enemies[i].getName() == ENEMIES.INTERDICTOR)
                                 {
                                     if (checkCollision(enemies[i], player[j], false))
                                     {
@@ -1563,22 +1563,22 @@ namespace Fittest
                             // A vulnerable, non-warping player hit by an enemy loses a life.
                             // Exceptions: 13 and 10 attach as a sticker or leech and vanish, 33
                             // only stops the player, and 21 and 42 do nothing.
-                            if (player[j] != null && player[j].isVulnerable && enemies[i].getName() != 42 && !player[j].isWarping() && checkCollision(enemies[i], player[j], true))
+                            if (player[j] != null && player[j].isVulnerable && enemies[i].getName() != ENEMIES.SIMON_BOSS && !player[j].isWarping() && checkCollision(enemies[i], player[j], true))
                             {
                                 switch (enemies[i].getName())
                                 {
-                                    case 21:
-                                    case 42:
+                                    case ENEMIES.WALL:
+                                    case ENEMIES.SIMON_BOSS:
                                         break;
-                                    case 13:
+                                    case ENEMIES.STIKER:
                                         player[j].attachedStikers += 1;
                                         enemiesToRemove.Add(enemies[i]);
                                         break;
-                                    case 10:
+                                    case ENEMIES.LEECH:
                                         player[j].attachedLeeches += 1;
                                         enemiesToRemove.Add(enemies[i]);
                                         break;
-                                    case 33:
+                                    case ENEMIES.SPIDER_BOSS_WEB:
                                         player[j].setSpeed(Vector2.Zero);
                                         break;
 
@@ -1593,7 +1593,7 @@ namespace Fittest
                             // The Simon core (42) kills with the non-true collision mode. The
                             // break ends the player loop for this enemy, so the remaining players
                             // skip their checks against it this frame.
-                            if (player[j] != null && player[j].isVulnerable && enemies[i].getName() == 42 && !player[j].isWarping() && checkCollision(enemies[i], player[j], false))
+                            if (player[j] != null && player[j].isVulnerable && enemies[i].getName() == ENEMIES.SIMON_BOSS && !player[j].isWarping() && checkCollision(enemies[i], player[j], false))
                             {
                                 player[j].attachedStikers = 0;
                                 Play("Fittest PlayerNarrative PlayerDies Ver1");
@@ -1606,7 +1606,7 @@ namespace Fittest
                             // then loses the shield.
                             if (player[j] != null && !player[j].isVulnerable && player[j].respawnTimer == -1 && checkCollision(enemies[i], player[j], true))
                             {
-                                if (enemies[i].getName() == 9 || enemies[i].getName() == 6 || enemies[i].getName() == 14 || enemies[i].getName() == 16 || enemies[i].getName() == 22 || enemies[i].getName() == 4 || enemies[i].getName() == 2 || enemies[i].getName() == 12 || enemies[i].getName() == 10 || enemies[i].getName() == 34 || enemies[i].getName() == 7 || enemies[i].getName() == 0 || enemies[i].getName() == 3 || enemies[i].getName() == 1 || enemies[i].getName() == 15 || enemies[i].getName() == 11 || enemies[i].getName() == 8 || enemies[i].getName() == 13 || enemies[i].getName() == 5)
+                                if (enemies[i].getName() == ENEMIES.ABSORBER || enemies[i].getName() == ENEMIES.BOUNCER || enemies[i].getName() == ENEMIES.DRONE || enemies[i].getName() == ENEMIES.ENEMY_BULLET || enemies[i].getName() == ENEMIES.ENEMY_FIRE || enemies[i].getName() == ENEMIES.FEEDER || enemies[i].getName() == ENEMIES.FLOATER || enemies[i].getName() == ENEMIES.INTERDICTOR || enemies[i].getName() == ENEMIES.LEECH || enemies[i].getName() == ENEMIES.MISSILE || enemies[i].getName() == ENEMIES.ROD || enemies[i].getName() == ENEMIES.SEEKER || enemies[i].getName() == ENEMIES.SHOOTER || enemies[i].getName() == ENEMIES.SHRINKER || enemies[i].getName() == ENEMIES.SPIKE || enemies[i].getName() == ENEMIES.SPINNER || enemies[i].getName() == ENEMIES.SQUIDDY || enemies[i].getName() == ENEMIES.STIKER || enemies[i].getName() == ENEMIES.STIKER_HIVE)
                                 {
                                     enemiesToRemove.Add(enemies[i]);
                                 }
