@@ -1683,40 +1683,40 @@ namespace Fittest
                         {
                             if (player[i] != null && checkCollision(powerup, player[i], false))
                             {
-                                if (powerup.getType() == 2)
+                                if (powerup.getType() == POWER_UP.LIFE)
                                 {
                                     player[i].gainLife();
 
                                     Play("Fittest PlayerPowerup Life Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got 1 life", 2000);
-                                    messageSinceLastCom = 2;
+                                    messageSinceLastCom = POWER_UP.LIFE;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 4)
+                                if (powerup.getType() == POWER_UP.MULTISHOT)
                                 {
                                     player[i].addGunRank();
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got more bullets", 2000);
-                                    messageSinceLastCom = 4;
+                                    messageSinceLastCom = POWER_UP.MULTISHOT;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 0)
+                                if (powerup.getType() == POWER_UP.SHOOT_SPEED)
                                 {
                                     player[i].addShootSpeed(10);
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got faster shots", 2000);
-                                    messageSinceLastCom = 0;
+                                    messageSinceLastCom = POWER_UP.SHOOT_SPEED;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 3)
+                                if (powerup.getType() == POWER_UP.BOMB)
                                 {
                                     availableBombs++;
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got 1 bomb", 2000);
-                                    messageSinceLastCom = 3;
+                                    messageSinceLastCom = POWER_UP.BOMB;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 1)
+                                if (powerup.getType() == POWER_UP.SHIELD)
                                 {
                                     Play("Fittest PlayerPowerup Shield Ver1");
                                     player[i].isVulnerable = false;
@@ -1724,34 +1724,34 @@ namespace Fittest
                                     // check above only consumes the shield when this value is set.
                                     player[i].respawnTimer = -1;
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got a shield", 2000);
-                                    messageSinceLastCom = 1;
+                                    messageSinceLastCom = POWER_UP.SHIELD;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 6)
+                                if (powerup.getType() == POWER_UP.LIGHTNING)
                                 {
                                     player[i].lightningRank++;
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got improved lightning", 2000);
-                                    messageSinceLastCom = 6;
+                                    messageSinceLastCom = POWER_UP.LIGHTNING;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 5)
+                                if (powerup.getType() == POWER_UP.MISSILE)
                                 {
                                     player[i].missileCount++;
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got more missiles", 2000);
-                                    messageSinceLastCom = 5;
+                                    messageSinceLastCom = POWER_UP.MISSILE;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 7)
+                                if (powerup.getType() == POWER_UP.CHAFF)
                                 {
                                     player[i].chaffLevel++;
                                     Play("Fittest PlayerPowerup Bomb Ver1");
-                                    messageSinceLastCom = 7;
+                                    messageSinceLastCom = POWER_UP.CHAFF;
                                     messageSinceLastComPlayer = (byte)i;
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got improved chaffs", 2000);
                                 }
-                                if (powerup.getType() == 8)
+                                if (powerup.getType() == POWER_UP.TIMESLOW)
                                 {
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     // Time slow does not stack: a second pickup while it is active
@@ -1762,14 +1762,14 @@ namespace Fittest
                                         pitchDown = true;
                                     }
                                     tempMessage = new TempMessage("TIMESLOW", 2000);
-                                    messageSinceLastCom = 8;
+                                    messageSinceLastCom = POWER_UP.TIMESLOW;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 9)
+                                if (powerup.getType() == POWER_UP.FIRE)
                                 {
                                     player[i].flameRank++;
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got improved flames", 2000);
-                                    messageSinceLastCom = 9;
+                                    messageSinceLastCom = POWER_UP.FIRE;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
                                 powerUpsToRemove.Add(powerup);
