@@ -614,51 +614,51 @@ namespace Fittest
                     // ship reports it has arrived, then both return to 0.
                     if (questionBossBase != null && questionBossShip != null)
                     {
-                        if (questionBossBase.state == 0)
+                        if (questionBossBase.state == QUESTION_BOSS.FLOATING)
                         {
-                            questionBossBase.state = 1;
+                            questionBossBase.state = QUESTION_BOSS.SHOOTING;
                             questionBossBase.stateTime = 0;
                         }
 
                         // stateTime is reset here but only read, never advanced, in this method.
                         // The base's own update must increase it.
-                        if (questionBossBase.state == 1 && questionBossBase.stateTime > 10000)
+                        if (questionBossBase.state == QUESTION_BOSS.SHOOTING && questionBossBase.stateTime > QUESTION_BOSS.TIME_SHOOTING)
                         {
                             questionBossBase.stateTime = 0;
-                            questionBossBase.state = 2;
-                            questionBossShip.state = 3;
+                            questionBossBase.state = QUESTION_BOSS.SWAPING;
+                            questionBossShip.state = QUESTION_BOSS.SEEKING_AND_SHOOTING;
                         }
-                        if (questionBossBase.state == 2 && questionBossBase.stateTime > 10000)
+                        if (questionBossBase.state == QUESTION_BOSS.SWAPING && questionBossBase.stateTime > QUESTION_BOSS.TIME_SWAPING_AND_SHOOTING)
                         {
-                            questionBossBase.state = 5;
-                            questionBossShip.state = 5;
+                            questionBossBase.state = QUESTION_BOSS.RETURNING;
+                            questionBossShip.state = QUESTION_BOSS.RETURNING;
                             questionBossBase.stateTime = 0;
                             questionBossShip.hasArrived = false;
                         }
-                        if (questionBossBase.state == 5 && questionBossShip.hasArrived)
+                        if (questionBossBase.state == QUESTION_BOSS.RETURNING && questionBossShip.hasArrived)
                         {
-                            questionBossShip.state = 0;
-                            questionBossBase.state = 0;
+                            questionBossShip.state = QUESTION_BOSS.FLOATING;
+                            questionBossBase.state = QUESTION_BOSS.FLOATING;
                             questionBossShip.hasArrived = false;
                         }
                         questionBossBase.update(player, sysTime.ElapsedGameTime.Milliseconds);
                     }
                     else if (questionBossBase != null && questionBossShip == null)
-                        questionBossBase.state = 2;
+                        questionBossBase.state = QUESTION_BOSS.SWAPING;
 
                     // A ship left in state 0 is moved to 1 before update, so it never spends a
                     // full frame idle.
                     if (questionBossShip != null)
                     {
-                        if (questionBossShip.state == 0)
+                        if (questionBossShip.state == QUESTION_BOSS.FLOATING)
                         {
-                            questionBossShip.state = 1;
+                            questionBossShip.state = QUESTION_BOSS.SHOOTING;
                         }
 
                         questionBossShip.update(player, sysTime.ElapsedGameTime.Milliseconds);
                         // In states 1 and 3 every frame that the ship reports shooting, it fires a
                         // ring of 17 bullets.
-                        if (questionBossShip.state == 3 || questionBossShip.state == 1)
+                        if (questionBossShip.state == QUESTION_BOSS.SEEKING_AND_SHOOTING || questionBossShip.state == QUESTION_BOSS.SHOOTING)
                         {
                             if (questionBossShip.isShooting)
                             {
@@ -725,7 +725,7 @@ namespace Fittest
                         // State 2 fires a 6-bullet ring, 60° apart. timeSinceLastShot is set to
                         // 350 and is fired on once above 500, so the next ring comes about 150 ms
                         // of its own timing later.
-                        if (spiderBossHead.getState() == 2 && spiderBossHead.timeSinceLastShot > 500)
+                        if (spiderBossHead.getState() == SPIDER_BOSS.STATE_SHOOTING && spiderBossHead.timeSinceLastShot > SPIDER_BOSS.SHOOT_INTERVAL)
                         {
 
                             float incPerBullet = MathHelper.TwoPi / 6;
@@ -744,7 +744,7 @@ namespace Fittest
 
                         // In state 5 one bomb drops each time the head's accumulated frame time
                         // passes 1000 ms, and bombShootingRound counts them.
-                        if (spiderBossHead.getState() == 5)
+                        if (spiderBossHead.getState() == SPIDER_BOSS.SHOOT_SPIDER_BOMB)
                         {
                             timeToShootSpiderBomb += gameTime.ElapsedGameTime.Milliseconds;
                             if (timeToShootSpiderBomb > 1000)
@@ -757,7 +757,7 @@ namespace Fittest
                             }
                         }
 
-                        if (spiderBossHead.getState() == 3)
+                        if (spiderBossHead.getState() == SPIDER_BOSS.SPIDER_WEBS)
                         {
 
                             // timeToShootSpiderWeb is increased both here and again while the
@@ -967,7 +967,7 @@ namespace Fittest
                     // Waves come every 3000 ms while no boss is out, and each one makes
                     // roundsBeforeBoss count down. Wave size is 1 + round / 3 with integer
                     // division: rounds 1–2 → 1, 3–5 → 2, 6–8 → 3.
-                    if (timeSinceLastSpawn > 3000 && !bossOnStage)
+                    if (timeSinceLastSpawn > SPAWN.SPAWNING_INTERVAL && !bossOnStage)
                     {
                         timeSinceLastSpawn = 0;
                         round++;
@@ -1026,25 +1026,25 @@ namespace Fittest
                             // Simon nodes only register hits in core state 3. If one bullet
                             // overlaps several nodes, the last match in the order red, green,
                             // yellow, blue wins.
-                            if (simonCore.isActive && simonCore.state == 3)
+                            if (simonCore.isActive && simonCore.state == SIMON_BOSS.WAITING)
                             {
                                 if (checkCollision(simonCore.redNode, thisBullet, false))
                                 {
-                                    simonCore.nodeHit = 2;
+                                    simonCore.nodeHit = SIMON_BOSS.RED;
                                 }
 
                                 if (checkCollision(simonCore.greenNode, thisBullet, false))
                                 {
-                                    simonCore.nodeHit = 0;
+                                    simonCore.nodeHit = SIMON_BOSS.GREEN;
                                 }
                                 if (checkCollision(simonCore.yellowNode, thisBullet, false))
                                 {
-                                    simonCore.nodeHit = 3;
+                                    simonCore.nodeHit = SIMON_BOSS.YELLOW;
                                 }
 
                                 if (checkCollision(simonCore.blueNode, thisBullet, false))
                                 {
-                                    simonCore.nodeHit = 1;
+                                    simonCore.nodeHit = SIMON_BOSS.BLUE;
                                 }
                             }
                             // Shooting an activator makes its portal the active exit. If one
@@ -1098,7 +1098,7 @@ namespace Fittest
                                         // "Fittest.Missile". Renaming that class or moving it to
                                         // another namespace quietly brings missile damage down to
                                         // 1.
-                                        drop.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                        drop.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                         drop.setSpeed(drop.getSpeed() + thisBullet.getSpeed() * 0.8f);
                                         thisBullet.destroyBullet();
                                     }
@@ -1109,7 +1109,7 @@ namespace Fittest
                                 // A type-1 bullet that has already hit (state 2) deals 10 damage
                                 // to every enemy within √50000 ≈ 224 px. This check runs once for
                                 // each enemy in the list.
-                                if (thisBullet.type == 1 && thisBullet.state == 2)
+                                if (thisBullet.type == WEAPONS.MINE && thisBullet.state == 2)
                                 {
                                     if (Vector2.DistanceSquared(thisBullet.getPosition(), enemies[j].getPosition()) < 50000)
                                     {
@@ -1124,7 +1124,7 @@ namespace Fittest
                                     {
                                         player[thisBullet.getPlayerNumber()].lastEnemyHittedIs(enemies[j].getName());
                                     }
-                                    if (thisBullet.type == 1)
+                                    if (thisBullet.type == WEAPONS.MINE)
                                     {
                                         thisBullet.state = 2;
                                     }
@@ -1135,7 +1135,7 @@ namespace Fittest
                                         // for the shooter before it takes damage.
                                         case ENEMIES.BOSS_HIVE:
                                             spawnDrone(Vector2.Add(enemies[j].getPosition(), new Vector2((float)(rnd.NextDouble() * 100), (float)(rnd.NextDouble() * 100))), thisBullet.getPlayerNumber());
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
                                         case ENEMIES.SEEKER:
                                         case ENEMIES.FLOATER:
@@ -1144,16 +1144,16 @@ namespace Fittest
                                         case ENEMIES.DRONE:
                                         case ENEMIES.ENEMY_BULLET:
                                         case ENEMIES.ENEMY_FIRE:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
                                         case ENEMIES.SHRINKER:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
                                         case ENEMIES.STIKER_HIVE:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
                                         case ENEMIES.SHOOTER:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
                                         // Enemy 6 deflects the bullet by a random angle of 0..1
                                         // rad and does not take damage. The bullet survives too,
@@ -1172,25 +1172,25 @@ namespace Fittest
                                             // below 0.5, meaning the two roughly cancel. Otherwise
                                             // it takes normal damage.
                                             sum = Vector2.Add(sum, enemies[j].getSpeed());
-                                            if (thisBullet.type == 0) //regular bullets are eaten
+                                            if (thisBullet.type == WEAPONS.BULLET) //regular bullets are eaten
                                             {
                                                 if (sum.Length() < 0.5)
                                                 {
                                                     feeder.eatBullet();
                                                 }
                                                 else
-                                                    feeder.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                                    feeder.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             }
                                             else //missiles and lasers are not
                                             {
-                                                feeder.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                                feeder.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             }
                                             break;
                                         // Enemy 42 is the Simon core and only takes damage while
                                         // simonCore is vulnerable.
                                         case ENEMIES.SIMON_BOSS:
                                             if (simonCore.isVulnerable)
-                                                enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                                enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
                                         case ENEMIES.SQUIDDY:
                                         case ENEMIES.ABSORBER:
@@ -1203,7 +1203,7 @@ namespace Fittest
                                         case ENEMIES.SUPER_SQUID:
                                         case ENEMIES.WALL:
                                         default:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
                                     }
                                     // The bullet is destroyed on every hit except against enemy 6.
@@ -1220,13 +1220,13 @@ namespace Fittest
                         if (thisBullet.state == 2)
                         {
                             thisBullet.destroyBullet();
-                            if (thisBullet.type != 2)
+                            if (thisBullet.type != WEAPONS.FIRE)
                                 particleExplosion(thisBullet.getPosition(), 90, 20, 10);
                         }
                     }
 
                     // When the objective reaches state 5, new objectives are spawned in its place.
-                    if (obj.getState() != 5)
+                    if (obj.getState() != OBJECTIVES.DISABLED)
                         obj.update(sysTime.ElapsedGameTime.Milliseconds, player);
                     else
                         spawnObjectives();
@@ -1263,7 +1263,7 @@ namespace Fittest
                     for (int i = 0; i < spinnerList.Count - 1; i++)
                         if (!spinnerList[i].idle && spinnerList[i].canMerge)
                             for (int j = i + 1; j < spinnerList.Count; j++)
-                                if (!spinnerList[j].idle && spinnerList[j].canMerge && Vector2.DistanceSquared(spinnerList[i].getPosition(), spinnerList[j].getPosition()) < 5000 && spinnerList[i].count + spinnerList[j].count <= 3)
+                                if (!spinnerList[j].idle && spinnerList[j].canMerge && Vector2.DistanceSquared(spinnerList[i].getPosition(), spinnerList[j].getPosition()) < SPINNER.MERGE_DISTANCE_SQ && spinnerList[i].count + spinnerList[j].count <= 3)
                                 {
                                     spinnerList[i].count += spinnerList[j].count;
                                     switch (spinnerList[i].count)
@@ -1289,7 +1289,7 @@ namespace Fittest
                             // Types 15, 16 and 22 die without the small explosion, and type 22
                             // also dies silently.
                             if (enemies[i].getName() != ENEMIES.ENEMY_BULLET && enemies[i].getName() != ENEMIES.SPIKE && enemies[i].getName() != ENEMIES.ENEMY_FIRE)
-                                particleExplosion(enemies[i].getPosition(), 30, 5, 7);
+                                particleExplosion(enemies[i].getPosition(), EXPLOSION.COUNT, EXPLOSION.SPREAD, EXPLOSION.LIFE);
                             score.addPoints(enemies[i].pointValue, enemies[i].lastHitBy);
                             if (enemies[i].getName() != ENEMIES.ENEMY_FIRE)
                                 Play("Fittest EnemyNarrative EnemyDestroyed Ver1");
@@ -1431,7 +1431,7 @@ namespace Fittest
                                 case ENEMIES.BOSS_HIVE:
                                     BossHive bossHive = (BossHive)enemies[i];
                                     bossHive.update(gameTime.ElapsedGameTime.Milliseconds);
-                                    if ((bossHive.bossState == 2) && (bossHive.timeSinceLastDrone > 2000))
+                                    if ((bossHive.bossState == BOSS_HIVE.STATE_STILL) && (bossHive.timeSinceLastDrone > BOSS_HIVE.DRONE_SPAWN_SPEED))
                                     {
                                         spawnDrone(enemies[i].getPosition(), -1);
                                         bossHive.timeSinceLastDrone = 0;
@@ -1450,7 +1450,7 @@ namespace Fittest
                                 case ENEMIES.SHRINKER:
                                     Shrinker shrinker = (Shrinker)enemies[i];
                                     shrinker.update(sysTime.ElapsedGameTime.Milliseconds);
-                                    if (shrinker.timeSinceLastShot > 2000)
+                                    if (shrinker.timeSinceLastShot > SHRINKER.SHOOT_INTERVAL)
                                     {
                                         // The Shrinker fires getSides() + 1 bullets evenly around
                                         // it, turned a quarter turn from its rotation, once more
