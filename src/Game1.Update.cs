@@ -448,7 +448,7 @@ namespace Fittest
                                             // Actions are written as literals. Buttons[curItem]
                                             // now holds the pressed action, and its old value
                                             // moved into the slot found above.
-                                            Buttons[curItem] = (int)0;
+                                            Buttons[curItem] = 0;
                                             break;
                                         }
 
@@ -460,10 +460,10 @@ namespace Fittest
                             {
                                 for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)1)
+                                    if (Buttons[j] == 1)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)1;
+                                        Buttons[curItem] = 1;
                                         break;
                                     }
 
@@ -471,12 +471,12 @@ namespace Fittest
                             }
                             if (isButtonPressed(2, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)2)
+                                    if (Buttons[j] == 2)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)2;
+                                        Buttons[curItem] = 2;
                                         break;
                                     }
 
@@ -484,24 +484,24 @@ namespace Fittest
                             }
                             if (isButtonPressed(3, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)3)
+                                    if (Buttons[j] == 3)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)3;
+                                        Buttons[curItem] = 3;
                                         break;
                                     }
                                 }
                             }
                             if (isButtonPressed(4, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)4)
+                                    if (Buttons[j] == 4)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)4;
+                                        Buttons[curItem] = 4;
                                         break;
                                     }
                                 }
@@ -510,36 +510,36 @@ namespace Fittest
                             // the array, so the order does not change the result.
                             if (isButtonPressed(6, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)6)
+                                    if (Buttons[j] == 6)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)6;
+                                        Buttons[curItem] = 6;
                                         break;
                                     }
                                 }
                             }
                             if (isButtonPressed(5, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)5)
+                                    if (Buttons[j] == 5)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)5;
+                                        Buttons[curItem] = 5;
                                         break;
                                     }
                                 }
                             }
                             if (isButtonPressed(7, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)7)
+                                    if (Buttons[j] == 7)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)7;
+                                        Buttons[curItem] = 7;
                                         break;
                                     }
                                 }
