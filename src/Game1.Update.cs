@@ -1487,10 +1487,10 @@ namespace Fittest
                                         for (int j = 0; j < 8; j++)
                                         {
                                             Play("Fittest EnemyAttack StickerExplodes Ver1");
-                                            // 0.7853981633974483 is π/4, so j from 0 to 7 puts
+                                            // With steps of Math.PI / 4, j from 0 to 7 puts
                                             // the 8 stickers 45° apart on a 40 px circle.
-                                            float stikerX = hive.getPositionX() + (float)(40 * Math.Cos(j * 0.7853981633974483));
-                                            float stikerY = hive.getPositionY() + (float)(40 * Math.Sin(j * 0.7853981633974483));
+                                            float stikerX = hive.getPositionX() + (float)(40 * Math.Cos(j * (Math.PI / 4)));
+                                            float stikerY = hive.getPositionY() + (float)(40 * Math.Sin(j * (Math.PI / 4)));
 
                                             spawnStiker(new Vector2(stikerX, stikerY));
                                         }
