@@ -665,21 +665,21 @@ namespace Fittest
                                 // 17 bullets evenly spaced: TwoPi / 17 ≈ 0.3696 rad, about 21.2°
                                 // apart, with i running 0..16.
                                 float incPerBullet = MathHelper.TwoPi / 17;
-                                Vector2 slope = new Vector2(100, 0);
+                                Vector2 direction = new Vector2(100, 0);
                                 for (int i = 0; i <= 16; i++)
                                 {
                                     // Angle 0 points up on screen: sin gives x and -cos gives y,
                                     // because screen y grows downward.
-                                    slope.X = (float)Math.Sin(questionBossShip.getRotation() + ((i) * (incPerBullet)));
-                                    slope.Y = -1f * (float)Math.Cos(questionBossShip.getRotation() + ((i) * (incPerBullet)));
+                                    direction.X = (float)Math.Sin(questionBossShip.getRotation() + ((i) * (incPerBullet)));
+                                    direction.Y = -1f * (float)Math.Cos(questionBossShip.getRotation() + ((i) * (incPerBullet)));
                                     // sin/cos already give a unit vector, so Normalize only clears
                                     // small rounding.
-                                    slope.Normalize();
+                                    direction.Normalize();
                                     // Each bullet starts 15 px out from the centre at speed 8.
                                     // They are queued in enemiesToAdd, which moves only one entry
                                     // into enemies per frame, so a 17-bullet ring enters over 17
                                     // frames.
-                                    enemiesToAdd.Add(new EnemyBullet(Vector2.Add(questionBossShip.getPosition(), slope * 15), slope * 8, ref aShot[nextSkin]));
+                                    enemiesToAdd.Add(new EnemyBullet(Vector2.Add(questionBossShip.getPosition(), direction * 15), direction * 8, ref aShot[nextSkin]));
                                 }
                             }
                         }
@@ -729,13 +729,13 @@ namespace Fittest
                         {
 
                             float incPerBullet = MathHelper.TwoPi / 6;
-                            Vector2 slope = new Vector2(100, 0);
+                            Vector2 direction = new Vector2(100, 0);
                             for (int i = 0; i <= 5; i++)
                             {
-                                slope.X = (float)Math.Sin(spiderBossHead.getRotation() + ((i) * (incPerBullet)));
-                                slope.Y = -1f * (float)Math.Cos(spiderBossHead.getRotation() + ((i) * (incPerBullet)));
-                                slope.Normalize();
-                                spawnEnemyBullet(Vector2.Add(spiderBossHead.getPosition(), slope * 15), slope * 8);
+                                direction.X = (float)Math.Sin(spiderBossHead.getRotation() + ((i) * (incPerBullet)));
+                                direction.Y = -1f * (float)Math.Cos(spiderBossHead.getRotation() + ((i) * (incPerBullet)));
+                                direction.Normalize();
+                                spawnEnemyBullet(Vector2.Add(spiderBossHead.getPosition(), direction * 15), direction * 8);
                                 // Set inside the loop, but the value is the same every pass.
                                 spiderBossHead.setTimeSinceLastShot(350);
                             }
@@ -1456,13 +1456,13 @@ namespace Fittest
                                         // it, turned a quarter turn from its rotation, once more
                                         // than 2000 ms have passed since its last shot.
                                         float incPerBullet = MathHelper.TwoPi / (shrinker.getSides() + 1);
-                                        Vector2 slope = new Vector2();
+                                        Vector2 direction = new Vector2();
                                         for (int j = 0; j <= shrinker.getSides(); j++)
                                         {
-                                            slope.X = (float)Math.Sin(shrinker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
-                                            slope.Y = -1f * (float)Math.Cos(shrinker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
-                                            slope.Normalize();
-                                            spawnEnemyBullet(Vector2.Add(shrinker.getPosition(), slope * 15), slope * 8);
+                                            direction.X = (float)Math.Sin(shrinker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
+                                            direction.Y = -1f * (float)Math.Cos(shrinker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
+                                            direction.Normalize();
+                                            spawnEnemyBullet(Vector2.Add(shrinker.getPosition(), direction * 15), direction * 8);
                                             shrinker.timeSinceLastShot = 0;
                                         }
 
@@ -1520,13 +1520,13 @@ namespace Fittest
                                     if ((core.timeSinceLastShot > 4000) && (core.parent != null))
                                     {
                                         float incPerBullet = MathHelper.TwoPi / 6;
-                                        Vector2 slope = new Vector2();
+                                        Vector2 direction = new Vector2();
                                         for (int j = 0; j < 6; j++)
                                         {
-                                            slope.X = (float)Math.Sin(core.rotation + ((j) * (incPerBullet)));
-                                            slope.Y = -1f * (float)Math.Cos(core.rotation + ((j) * (incPerBullet)));
-                                            slope.Normalize();
-                                            spawnEnemyBullet(Vector2.Add(core.getPosition(), slope * 15), slope * 8);
+                                            direction.X = (float)Math.Sin(core.rotation + ((j) * (incPerBullet)));
+                                            direction.Y = -1f * (float)Math.Cos(core.rotation + ((j) * (incPerBullet)));
+                                            direction.Normalize();
+                                            spawnEnemyBullet(Vector2.Add(core.getPosition(), direction * 15), direction * 8);
                                             core.timeSinceLastShot = 0;
                                         }
 
