@@ -32,7 +32,7 @@ namespace Fittest
             if (shots.Count > maxBullets) { maxBullets = shots.Count; Console.WriteLine("maxBullets is " + maxBullets); }
             // Opening the system guide during gameplay pauses the game and moves it to state 6, so
             // play does not carry on behind the overlay.
-            if (Microsoft.Xna.Framework.GamerServices.Guide.IsVisible && gameState == 1) { isPaused = true; gameState = 6; }
+            if (Microsoft.Xna.Framework.GamerServices.Guide.IsVisible && gameState == GAMESTATES.INGAME) { isPaused = true; gameState = GAMESTATES.IGM; }
             // Pitch moves one step per frame toward a bound, 0 when rising and 50 when falling.
             // Both flags clear at either bound, so the ramp stops as soon as it gets there.
             if (pitchDown || pitchUp)
@@ -69,7 +69,7 @@ namespace Fittest
             {
 
                 //Loading Screen
-                case 11:
+                case GAMESTATES.LOADING:
                     // A separate ContentManager is used by the loader thread, so textures loaded
                     // there belong to this manager and not to the game's main Content.
                     ContentManager loader = new ContentManager(Services);
@@ -175,7 +175,7 @@ namespace Fittest
                         loadCounter++;
 
                         //Skin textures
-                        for (int skin = 0; skin < 16; skin++)
+                        for (int skin = 0; skin < SKINS.COUNT; skin++)
                         {
                             string folder = "Content/Skin" + skin;
                             mPlayer[skin] = loader.Load<Texture2D>(folder + "/whiteplayer");
@@ -208,7 +208,7 @@ namespace Fittest
                         }
                         // Ten power-up textures are loaded, PU0..PU9, which matches the power-up
                         // types 0..9 handled in the gameplay pickup code below.
-                        for (int index = 0; index < 10; index++)
+                        for (int index = 0; index < POWER_UP.COUNT; index++)
                         {
                             mPowerUp[index] = loader.Load<Texture2D>("Content/PU" + index);
                         }
@@ -237,7 +237,7 @@ namespace Fittest
                         drawing.InitTextures(mSpriteBatch, lightningLine);
 
                         //Skin animations
-                        for (int skin = 0; skin < 16; skin++)
+                        for (int skin = 0; skin < SKINS.COUNT; skin++)
                         {
                             aPlayer[skin] = new Animation(2, 2, 4, 100, mPlayer[skin]);
                             aEnemy[skin] = new Animation(1, 1, 1, 60, mEnemy[skin]);
@@ -312,7 +312,7 @@ namespace Fittest
                         // The game moves to the intro state before high scores and music are
                         // ready, and the remaining steps still run on this thread. While the intro
                         // plays, music can still be null or a previous cue.
-                        gameState = 3;
+                        gameState = GAMESTATES.LOGOS;
                         try
                         {
                             // A failure to load high scores is swallowed so that a missing or
@@ -343,7 +343,7 @@ namespace Fittest
                         loadingContentThread.Start();
                     break;
                 //Intro Screen
-                case 3:
+                case GAMESTATES.LOGOS:
                     // Intro timeline in ms: 0–2000 fade in the first logo, then 2000–4000 fade it
                     // out, swap to logo2 exactly at 4000, 4000–6000 fade in, and after 6000 fade
                     // out to the menu.
@@ -396,10 +396,10 @@ namespace Fittest
                     //Returns to the menu
                     if (mAlphaValue < 2 && logoAnimationTimer > 6000)
                     {
-                        gameState = 0;
+                        gameState = GAMESTATES.MENU;
                         curItem = 0;
                         menuRotation = 0.00f;
-                        angleToRotateTo = (float)(Math.PI / 2.0f);
+                        angleToRotateTo = MathHelper.PiOver2;
 
                         try
                         {
@@ -409,14 +409,14 @@ namespace Fittest
                             music.Play();
                         }
                         catch { }
-                        curItem = (int)0;
+                        curItem = 0;
                         // Resets the timer so the intro runs again from the start if gameState is
                         // ever set back to 3.
                         logoAnimationTimer = 0;
                     }
                     break;
                 //Menu
-                case 0:
+                case GAMESTATES.MENU:
                     // The menu is state 0. Temporary messages still count down here so they expire
                     // while the menu is open.
                     if (tempMessage != null)
@@ -424,7 +424,7 @@ namespace Fittest
                             tempMessage.update(gameTime.ElapsedGameTime.Milliseconds);
                     // Menu 1 is button remapping. Buttons[] maps 8 slots to action ids 0..7, and
                     // curItem is the slot being edited.
-                    if (curMenu == 1)
+                    if (curMenu == MENU.CONTROLS)
                     {
                         // Every controller 0..3 is polled, so any pad can remap the buttons.
                         for (int i = 0; i < 4; i++)
@@ -448,7 +448,7 @@ namespace Fittest
                                             // Actions are written as literals. Buttons[curItem]
                                             // now holds the pressed action, and its old value
                                             // moved into the slot found above.
-                                            Buttons[curItem] = (int)0;
+                                            Buttons[curItem] = 0;
                                             break;
                                         }
 
@@ -460,10 +460,10 @@ namespace Fittest
                             {
                                 for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)1)
+                                    if (Buttons[j] == 1)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)1;
+                                        Buttons[curItem] = 1;
                                         break;
                                     }
 
@@ -471,12 +471,12 @@ namespace Fittest
                             }
                             if (isButtonPressed(2, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)2)
+                                    if (Buttons[j] == 2)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)2;
+                                        Buttons[curItem] = 2;
                                         break;
                                     }
 
@@ -484,24 +484,24 @@ namespace Fittest
                             }
                             if (isButtonPressed(3, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)3)
+                                    if (Buttons[j] == 3)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)3;
+                                        Buttons[curItem] = 3;
                                         break;
                                     }
                                 }
                             }
                             if (isButtonPressed(4, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)4)
+                                    if (Buttons[j] == 4)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)4;
+                                        Buttons[curItem] = 4;
                                         break;
                                     }
                                 }
@@ -510,36 +510,36 @@ namespace Fittest
                             // the array, so the order does not change the result.
                             if (isButtonPressed(6, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)6)
+                                    if (Buttons[j] == 6)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)6;
+                                        Buttons[curItem] = 6;
                                         break;
                                     }
                                 }
                             }
                             if (isButtonPressed(5, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)5)
+                                    if (Buttons[j] == 5)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)5;
+                                        Buttons[curItem] = 5;
                                         break;
                                     }
                                 }
                             }
                             if (isButtonPressed(7, i, true))
                             {
-                                for (int j = (int)0; j < (int)8; j = j + 1)
+                                for (int j = 0; j < 8; j++)
                                 {
-                                    if (Buttons[j] == (int)7)
+                                    if (Buttons[j] == 7)
                                     {
                                         Buttons[j] = Buttons[curItem];
-                                        Buttons[curItem] = (int)7;
+                                        Buttons[curItem] = 7;
                                         break;
                                     }
                                 }
@@ -548,7 +548,7 @@ namespace Fittest
                     }
                     break;
                 //Gameplay
-                case 1:
+                case GAMESTATES.INGAME:
                     // Network updates are throttled to one send/receive pass every 100 ms and not
                     // once per frame.
                     if (networkSession != null)
@@ -572,27 +572,27 @@ namespace Fittest
                     {
                         switch (rumble.action)
                         {
-                            case 2:
+                            case RUMBLE_STATES.STOP:
                                 // Rumbles are removed after the loop, because removing them from
                                 // rumbles inside the foreach would break the enumeration.
-                                GamePad.SetVibration(getGamePadIndex(rumble.owner), (float)0, (float)0);
+                                GamePad.SetVibration(getGamePadIndex(rumble.owner), 0f, 0f);
                                 toBeRemoved.Add(rumble);
                                 break;
-                            case 1:
+                            case RUMBLE_STATES.COUNTDOWN:
                                 rumble.length -= gameTime.ElapsedGameTime.Milliseconds;
                                 if (rumble.length < 1)
-                                    rumble.action = 2;
+                                    rumble.action = RUMBLE_STATES.STOP;
                                 break;
-                            case 0:
+                            case RUMBLE_STATES.START:
                                 GamePad.SetVibration(getGamePadIndex(rumble.owner), rumble.left, rumble.right);
-                                rumble.action = 1;
+                                rumble.action = RUMBLE_STATES.COUNTDOWN;
                                 break;
                         }
                     }
 
-                    foreach (Rumble rumblea in toBeRemoved)
+                    foreach (Rumble finishedRumble in toBeRemoved)
                     {
-                        rumbles.Remove(rumblea);
+                        rumbles.Remove(finishedRumble);
                     }
                     toBeRemoved.Clear();
 
@@ -614,72 +614,72 @@ namespace Fittest
                     // ship reports it has arrived, then both return to 0.
                     if (questionBossBase != null && questionBossShip != null)
                     {
-                        if (questionBossBase.state == 0)
+                        if (questionBossBase.state == QUESTION_BOSS.FLOATING)
                         {
-                            questionBossBase.state = 1;
+                            questionBossBase.state = QUESTION_BOSS.SHOOTING;
                             questionBossBase.stateTime = 0;
                         }
 
                         // stateTime is reset here but only read, never advanced, in this method.
                         // The base's own update must increase it.
-                        if (questionBossBase.state == 1 && questionBossBase.stateTime > 10000)
+                        if (questionBossBase.state == QUESTION_BOSS.SHOOTING && questionBossBase.stateTime > QUESTION_BOSS.TIME_SHOOTING)
                         {
                             questionBossBase.stateTime = 0;
-                            questionBossBase.state = 2;
-                            questionBossShip.state = 3;
+                            questionBossBase.state = QUESTION_BOSS.SWAPING;
+                            questionBossShip.state = QUESTION_BOSS.SEEKING_AND_SHOOTING;
                         }
-                        if (questionBossBase.state == 2 && questionBossBase.stateTime > 10000)
+                        if (questionBossBase.state == QUESTION_BOSS.SWAPING && questionBossBase.stateTime > QUESTION_BOSS.TIME_SWAPING_AND_SHOOTING)
                         {
-                            questionBossBase.state = 5;
-                            questionBossShip.state = 5;
+                            questionBossBase.state = QUESTION_BOSS.RETURNING;
+                            questionBossShip.state = QUESTION_BOSS.RETURNING;
                             questionBossBase.stateTime = 0;
                             questionBossShip.hasArrived = false;
                         }
-                        if (questionBossBase.state == 5 && questionBossShip.hasArrived)
+                        if (questionBossBase.state == QUESTION_BOSS.RETURNING && questionBossShip.hasArrived)
                         {
-                            questionBossShip.state = 0;
-                            questionBossBase.state = 0;
+                            questionBossShip.state = QUESTION_BOSS.FLOATING;
+                            questionBossBase.state = QUESTION_BOSS.FLOATING;
                             questionBossShip.hasArrived = false;
                         }
                         questionBossBase.update(player, sysTime.ElapsedGameTime.Milliseconds);
                     }
                     else if (questionBossBase != null && questionBossShip == null)
-                        questionBossBase.state = 2;
+                        questionBossBase.state = QUESTION_BOSS.SWAPING;
 
                     // A ship left in state 0 is moved to 1 before update, so it never spends a
                     // full frame idle.
                     if (questionBossShip != null)
                     {
-                        if (questionBossShip.state == 0)
+                        if (questionBossShip.state == QUESTION_BOSS.FLOATING)
                         {
-                            questionBossShip.state = 1;
+                            questionBossShip.state = QUESTION_BOSS.SHOOTING;
                         }
 
                         questionBossShip.update(player, sysTime.ElapsedGameTime.Milliseconds);
                         // In states 1 and 3 every frame that the ship reports shooting, it fires a
                         // ring of 17 bullets.
-                        if (questionBossShip.state == 3 || questionBossShip.state == 1)
+                        if (questionBossShip.state == QUESTION_BOSS.SEEKING_AND_SHOOTING || questionBossShip.state == QUESTION_BOSS.SHOOTING)
                         {
                             if (questionBossShip.isShooting)
                             {
                                 // 17 bullets evenly spaced: TwoPi / 17 ≈ 0.3696 rad, about 21.2°
                                 // apart, with i running 0..16.
                                 float incPerBullet = MathHelper.TwoPi / 17;
-                                Vector2 slope = new Vector2(100, 0);
+                                Vector2 direction = new Vector2(100, 0);
                                 for (int i = 0; i <= 16; i++)
                                 {
                                     // Angle 0 points up on screen: sin gives x and -cos gives y,
                                     // because screen y grows downward.
-                                    slope.X = (float)Math.Sin(questionBossShip.getRotation() + ((i) * (incPerBullet)));
-                                    slope.Y = -1f * (float)Math.Cos(questionBossShip.getRotation() + ((i) * (incPerBullet)));
+                                    direction.X = (float)Math.Sin(questionBossShip.getRotation() + ((i) * (incPerBullet)));
+                                    direction.Y = -1f * (float)Math.Cos(questionBossShip.getRotation() + ((i) * (incPerBullet)));
                                     // sin/cos already give a unit vector, so Normalize only clears
                                     // small rounding.
-                                    slope.Normalize();
+                                    direction.Normalize();
                                     // Each bullet starts 15 px out from the centre at speed 8.
                                     // They are queued in enemiesToAdd, which moves only one entry
                                     // into enemies per frame, so a 17-bullet ring enters over 17
                                     // frames.
-                                    enemiesToAdd.Add(new EnemyBullet(Vector2.Add(questionBossShip.getPosition(), slope * 15), slope * 8, ref aShot[nextSkin]));
+                                    enemiesToAdd.Add(new EnemyBullet(Vector2.Add(questionBossShip.getPosition(), direction * 15), direction * 8, ref aShot[nextSkin]));
                                 }
                             }
                         }
@@ -712,9 +712,9 @@ namespace Fittest
                     }
 
                     // Spider bombs head toward the player closest to the spider head.
-                    foreach (Spider_Boss_Bomb Sbomb in spiderBossBombList)
+                    foreach (Spider_Boss_Bomb spiderBomb in spiderBossBombList)
                     {
-                        Sbomb.update(sysTime.ElapsedGameTime.Milliseconds, closestPlayer(spiderBossHead));
+                        spiderBomb.update(sysTime.ElapsedGameTime.Milliseconds, closestPlayer(spiderBossHead));
                     }
 
                     // spiderBossHead must be non-null here, because isActive is read before the
@@ -725,17 +725,17 @@ namespace Fittest
                         // State 2 fires a 6-bullet ring, 60° apart. timeSinceLastShot is set to
                         // 350 and is fired on once above 500, so the next ring comes about 150 ms
                         // of its own timing later.
-                        if (spiderBossHead.getState() == 2 && spiderBossHead.timeSinceLastShot > 500)
+                        if (spiderBossHead.getState() == SPIDER_BOSS.STATE_SHOOTING && spiderBossHead.timeSinceLastShot > SPIDER_BOSS.SHOOT_INTERVAL)
                         {
 
                             float incPerBullet = MathHelper.TwoPi / 6;
-                            Vector2 slope = new Vector2(100, 0);
+                            Vector2 direction = new Vector2(100, 0);
                             for (int i = 0; i <= 5; i++)
                             {
-                                slope.X = (float)Math.Sin(spiderBossHead.getRotation() + ((i) * (incPerBullet)));
-                                slope.Y = -1f * (float)Math.Cos(spiderBossHead.getRotation() + ((i) * (incPerBullet)));
-                                slope.Normalize();
-                                spawnEnemyBullet(Vector2.Add(spiderBossHead.getPosition(), slope * 15), slope * 8);
+                                direction.X = (float)Math.Sin(spiderBossHead.getRotation() + ((i) * (incPerBullet)));
+                                direction.Y = -1f * (float)Math.Cos(spiderBossHead.getRotation() + ((i) * (incPerBullet)));
+                                direction.Normalize();
+                                spawnEnemyBullet(Vector2.Add(spiderBossHead.getPosition(), direction * 15), direction * 8);
                                 // Set inside the loop, but the value is the same every pass.
                                 spiderBossHead.setTimeSinceLastShot(350);
                             }
@@ -744,7 +744,7 @@ namespace Fittest
 
                         // In state 5 one bomb drops each time the head's accumulated frame time
                         // passes 1000 ms, and bombShootingRound counts them.
-                        if (spiderBossHead.getState() == 5)
+                        if (spiderBossHead.getState() == SPIDER_BOSS.SHOOT_SPIDER_BOMB)
                         {
                             timeToShootSpiderBomb += gameTime.ElapsedGameTime.Milliseconds;
                             if (timeToShootSpiderBomb > 1000)
@@ -757,7 +757,7 @@ namespace Fittest
                             }
                         }
 
-                        if (spiderBossHead.getState() == 3)
+                        if (spiderBossHead.getState() == SPIDER_BOSS.SPIDER_WEBS)
                         {
 
                             // timeToShootSpiderWeb is increased both here and again while the
@@ -822,22 +822,22 @@ namespace Fittest
                     }
 
                     //Update chaffs
-                    foreach (Player inPlayer in chaffList)
+                    foreach (Player chaff in chaffList)
                     {
 
-                        inPlayer.update(sysTime.ElapsedGameTime.Milliseconds);
+                        chaff.update(sysTime.ElapsedGameTime.Milliseconds);
 
-                        if (inPlayer.getPositionX() > 1400 || inPlayer.getPositionX() < 0 || inPlayer.getPositionY() > 1000 || inPlayer.getPositionY() < 0)
+                        if (chaff.getPositionX() > SCREEN.PLAYFIELDX || chaff.getPositionX() < 0 || chaff.getPositionY() > SCREEN.PLAYFIELDY || chaff.getPositionY() < 0)
                         {
-                            chaffsToRemove.Add(inPlayer);
+                            chaffsToRemove.Add(chaff);
                         }
                     }
 
                     // chaffsToRemove is never cleared in this method. Removing entries that are
                     // already gone from chaffList does nothing, but the list keeps growing.
-                    foreach (Player inPlayer in chaffsToRemove)
+                    foreach (Player chaff in chaffsToRemove)
                     {
-                        chaffList.Remove(inPlayer);
+                        chaffList.Remove(chaff);
                     }
 
                     for (int i = 0; i < 4; i++)
@@ -901,7 +901,7 @@ namespace Fittest
                     if (playerCount < 1)
                     {
                         stopAllVibrations();
-                        playerController = new int[] { 4, 4, 4, 4 };
+                        playerController = new int[] { PlayerState.Not_Set, PlayerState.Not_Set, PlayerState.Not_Set, PlayerState.Not_Set };
 
                         if (highScoresAvailable)
                         {
@@ -913,18 +913,18 @@ namespace Fittest
 
                             if (highScoreData.Score[9] < score.getScore())
                             {
-                                gameState = 5;
+                                gameState = GAMESTATES.NAME_ENTRY;
                             }
                             else if (highScoresAvailable)
                             {
-                                gameState = 4;
+                                gameState = GAMESTATES.HIGHSCORES;
                             }
                             else
                             {
-                                gameState = 0;
+                                gameState = GAMESTATES.MENU;
                                 curItem = 0;
                                 menuRotation = 0.00f;
-                                angleToRotateTo = (float)(Math.PI / 2.0f);
+                                angleToRotateTo = MathHelper.PiOver2;
                                 // This loop goes to 5, so player must have at least 5 slots.
                                 for (int i = 0; i < 5; i++) { player[i] = null; }
                                 tempMessage = new TempMessage("Storage Device Not Available", 5000, Color.Red);
@@ -935,7 +935,7 @@ namespace Fittest
                         }
                         else
                         {
-                            gameState = 0;
+                            gameState = GAMESTATES.MENU;
                         }
                     }
 
@@ -950,24 +950,24 @@ namespace Fittest
                     {
                         switch (gameMode)
                         {
-                            case 0:
+                            case GAME_MODES.ARCADE:
                                 spawnBoss(currentLevel.boss);
                                 break;
-                            case 1:
+                            case GAME_MODES.ENDLESS:
                                 switchSkin(0);
                                 break;
                         }
 
                     }
 
-                    if (!bossOnStage && gameMode == 2)
+                    if (!bossOnStage && gameMode == GAME_MODES.BOSS_RUSH)
                     {
                         spawnBoss(currentLevel.boss);
                     }
                     // Waves come every 3000 ms while no boss is out, and each one makes
                     // roundsBeforeBoss count down. Wave size is 1 + round / 3 with integer
                     // division: rounds 1–2 → 1, 3–5 → 2, 6–8 → 3.
-                    if (timeSinceLastSpawn > 3000 && !bossOnStage)
+                    if (timeSinceLastSpawn > SPAWN.SPAWNING_INTERVAL && !bossOnStage)
                     {
                         timeSinceLastSpawn = 0;
                         round++;
@@ -979,22 +979,22 @@ namespace Fittest
                     // enumerated. The second removal pass that follows finds nothing left to
                     // remove.
                     List<Lightning> lightningsToRemove = new List<Lightning>();
-                    foreach (Lightning inLightning in lightningList)
+                    foreach (Lightning lightning in lightningList)
                     {
-                        inLightning.update();
-                        if (inLightning.life < 1)
-                            lightningsToRemove.Add(inLightning);
+                        lightning.update();
+                        if (lightning.life < 1)
+                            lightningsToRemove.Add(lightning);
                     }
 
-                    foreach (Lightning inLightning in lightningsToRemove)
+                    foreach (Lightning lightning in lightningsToRemove)
                     {
-                        lightningList.Remove(inLightning);
+                        lightningList.Remove(lightning);
                     }
 
 
-                    foreach (Lightning inLightning in lightningsToRemove)
+                    foreach (Lightning lightning in lightningsToRemove)
                     {
-                        lightningList.Remove(inLightning);
+                        lightningList.Remove(lightning);
                     }
 
                     for (int i = 0; i < 4; i++)
@@ -1005,10 +1005,10 @@ namespace Fittest
                         {
                             switch (player[i].currentWeapon)
                             {
-                                case 0:
+                                case WEAPONS.BULLET:
                                     shoot(i, sysTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 2:
+                                case WEAPONS.FIRE:
                                     shootFire(i, sysTime.ElapsedGameTime.Milliseconds);
                                     break;
                             }
@@ -1026,25 +1026,25 @@ namespace Fittest
                             // Simon nodes only register hits in core state 3. If one bullet
                             // overlaps several nodes, the last match in the order red, green,
                             // yellow, blue wins.
-                            if (simonCore.isActive && simonCore.state == 3)
+                            if (simonCore.isActive && simonCore.state == SIMON_BOSS.WAITING)
                             {
                                 if (checkCollision(simonCore.redNode, thisBullet, false))
                                 {
-                                    simonCore.nodeHit = 2;
+                                    simonCore.nodeHit = SIMON_BOSS.RED;
                                 }
 
                                 if (checkCollision(simonCore.greenNode, thisBullet, false))
                                 {
-                                    simonCore.nodeHit = 0;
+                                    simonCore.nodeHit = SIMON_BOSS.GREEN;
                                 }
                                 if (checkCollision(simonCore.yellowNode, thisBullet, false))
                                 {
-                                    simonCore.nodeHit = 3;
+                                    simonCore.nodeHit = SIMON_BOSS.YELLOW;
                                 }
 
                                 if (checkCollision(simonCore.blueNode, thisBullet, false))
                                 {
-                                    simonCore.nodeHit = 1;
+                                    simonCore.nodeHit = SIMON_BOSS.BLUE;
                                 }
                             }
                             // Shooting an activator makes its portal the active exit. If one
@@ -1098,7 +1098,7 @@ namespace Fittest
                                         // "Fittest.Missile". Renaming that class or moving it to
                                         // another namespace quietly brings missile damage down to
                                         // 1.
-                                        drop.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                        drop.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                         drop.setSpeed(drop.getSpeed() + thisBullet.getSpeed() * 0.8f);
                                         thisBullet.destroyBullet();
                                     }
@@ -1109,7 +1109,7 @@ namespace Fittest
                                 // A type-1 bullet that has already hit (state 2) deals 10 damage
                                 // to every enemy within √50000 ≈ 224 px. This check runs once for
                                 // each enemy in the list.
-                                if (thisBullet.type == 1 && thisBullet.state == 2)
+                                if (thisBullet.type == WEAPONS.MINE && thisBullet.state == 2)
                                 {
                                     if (Vector2.DistanceSquared(thisBullet.getPosition(), enemies[j].getPosition()) < 50000)
                                     {
@@ -1124,7 +1124,7 @@ namespace Fittest
                                     {
                                         player[thisBullet.getPlayerNumber()].lastEnemyHittedIs(enemies[j].getName());
                                     }
-                                    if (thisBullet.type == 1)
+                                    if (thisBullet.type == WEAPONS.MINE)
                                     {
                                         thisBullet.state = 2;
                                     }
@@ -1133,37 +1133,37 @@ namespace Fittest
                                     {
                                         // Enemy 17 spawns a drone up to 100 px off on each axis
                                         // for the shooter before it takes damage.
-                                        case 17:
+                                        case ENEMIES.BOSS_HIVE:
                                             spawnDrone(Vector2.Add(enemies[j].getPosition(), new Vector2((float)(rnd.NextDouble() * 100), (float)(rnd.NextDouble() * 100))), thisBullet.getPlayerNumber());
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
-                                        case 0:
-                                        case 2:
-                                        case 7:
-                                        case 13:
-                                        case 14:
-                                        case 16:
-                                        case 22:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                        case ENEMIES.SEEKER:
+                                        case ENEMIES.FLOATER:
+                                        case ENEMIES.ROD:
+                                        case ENEMIES.STIKER:
+                                        case ENEMIES.DRONE:
+                                        case ENEMIES.ENEMY_BULLET:
+                                        case ENEMIES.ENEMY_FIRE:
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
-                                        case 1:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                        case ENEMIES.SHRINKER:
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
-                                        case 5:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                        case ENEMIES.STIKER_HIVE:
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
-                                        case 3:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                        case ENEMIES.SHOOTER:
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
                                         // Enemy 6 deflects the bullet by a random angle of 0..1
                                         // rad and does not take damage. The bullet survives too,
                                         // because of the check after this switch.
-                                        case 6:
+                                        case ENEMIES.BOUNCER:
                                             thisBullet.setSpeed(Vector2.Transform(thisBullet.getSpeed(), Matrix.CreateRotationZ(nextRandom())));
                                             thisBullet.rotation = (float)Math.Atan2(thisBullet.getSpeedY(), thisBullet.getSpeedX());
                                             Play("Fittest EnemyAttack BouncerBounce Ver1");
                                             break;
-                                        case 4:
+                                        case ENEMIES.FEEDER:
                                             Feeder feeder = (Feeder)enemies[j];
                                             Vector2 sum = thisBullet.getSpeed();
                                             sum.Normalize();
@@ -1172,44 +1172,44 @@ namespace Fittest
                                             // below 0.5, meaning the two roughly cancel. Otherwise
                                             // it takes normal damage.
                                             sum = Vector2.Add(sum, enemies[j].getSpeed());
-                                            if (thisBullet.type == 0) //regular bullets are eaten
+                                            if (thisBullet.type == WEAPONS.BULLET) //regular bullets are eaten
                                             {
                                                 if (sum.Length() < 0.5)
                                                 {
                                                     feeder.eatBullet();
                                                 }
                                                 else
-                                                    feeder.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                                    feeder.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             }
                                             else //missiles and lasers are not
                                             {
-                                                feeder.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                                feeder.wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             }
                                             break;
                                         // Enemy 42 is the Simon core and only takes damage while
                                         // simonCore is vulnerable.
-                                        case 42:
+                                        case ENEMIES.SIMON_BOSS:
                                             if (simonCore.isVulnerable)
-                                                enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                                enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
-                                        case 8:
-                                        case 9:
-                                        case 10:
-                                        case 11:
-                                        case 12:
-                                        case 15:
-                                        case 18:
-                                        case 19:
-                                        case 20:
-                                        case 21:
+                                        case ENEMIES.SQUIDDY:
+                                        case ENEMIES.ABSORBER:
+                                        case ENEMIES.LEECH:
+                                        case ENEMIES.SPINNER:
+                                        case ENEMIES.INTERDICTOR:
+                                        case ENEMIES.SPIKE:
+                                        case ENEMIES.SHIELD:
+                                        case ENEMIES.CORE:
+                                        case ENEMIES.SUPER_SQUID:
+                                        case ENEMIES.WALL:
                                         default:
-                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? 5 : 1);
+                                            enemies[j].wasHit(thisBullet.getPlayerNumber(), ("Fittest.Missile".Equals(thisBullet.ToString())) ? MISSILES.DAMAGE : BULLET.DAMAGE);
                                             break;
                                     }
                                     // The bullet is destroyed on every hit except against enemy 6.
                                     // It can still hit further enemies later in the j loop this
                                     // same frame.
-                                    if (enemies[j].getName() != 6)
+                                    if (enemies[j].getName() != ENEMIES.BOUNCER)
                                         thisBullet.destroyBullet();
                                 }
                             }
@@ -1220,13 +1220,13 @@ namespace Fittest
                         if (thisBullet.state == 2)
                         {
                             thisBullet.destroyBullet();
-                            if (thisBullet.type != 2)
+                            if (thisBullet.type != WEAPONS.FIRE)
                                 particleExplosion(thisBullet.getPosition(), 90, 20, 10);
                         }
                     }
 
                     // When the objective reaches state 5, new objectives are spawned in its place.
-                    if (obj.getState() != 5)
+                    if (obj.getState() != OBJECTIVES.DISABLED)
                         obj.update(sysTime.ElapsedGameTime.Milliseconds, player);
                     else
                         spawnObjectives();
@@ -1263,7 +1263,7 @@ namespace Fittest
                     for (int i = 0; i < spinnerList.Count - 1; i++)
                         if (!spinnerList[i].idle && spinnerList[i].canMerge)
                             for (int j = i + 1; j < spinnerList.Count; j++)
-                                if (!spinnerList[j].idle && spinnerList[j].canMerge && Vector2.DistanceSquared(spinnerList[i].getPosition(), spinnerList[j].getPosition()) < 5000 && spinnerList[i].count + spinnerList[j].count <= 3)
+                                if (!spinnerList[j].idle && spinnerList[j].canMerge && Vector2.DistanceSquared(spinnerList[i].getPosition(), spinnerList[j].getPosition()) < SPINNER.MERGE_DISTANCE_SQ && spinnerList[i].count + spinnerList[j].count <= 3)
                                 {
                                     spinnerList[i].count += spinnerList[j].count;
                                     switch (spinnerList[i].count)
@@ -1288,30 +1288,30 @@ namespace Fittest
                             enemiesToRemove.Add(enemies[i]);
                             // Types 15, 16 and 22 die without the small explosion, and type 22
                             // also dies silently.
-                            if (enemies[i].getName() != 16 && enemies[i].getName() != 15 && enemies[i].getName() != 22)
-                                particleExplosion(enemies[i].getPosition(), 30, 5, 7);
+                            if (enemies[i].getName() != ENEMIES.ENEMY_BULLET && enemies[i].getName() != ENEMIES.SPIKE && enemies[i].getName() != ENEMIES.ENEMY_FIRE)
+                                particleExplosion(enemies[i].getPosition(), EXPLOSION.COUNT, EXPLOSION.SPREAD, EXPLOSION.LIFE);
                             score.addPoints(enemies[i].pointValue, enemies[i].lastHitBy);
-                            if (enemies[i].getName() != 22)
+                            if (enemies[i].getName() != ENEMIES.ENEMY_FIRE)
                                 Play("Fittest EnemyNarrative EnemyDestroyed Ver1");
                             // A boss's death clears bossOnStage, so waves spawn again, and resets
                             // the skin. Each boss type also queues or disables its extra parts.
-                            if (enemies[i].getName() == 36)
+                            if (enemies[i].getName() == ENEMIES.SPIRAL)
                             {
                                 bossOnStage = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 39)
+                            if (enemies[i].getName() == ENEMIES.PRISM_BOSS)
                             {
                                 bossOnStage = false;
-                                PrismBoss pb = (PrismBoss)enemies[i];
+                                PrismBoss prismBoss = (PrismBoss)enemies[i];
                                 for (int j = 0; j < 4; j++)
-                                    enemiesToRemove.Add(pb.walls[j]);
+                                    enemiesToRemove.Add(prismBoss.walls[j]);
                                 for (int j = 0; j < 6; j++)
-                                    enemiesToRemove.Add(pb.orbs[j]);
+                                    enemiesToRemove.Add(prismBoss.orbs[j]);
                                 switchSkin(0);
 
                             }
-                            if (enemies[i].getName() == 19)
+                            if (enemies[i].getName() == ENEMIES.CORE)
                             {
                                 bossOnStage = false;
 
@@ -1323,7 +1323,7 @@ namespace Fittest
                                 mainSpringBossCore.isActive = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 32)
+                            if (enemies[i].getName() == ENEMIES.BLADE_BOSS_SHIP)
                             {
                                 bossOnStage = false;
                                 ralvoNo01_Ship.isActive = false;
@@ -1334,7 +1334,7 @@ namespace Fittest
                                 }
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 28)
+                            if (enemies[i].getName() == ENEMIES.SPIDER_BOSS)
                             {
                                 spiderBossHead.isActive = false;
                                 enemiesToRemove.Add(spiderBossHead);
@@ -1343,7 +1343,7 @@ namespace Fittest
                                 bossOnStage = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 42)
+                            if (enemies[i].getName() == ENEMIES.SIMON_BOSS)
                             {
                                 simonCore.isActive = false;
                                 simonCore.greenNode.isActive = false;
@@ -1358,27 +1358,27 @@ namespace Fittest
                                 enemiesToRemove.Add(simonCore);
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 25)
+                            if (enemies[i].getName() == ENEMIES.GATE_BOSS)
                             {
-                                GateBoss gb = (GateBoss)enemies[i];
-                                enemiesToRemove.Add(gb.gateA1);
-                                enemiesToRemove.Add(gb.gateA2);
-                                enemiesToRemove.Add(gb.gateB1);
-                                enemiesToRemove.Add(gb.gateB2);
-                                enemiesToRemove.Add(gb.switch1);
-                                enemiesToRemove.Add(gb.switch2);
-                                enemiesToRemove.Add(gb.bottom);
-                                enemiesToRemove.Add(gb.top);
-                                enemiesToRemove.Add(gb.side);
+                                GateBoss gateBoss = (GateBoss)enemies[i];
+                                enemiesToRemove.Add(gateBoss.gateA1);
+                                enemiesToRemove.Add(gateBoss.gateA2);
+                                enemiesToRemove.Add(gateBoss.gateB1);
+                                enemiesToRemove.Add(gateBoss.gateB2);
+                                enemiesToRemove.Add(gateBoss.switch1);
+                                enemiesToRemove.Add(gateBoss.switch2);
+                                enemiesToRemove.Add(gateBoss.bottom);
+                                enemiesToRemove.Add(gateBoss.top);
+                                enemiesToRemove.Add(gateBoss.side);
                                 bossOnStage = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 17)
+                            if (enemies[i].getName() == ENEMIES.BOSS_HIVE)
                             {
                                 bossOnStage = false;
                                 switchSkin(0);
                             }
-                            if (enemies[i].getName() == 23)
+                            if (enemies[i].getName() == ENEMIES.WBC)
                             {
                                 bossOnStage = false;
                                 wallH1.life = 0;
@@ -1393,7 +1393,7 @@ namespace Fittest
                             }
                             // Type 23 also matches here, so for it bossOnStage is cleared and the
                             // skin switched twice.
-                            if (enemies[i].getName() == 20 || enemies[i].getName() == 23 || enemies[i].getName() == 29 || enemies[i].getName() == 30)
+                            if (enemies[i].getName() == ENEMIES.SUPER_SQUID || enemies[i].getName() == ENEMIES.WBC || enemies[i].getName() == ENEMIES.BUBBLE_BOSS || enemies[i].getName() == ENEMIES.SPRINGY_BOSS)
                             {
                                 bossOnStage = false;
                                 isSuperSquidOnStage = false;
@@ -1406,16 +1406,16 @@ namespace Fittest
                         #region fixenemiesposition
                         // While a player is warping, enemies other than type 21 within about 224
                         // px of the warp point are pushed 10 px per frame directly away from it.
-                        if (enemies[i].getName() != 21)
+                        if (enemies[i].getName() != ENEMIES.WALL)
                         {
                             for (int j = 0; j < 4; j++)
                             {
                                 if (player[j] != null && player[j].isWarping() && Vector2.DistanceSquared(enemies[i].getPosition(), player[j].getWarpPosition()) < 50000)
                                 {
-                                    Vector2 distance = Vector2.Subtract(enemies[i].getPosition(), player[j].getWarpPosition());
-                                    distance.Normalize();
-                                    distance = distance * 10;
-                                    enemies[i].setPosition(Vector2.Add(enemies[i].getPosition(), distance));
+                                    Vector2 push = Vector2.Subtract(enemies[i].getPosition(), player[j].getWarpPosition());
+                                    push.Normalize();
+                                    push = push * 10;
+                                    enemies[i].setPosition(Vector2.Add(enemies[i].getPosition(), push));
                                 }
                             }
                         }
@@ -1428,58 +1428,58 @@ namespace Fittest
                         {
                             switch (enemies[i].getName())
                             {
-                                case 17:
-                                    BossHive bh = (BossHive)enemies[i];
-                                    bh.update(gameTime.ElapsedGameTime.Milliseconds);
-                                    if ((bh.bossState == 2) && (bh.timeSinceLastDrone > 2000))
+                                case ENEMIES.BOSS_HIVE:
+                                    BossHive bossHive = (BossHive)enemies[i];
+                                    bossHive.update(gameTime.ElapsedGameTime.Milliseconds);
+                                    if ((bossHive.bossState == BOSS_HIVE.STATE_STILL) && (bossHive.timeSinceLastDrone > BOSS_HIVE.DRONE_SPAWN_SPEED))
                                     {
                                         spawnDrone(enemies[i].getPosition(), -1);
-                                        bh.timeSinceLastDrone = 0;
+                                        bossHive.timeSinceLastDrone = 0;
                                     }
                                     break;
-                                case 0:
-                                case 6:
+                                case ENEMIES.SEEKER:
+                                case ENEMIES.BOUNCER:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 10:
+                                case ENEMIES.LEECH:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 8:
+                                case ENEMIES.SQUIDDY:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 1:
-                                    Shrinker blocker = (Shrinker)enemies[i];
-                                    blocker.update(sysTime.ElapsedGameTime.Milliseconds);
-                                    if (blocker.timeSinceLastShot > 2000)
+                                case ENEMIES.SHRINKER:
+                                    Shrinker shrinker = (Shrinker)enemies[i];
+                                    shrinker.update(sysTime.ElapsedGameTime.Milliseconds);
+                                    if (shrinker.timeSinceLastShot > SHRINKER.SHOOT_INTERVAL)
                                     {
                                         // The Shrinker fires getSides() + 1 bullets evenly around
                                         // it, turned a quarter turn from its rotation, once more
                                         // than 2000 ms have passed since its last shot.
-                                        float incPerBullet = MathHelper.TwoPi / (blocker.getSides() + 1);
-                                        Vector2 slope = new Vector2();
-                                        for (int j = 0; j <= blocker.getSides(); j++)
+                                        float incPerBullet = MathHelper.TwoPi / (shrinker.getSides() + 1);
+                                        Vector2 direction = new Vector2();
+                                        for (int j = 0; j <= shrinker.getSides(); j++)
                                         {
-                                            slope.X = (float)Math.Sin(blocker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
-                                            slope.Y = -1f * (float)Math.Cos(blocker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
-                                            slope.Normalize();
-                                            spawnEnemyBullet(Vector2.Add(blocker.getPosition(), slope * 15), slope * 8);
-                                            blocker.timeSinceLastShot = 0;
+                                            direction.X = (float)Math.Sin(shrinker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
+                                            direction.Y = -1f * (float)Math.Cos(shrinker.rotation + MathHelper.PiOver2 + ((j) * (incPerBullet)));
+                                            direction.Normalize();
+                                            spawnEnemyBullet(Vector2.Add(shrinker.getPosition(), direction * 15), direction * 8);
+                                            shrinker.timeSinceLastShot = 0;
                                         }
 
 
                                     }
                                     break;
-                                case 2:
-                                case 16:
+                                case ENEMIES.FLOATER:
+                                case ENEMIES.ENEMY_BULLET:
                                     ((Actor)enemies[i]).update(gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 9:
+                                case ENEMIES.ABSORBER:
                                     ((Actor)enemies[i]).update(gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 23:
+                                case ENEMIES.WBC:
                                     enemies[i].update(gameTime);
                                     break;
-                                case 5:
+                                case ENEMIES.STIKER_HIVE:
                                     StikerHive hive = (StikerHive)enemies[i];
                                     ((Actor)hive).update(sysTime.ElapsedGameTime.Milliseconds);
                                     if (hive.HiveExploded())
@@ -1487,54 +1487,54 @@ namespace Fittest
                                         for (int j = 0; j < 8; j++)
                                         {
                                             Play("Fittest EnemyAttack StickerExplodes Ver1");
-                                            // 0.7853981633974483 is π/4, so j from 0 to 7 puts
+                                            // With steps of Math.PI / 4, j from 0 to 7 puts
                                             // the 8 stickers 45° apart on a 40 px circle.
-                                            float x2 = hive.getPositionX() + (float)(40 * Math.Cos(j * 0.7853981633974483));
-                                            float y2 = hive.getPositionY() + (float)(40 * Math.Sin(j * 0.7853981633974483));
+                                            float stikerX = hive.getPositionX() + (float)(40 * Math.Cos(j * (Math.PI / 4)));
+                                            float stikerY = hive.getPositionY() + (float)(40 * Math.Sin(j * (Math.PI / 4)));
 
-                                            spawnStiker(new Vector2(x2, y2));
+                                            spawnStiker(new Vector2(stikerX, stikerY));
                                         }
                                         particleExplosion(enemies[i].getPosition(), 50, 15, 3);
                                         enemiesToRemove.Add(enemies[i]);
                                     }
                                     break;
-                                case 13:
+                                case ENEMIES.STIKER:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
                                     break;
-                                case 3:
+                                case ENEMIES.SHOOTER:
                                     enemies[i].update(sysTime);
                                     break;
-                                case 4:
+                                case ENEMIES.FEEDER:
                                     enemies[i].update(closestPlayer(enemies[i]), gameTime.ElapsedGameTime.Milliseconds);
-                                    Feeder fFeeder = (Feeder)enemies[i];
-                                    if (fFeeder.isFeederShooting(sysTime))
+                                    Feeder feeder = (Feeder)enemies[i];
+                                    if (feeder.isFeederShooting(sysTime))
                                     {
-                                        spawnEnemyBullet(fFeeder.getPosition(), fFeeder.getSpeed() * 15);
+                                        spawnEnemyBullet(feeder.getPosition(), feeder.getSpeed() * 15);
                                     }
                                     break;
-                                case 19:
-                                    Core castCore = (Core)enemies[i];
-                                    castCore.update(sysTime.ElapsedGameTime.Milliseconds);
+                                case ENEMIES.CORE:
+                                    Core core = (Core)enemies[i];
+                                    core.update(sysTime.ElapsedGameTime.Milliseconds);
                                     // Only a core with a parent shoots, every 4000 ms: 6 bullets
                                     // TwoPi/6 apart.
-                                    if ((castCore.timeSinceLastShot > 4000) && (castCore.parent != null))
+                                    if ((core.timeSinceLastShot > 4000) && (core.parent != null))
                                     {
                                         float incPerBullet = MathHelper.TwoPi / 6;
-                                        Vector2 slope = new Vector2();
+                                        Vector2 direction = new Vector2();
                                         for (int j = 0; j < 6; j++)
                                         {
-                                            slope.X = (float)Math.Sin(castCore.rotation + ((j) * (incPerBullet)));
-                                            slope.Y = -1f * (float)Math.Cos(castCore.rotation + ((j) * (incPerBullet)));
-                                            slope.Normalize();
-                                            spawnEnemyBullet(Vector2.Add(castCore.getPosition(), slope * 15), slope * 8);
-                                            castCore.timeSinceLastShot = 0;
+                                            direction.X = (float)Math.Sin(core.rotation + ((j) * (incPerBullet)));
+                                            direction.Y = -1f * (float)Math.Cos(core.rotation + ((j) * (incPerBullet)));
+                                            direction.Normalize();
+                                            spawnEnemyBullet(Vector2.Add(core.getPosition(), direction * 15), direction * 8);
+                                            core.timeSinceLastShot = 0;
                                         }
 
 
                                     }
                                     break;
                                 // The spider head is updated on its own above and is skipped here.
-                                case 28:
+                                case ENEMIES.SPIDER_BOSS:
                                     break;
                                 default:
                                     ((Actor)enemies[i]).update(gameTime.ElapsedGameTime.Milliseconds);
@@ -1551,7 +1551,7 @@ namespace Fittest
                             if (player[j] != null)
                             {
                                 // Touching enemy type 21 or 12 stops the player's warp.
-                                if (enemies[i].getName() == 21 || enemies[i].getName() == 12)
+                                if (enemies[i].getName() == ENEMIES.WALL || enemies[i].getName() == ENEMIES.INTERDICTOR)
                                 {
                                     if (checkCollision(enemies[i], player[j], false))
                                     {
@@ -1563,22 +1563,22 @@ namespace Fittest
                             // A vulnerable, non-warping player hit by an enemy loses a life.
                             // Exceptions: 13 and 10 attach as a sticker or leech and vanish, 33
                             // only stops the player, and 21 and 42 do nothing.
-                            if (player[j] != null && player[j].isVulnerable && enemies[i].getName() != 42 && !player[j].isWarping() && checkCollision(enemies[i], player[j], true))
+                            if (player[j] != null && player[j].isVulnerable && enemies[i].getName() != ENEMIES.SIMON_BOSS && !player[j].isWarping() && checkCollision(enemies[i], player[j], true))
                             {
                                 switch (enemies[i].getName())
                                 {
-                                    case 21:
-                                    case 42:
+                                    case ENEMIES.WALL:
+                                    case ENEMIES.SIMON_BOSS:
                                         break;
-                                    case 13:
+                                    case ENEMIES.STIKER:
                                         player[j].attachedStikers += 1;
                                         enemiesToRemove.Add(enemies[i]);
                                         break;
-                                    case 10:
+                                    case ENEMIES.LEECH:
                                         player[j].attachedLeeches += 1;
                                         enemiesToRemove.Add(enemies[i]);
                                         break;
-                                    case 33:
+                                    case ENEMIES.SPIDER_BOSS_WEB:
                                         player[j].setSpeed(Vector2.Zero);
                                         break;
 
@@ -1593,7 +1593,7 @@ namespace Fittest
                             // The Simon core (42) kills with the non-true collision mode. The
                             // break ends the player loop for this enemy, so the remaining players
                             // skip their checks against it this frame.
-                            if (player[j] != null && player[j].isVulnerable && enemies[i].getName() == 42 && !player[j].isWarping() && checkCollision(enemies[i], player[j], false))
+                            if (player[j] != null && player[j].isVulnerable && enemies[i].getName() == ENEMIES.SIMON_BOSS && !player[j].isWarping() && checkCollision(enemies[i], player[j], false))
                             {
                                 player[j].attachedStikers = 0;
                                 Play("Fittest PlayerNarrative PlayerDies Ver1");
@@ -1606,7 +1606,7 @@ namespace Fittest
                             // then loses the shield.
                             if (player[j] != null && !player[j].isVulnerable && player[j].respawnTimer == -1 && checkCollision(enemies[i], player[j], true))
                             {
-                                if (enemies[i].getName() == 9 || enemies[i].getName() == 6 || enemies[i].getName() == 14 || enemies[i].getName() == 16 || enemies[i].getName() == 22 || enemies[i].getName() == 4 || enemies[i].getName() == 2 || enemies[i].getName() == 12 || enemies[i].getName() == 10 || enemies[i].getName() == 34 || enemies[i].getName() == 7 || enemies[i].getName() == 0 || enemies[i].getName() == 3 || enemies[i].getName() == 1 || enemies[i].getName() == 15 || enemies[i].getName() == 11 || enemies[i].getName() == 8 || enemies[i].getName() == 13 || enemies[i].getName() == 5)
+                                if (enemies[i].getName() == ENEMIES.ABSORBER || enemies[i].getName() == ENEMIES.BOUNCER || enemies[i].getName() == ENEMIES.DRONE || enemies[i].getName() == ENEMIES.ENEMY_BULLET || enemies[i].getName() == ENEMIES.ENEMY_FIRE || enemies[i].getName() == ENEMIES.FEEDER || enemies[i].getName() == ENEMIES.FLOATER || enemies[i].getName() == ENEMIES.INTERDICTOR || enemies[i].getName() == ENEMIES.LEECH || enemies[i].getName() == ENEMIES.MISSILE || enemies[i].getName() == ENEMIES.ROD || enemies[i].getName() == ENEMIES.SEEKER || enemies[i].getName() == ENEMIES.SHOOTER || enemies[i].getName() == ENEMIES.SHRINKER || enemies[i].getName() == ENEMIES.SPIKE || enemies[i].getName() == ENEMIES.SPINNER || enemies[i].getName() == ENEMIES.SQUIDDY || enemies[i].getName() == ENEMIES.STIKER || enemies[i].getName() == ENEMIES.STIKER_HIVE)
                                 {
                                     enemiesToRemove.Add(enemies[i]);
                                 }
@@ -1683,40 +1683,40 @@ namespace Fittest
                         {
                             if (player[i] != null && checkCollision(powerup, player[i], false))
                             {
-                                if (powerup.getType() == 2)
+                                if (powerup.getType() == POWER_UP.LIFE)
                                 {
                                     player[i].gainLife();
 
                                     Play("Fittest PlayerPowerup Life Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got 1 life", 2000);
-                                    messageSinceLastCom = 2;
+                                    messageSinceLastCom = POWER_UP.LIFE;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 4)
+                                if (powerup.getType() == POWER_UP.MULTISHOT)
                                 {
                                     player[i].addGunRank();
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got more bullets", 2000);
-                                    messageSinceLastCom = 4;
+                                    messageSinceLastCom = POWER_UP.MULTISHOT;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 0)
+                                if (powerup.getType() == POWER_UP.SHOOT_SPEED)
                                 {
                                     player[i].addShootSpeed(10);
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got faster shots", 2000);
-                                    messageSinceLastCom = 0;
+                                    messageSinceLastCom = POWER_UP.SHOOT_SPEED;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 3)
+                                if (powerup.getType() == POWER_UP.BOMB)
                                 {
                                     availableBombs++;
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got 1 bomb", 2000);
-                                    messageSinceLastCom = 3;
+                                    messageSinceLastCom = POWER_UP.BOMB;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 1)
+                                if (powerup.getType() == POWER_UP.SHIELD)
                                 {
                                     Play("Fittest PlayerPowerup Shield Ver1");
                                     player[i].isVulnerable = false;
@@ -1724,34 +1724,34 @@ namespace Fittest
                                     // check above only consumes the shield when this value is set.
                                     player[i].respawnTimer = -1;
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got a shield", 2000);
-                                    messageSinceLastCom = 1;
+                                    messageSinceLastCom = POWER_UP.SHIELD;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 6)
+                                if (powerup.getType() == POWER_UP.LIGHTNING)
                                 {
                                     player[i].lightningRank++;
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got improved lightning", 2000);
-                                    messageSinceLastCom = 6;
+                                    messageSinceLastCom = POWER_UP.LIGHTNING;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 5)
+                                if (powerup.getType() == POWER_UP.MISSILE)
                                 {
                                     player[i].missileCount++;
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got more missiles", 2000);
-                                    messageSinceLastCom = 5;
+                                    messageSinceLastCom = POWER_UP.MISSILE;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 7)
+                                if (powerup.getType() == POWER_UP.CHAFF)
                                 {
                                     player[i].chaffLevel++;
                                     Play("Fittest PlayerPowerup Bomb Ver1");
-                                    messageSinceLastCom = 7;
+                                    messageSinceLastCom = POWER_UP.CHAFF;
                                     messageSinceLastComPlayer = (byte)i;
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got improved chaffs", 2000);
                                 }
-                                if (powerup.getType() == 8)
+                                if (powerup.getType() == POWER_UP.TIMESLOW)
                                 {
                                     Play("Fittest PlayerPowerup Bomb Ver1");
                                     // Time slow does not stack: a second pickup while it is active
@@ -1762,23 +1762,23 @@ namespace Fittest
                                         pitchDown = true;
                                     }
                                     tempMessage = new TempMessage("TIMESLOW", 2000);
-                                    messageSinceLastCom = 8;
+                                    messageSinceLastCom = POWER_UP.TIMESLOW;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
-                                if (powerup.getType() == 9)
+                                if (powerup.getType() == POWER_UP.FIRE)
                                 {
                                     player[i].flameRank++;
                                     tempMessage = new TempMessage("Player " + (i + 1) + " got improved flames", 2000);
-                                    messageSinceLastCom = 9;
+                                    messageSinceLastCom = POWER_UP.FIRE;
                                     messageSinceLastComPlayer = (byte)i;
                                 }
                                 powerUpsToRemove.Add(powerup);
                             }
                         }
                     }
-                    foreach (PowerUp PUtoRemove in powerUpsToRemove)
+                    foreach (PowerUp powerUpToRemove in powerUpsToRemove)
                     {
-                        powerUps.Remove(PUtoRemove);
+                        powerUps.Remove(powerUpToRemove);
                     }
                     powerUpsToRemove.Clear();
                     break;
