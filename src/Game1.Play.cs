@@ -39,34 +39,34 @@ namespace Fittest
                     // The gate boss parts are built first with placeholder positions. The GateBoss
                     // object positions them from then on, so their constructor positions carry no
                     // meaning.
-                    GateBoss gb = new GateBoss(new Vector2(1400, 500), ref aGateCore);
-                    gb.side = new Wall(new Vector2(100, 100), 0.0f, ref aGateBossSide);
-                    gb.top = new Wall(new Vector2(100, 100), 0.0f, ref aGateBoss);
-                    gb.bottom = new Wall(new Vector2(100, 100), 0.0f, ref aGateBoss);
-                    gb.gateA1 = new Wall(Vector2.Zero, 0.0f, ref aGate);
-                    gb.gateA2 = new Wall(Vector2.Zero, MathHelper.ToRadians(180), ref aGate);
-                    gb.gateB1 = new Wall(Vector2.Zero, 0.0f, ref aGate);
-                    gb.gateB2 = new Wall(Vector2.Zero, MathHelper.ToRadians(180), ref aGate);
-                    gb.laser = new Laser(Vector2.Zero, ref aLaser);
-                    gb.switch1 = new Switch(Vector2.Zero, ref aActivator);
-                    gb.switch2 = new Switch(Vector2.Zero, ref aActivator);
+                    GateBoss gateBoss = new GateBoss(new Vector2(1400, 500), ref aGateCore);
+                    gateBoss.side = new Wall(new Vector2(100, 100), 0.0f, ref aGateBossSide);
+                    gateBoss.top = new Wall(new Vector2(100, 100), 0.0f, ref aGateBoss);
+                    gateBoss.bottom = new Wall(new Vector2(100, 100), 0.0f, ref aGateBoss);
+                    gateBoss.gateA1 = new Wall(Vector2.Zero, 0.0f, ref aGate);
+                    gateBoss.gateA2 = new Wall(Vector2.Zero, MathHelper.ToRadians(180), ref aGate);
+                    gateBoss.gateB1 = new Wall(Vector2.Zero, 0.0f, ref aGate);
+                    gateBoss.gateB2 = new Wall(Vector2.Zero, MathHelper.ToRadians(180), ref aGate);
+                    gateBoss.laser = new Laser(Vector2.Zero, ref aLaser);
+                    gateBoss.switch1 = new Switch(Vector2.Zero, ref aActivator);
+                    gateBoss.switch2 = new Switch(Vector2.Zero, ref aActivator);
                     // Each switch is told its parent and slot (1 or 2) before it joins the enemy
                     // list, so the boss can tell which switch was hit.
-                    gb.switch1.setParent(gb, 1);
-                    gb.switch2.setParent(gb, 2);
+                    gateBoss.switch1.setParent(gateBoss, 1);
+                    gateBoss.switch2.setParent(gateBoss, 2);
 
                     // Every part goes into the shared enemies list so the normal update, draw and
                     // collision passes reach it.
-                    enemies.Add(gb.switch1);
-                    enemies.Add(gb.switch2);
-                    enemies.Add(gb.gateA1);
-                    enemies.Add(gb.gateA2);
-                    enemies.Add(gb.gateB1);
-                    enemies.Add(gb.gateB2);
-                    enemies.Add(gb);
-                    enemies.Add(gb.top);
-                    enemies.Add(gb.bottom);
-                    enemies.Add(gb.side);
+                    enemies.Add(gateBoss.switch1);
+                    enemies.Add(gateBoss.switch2);
+                    enemies.Add(gateBoss.gateA1);
+                    enemies.Add(gateBoss.gateA2);
+                    enemies.Add(gateBoss.gateB1);
+                    enemies.Add(gateBoss.gateB2);
+                    enemies.Add(gateBoss);
+                    enemies.Add(gateBoss.top);
+                    enemies.Add(gateBoss.bottom);
+                    enemies.Add(gateBoss.side);
                     break;
                 //spider boss (#28)
                 case (int)ENEMIES.SPIDER_BOSS:
@@ -158,13 +158,13 @@ namespace Fittest
                 //prism boss (#39)
                 case (int)ENEMIES.PRISM_BOSS:
                     bossOnStage = true;
-                    PrismBoss pb = new PrismBoss(new Vector2(2800, 500), ref aCirculo);
-                    enemies.Add(pb);
+                    PrismBoss prismBoss = new PrismBoss(new Vector2(2800, 500), ref aCirculo);
+                    enemies.Add(prismBoss);
 
-                    for (int n = 0; n < 6; n++)
-                        enemies.Add(pb.orbs[n]);
-                    for (int n = 0; n < 4; n++)
-                        enemies.Add(pb.walls[n]);
+                    for (int i = 0; i < 6; i++)
+                        enemies.Add(prismBoss.orbs[i]);
+                    for (int i = 0; i < 4; i++)
+                        enemies.Add(prismBoss.walls[i]);
 
                     break;
                 //spring boss (#30)
@@ -527,9 +527,9 @@ namespace Fittest
             {
                 if (levels[i].players <= playerCount || gameMode == 1)
                 {
-                    Level l = levels[i];
-                    levels.Remove(l);
-                    return l;
+                    Level level = levels[i];
+                    levels.Remove(level);
+                    return level;
                 }
 
             }
@@ -559,14 +559,14 @@ namespace Fittest
         {
             float currentDistance = (1200 * 2) * (1200 * 2);
 
-            Player p = null;
+            Player closest = null;
             for (int i = 0; i < 4; i++)
             {
                 if (player[i] != null)
                 {
-                    if (p == null)
+                    if (closest == null)
                     {
-                        p = player[i];
+                        closest = player[i];
                         // The first non-null player sets the baseline, so the 2400 start value
                         // only matters when there are no players.
                         currentDistance = (Vector2.DistanceSquared(player[i].getPosition(), enemy.getPosition()));
@@ -577,7 +577,7 @@ namespace Fittest
                         if (newDistance < currentDistance)
                         {
                             currentDistance = newDistance;
-                            p = player[i];
+                            closest = player[i];
                         }
                     }
                 }
@@ -585,13 +585,13 @@ namespace Fittest
 
 
 
-            foreach (Player c in chaffList)
+            foreach (Player chaff in chaffList)
             {
-                float newDistance = (Vector2.DistanceSquared(c.getPosition(), enemy.getPosition()));
+                float newDistance = (Vector2.DistanceSquared(chaff.getPosition(), enemy.getPosition()));
                 if (newDistance < currentDistance)
                 {
                     currentDistance = newDistance;
-                    p = c;
+                    closest = chaff;
                 }
             }
 
@@ -599,7 +599,7 @@ namespace Fittest
 
 
 
-            return p;
+            return closest;
         }
 
         /// <summary>
@@ -611,13 +611,13 @@ namespace Fittest
             float currentDistance = 1200 * 2;
 
             Enemy target = null;
-            foreach (Enemy a in enemies)
+            foreach (Enemy candidate in enemies)
             {
-                float newDistance = Math.Abs(a.getPositionX() - actor.getPositionX()) + Math.Abs(a.getPositionY() - actor.getPositionY());
+                float newDistance = Math.Abs(candidate.getPositionX() - actor.getPositionX()) + Math.Abs(candidate.getPositionY() - actor.getPositionY());
                 if (newDistance < currentDistance)
                 {
                     currentDistance = newDistance;
-                    target = a;
+                    target = candidate;
                 }
             }
 
@@ -789,15 +789,15 @@ namespace Fittest
         /// </summary>
         public static void shootMissile(Vector2 position)
         {
-            Random target = new Random();
+            Random generator = new Random();
             bool done = false;
 
             while (!done)
             {
-                int random = target.Next(4);
-                if (player[random] != null)
+                int slot = generator.Next(4);
+                if (player[slot] != null)
                 {
-                    enemiesToAdd.Add(new EnemyMissile(position, player[random], ref aShot[nextSkin]));
+                    enemiesToAdd.Add(new EnemyMissile(position, player[slot], ref aShot[nextSkin]));
                     done = true;
                 }
             }
@@ -877,24 +877,24 @@ namespace Fittest
         /// </summary>
         private Vector2 ValidPositionForSpawning(int formation)
         {
-            bool initialActive = true;
-            Vector2 Position = new Vector2(0, 0);
+            bool farFromPlayers = true;
+            Vector2 position = new Vector2(0, 0);
 
-            Position = new Vector2((float)96 + (float)nextRandom() * (float)1208, (float)54 + (float)nextRandom() * (float)892);
+            position = new Vector2((float)96 + (float)nextRandom() * (float)1208, (float)54 + (float)nextRandom() * (float)892);
 
 
             for (int i = 0; i < 4; i++)
             {
                 if (player[i] != null)
                 {
-                    if (Vector2.DistanceSquared(player[i].getPosition(), Position) < 50000)
+                    if (Vector2.DistanceSquared(player[i].getPosition(), position) < 50000)
                     {
-                        initialActive = false;
+                        farFromPlayers = false;
                     }
                 }
             }
 
-            return initialActive ? Position : ValidPositionForSpawning(formation);
+            return farFromPlayers ? position : ValidPositionForSpawning(formation);
 
 
 
@@ -943,8 +943,8 @@ namespace Fittest
             // Existing chaff is queued for removal rather than cleared directly, leaving the
             // removal to the normal pass.
             chaffsToRemove.Clear();
-            foreach (Player a in chaffList)
-                chaffsToRemove.Add(a);
+            foreach (Player chaff in chaffList)
+                chaffsToRemove.Add(chaff);
 
 
 
@@ -993,8 +993,8 @@ namespace Fittest
             isSuperSquidOnStage = false;
             // Lives are zeroed before the list is cleared, so anything holding its own reference
             // to these enemies sees them as dead.
-            foreach (Enemy a in enemies)
-                a.life = 0;
+            foreach (Enemy enemy in enemies)
+                enemy.life = 0;
             spiderBossBombList.Clear();
             spiderBossWebList.Clear();
             spiderBossHead.isActive = false;
