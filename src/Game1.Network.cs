@@ -31,19 +31,19 @@ namespace Fittest
             packetWriter.Write((short)networkSession.AllGamers.Count);
             foreach (NetworkGamer gamer in networkSession.AllGamers)
             {
-                int playernNumber = networkSession.AllGamers.IndexOf(gamer);
+                int playerNumber = networkSession.AllGamers.IndexOf(gamer);
                 try
                 {
-                    packetWriter.Write(player[playernNumber].getSpeed().X);
-                    packetWriter.Write(player[playernNumber].getSpeed().Y);
+                    packetWriter.Write(player[playerNumber].getSpeed().X);
+                    packetWriter.Write(player[playerNumber].getSpeed().Y);
 
-                    uint uintHolder = 0;
-                    uintHolder = (uint)(playernNumber << 14);//first 2 bits for players
-                    uintHolder += ((uint)player[playernNumber].getPositionX() & 0b0000011111111111) << 3;//11 bits for X
-                    uintHolder += ((uint)player[playernNumber].getPositionY() & 0b0000001110000000) >> 7;//then 3 more for Y
-                    byte byteHolder = (byte)((((uint)player[playernNumber].getPositionY() & 0b0000000001111111) << 1) + (player[playernNumber].isVulnerable ? 1 : 0));
-                    packetWriter.Write((ushort)uintHolder);//player number, x, then the first 3 bits of y
-                    packetWriter.Write(byteHolder);//next 7 bits of Y then a vurnerable flag
+                    uint packedNumberAndPosition = 0;
+                    packedNumberAndPosition = (uint)(playerNumber << 14);//first 2 bits for players
+                    packedNumberAndPosition += ((uint)player[playerNumber].getPositionX() & 0b0000011111111111) << 3;//11 bits for X
+                    packedNumberAndPosition += ((uint)player[playerNumber].getPositionY() & 0b0000001110000000) >> 7;//then 3 more for Y
+                    byte packedYAndVulnerable = (byte)((((uint)player[playerNumber].getPositionY() & 0b0000000001111111) << 1) + (player[playerNumber].isVulnerable ? 1 : 0));
+                    packetWriter.Write((ushort)packedNumberAndPosition);//player number, x, then the first 3 bits of y
+                    packetWriter.Write(packedYAndVulnerable);//next 7 bits of Y then a vurnerable flag
                 }
                 catch { }
             }
@@ -51,28 +51,28 @@ namespace Fittest
             packetWriter.Write((byte)enemies.Count);             // Omgtruncate
             foreach (Enemy enemy in enemies)
             {
-                int typeSpecificHolder = 0;
+                int typeSpecificData = 0;
                 switch (enemy.getName())
                 {//for types needing type specific data
                     case 1://subBoss: send HP as a short
-                        typeSpecificHolder = enemy.life;
+                        typeSpecificData = enemy.life;
                         break;
                     case 3://Shooter: one bit, whether it can die
-                        typeSpecificHolder = ((Shooter)enemy).canDie ? 1 : 0;
+                        typeSpecificData = ((Shooter)enemy).canDie ? 1 : 0;
                         break;
                     case 4://feeder: one bit for whether they are currently spitting out a bad thing
-                        typeSpecificHolder = ((Feeder)enemy).shooting ? 1 : 0;
+                        typeSpecificData = ((Feeder)enemy).shooting ? 1 : 0;
                         break;
                     case 11://Spinner: num of red arms (1 or 2)
-                        Spinner spinnerPtr = (Spinner)enemy;
-                        typeSpecificHolder = spinnerPtr.count;
+                        Spinner spinner = (Spinner)enemy;
+                        typeSpecificData = spinner.count;
                         break;
                 }
-                int intHolder = enemy.getName() << 26;//the first 6 bits are thier type ID
-                intHolder += (typeSpecificHolder & 0b00000000000000000000000000011111) << 21;//then 5 bits for the type specific data
-                intHolder += ((int)enemy.getPositionX() & 0b00000000000000000000011111111111) << 10;//then 11 more for X
-                intHolder += (int)enemy.getPositionY() & 0b00000000000000000000001111111111;//then the last 10 bits for positionY
-                packetWriter.Write(intHolder);//send it
+                int packedEnemy = enemy.getName() << 26;//the first 6 bits are thier type ID
+                packedEnemy += (typeSpecificData & 0b00000000000000000000000000011111) << 21;//then 5 bits for the type specific data
+                packedEnemy += ((int)enemy.getPositionX() & 0b00000000000000000000011111111111) << 10;//then 11 more for X
+                packedEnemy += (int)enemy.getPositionY() & 0b00000000000000000000001111111111;//then the last 10 bits for positionY
+                packetWriter.Write(packedEnemy);//send it
                 packetWriter.Write(enemy.getSpeedX());//send speed X
                 packetWriter.Write(enemy.getSpeedY());//and Y
                 packetWriter.Write(enemy.rotation);//and the rotation
@@ -90,12 +90,12 @@ namespace Fittest
             packetWriter.Write((byte)(activeShots.Count));             // Omgtruncate
             foreach (Bullet shot in activeShots)
             {
-                uint intHolder = 0;
-                intHolder = ((uint)shot.getPositionX() & 0b0000000011111111111) << 14;//first 11 bits are X
-                intHolder += ((uint)shot.getPositionY() & 0b000001111111111) << 4;//then 10 bits for Y
-                intHolder += (uint)shot.playerNum << 2;//then 2 for the player number
-                intHolder += (uint)shot.type;//then the last 2 for type
-                packetWriter.Write(intHolder);//send
+                uint packedShot = 0;
+                packedShot = ((uint)shot.getPositionX() & 0b0000000011111111111) << 14;//first 11 bits are X
+                packedShot += ((uint)shot.getPositionY() & 0b000001111111111) << 4;//then 10 bits for Y
+                packedShot += (uint)shot.playerNum << 2;//then 2 for the player number
+                packedShot += (uint)shot.type;//then the last 2 for type
+                packetWriter.Write(packedShot);//send
                 packetWriter.Write(shot.getSpeedX());
                 packetWriter.Write(shot.getSpeedY());
             }
@@ -157,10 +157,10 @@ namespace Fittest
                 skinSwitchedsinceLastCom = false;
 
                 //letem all know whats, hisname.. wait were was i.
-                ushort holderBornNAliveMan;
-                holderBornNAliveMan = (ushort)((byte)lifePool << 8);
-                holderBornNAliveMan = (ushort)(holderBornNAliveMan + availableBombs);
-                packetWriter.Write(holderBornNAliveMan);
+                ushort livesAndBombs;
+                livesAndBombs = (ushort)((byte)lifePool << 8);
+                livesAndBombs = (ushort)(livesAndBombs + availableBombs);
+                packetWriter.Write(livesAndBombs);
                 packetWriter.Write((uint)score.getScore());
                 packetWriter.Write((byte)score.multiplier);
             }
@@ -203,8 +203,8 @@ namespace Fittest
                             bomb(playerNum);
                         }
 
-                        short many = packetReader.ReadInt16();
-                        for (int i = 0; i < many; i++)
+                        short missileCount = packetReader.ReadInt16();
+                        for (int i = 0; i < missileCount; i++)
                         {
                             if (bubbleBoss.drops.Count > 0)//targeting bubbleMissile
                             {
@@ -230,17 +230,17 @@ namespace Fittest
             try{
 
             int localGamerCount = 0;
-            bool wasdErrorTmp = false;
+            bool gamerCountMismatch = false;
             while (gamer.IsDataAvailable)
             {
-                wasdErrorTmp = false;
+                gamerCountMismatch = false;
                 NetworkGamer sender;
 
                 gamer.ReceiveData(packetReader, out sender);
                 //the fist thing we will recieve is the number of gamers
                 if (networkSession.AllGamers.Count != packetReader.ReadInt16())
                 {
-                    wasdErrorTmp = true;
+                    gamerCountMismatch = true;
                     continue;
                 }
                 foreach (NetworkGamer remoteGamer in networkSession.AllGamers)
@@ -248,21 +248,21 @@ namespace Fittest
                     if (!remoteGamer.IsLocal)
                     {//if we are not loacally controlling this 'gamer' we use the packet writer info to update it
                         Vector2 speed = new Vector2(packetReader.ReadSingle(), packetReader.ReadSingle());
-                        uint uintHolder = packetReader.ReadUInt16();
-                        byte byteHolder = packetReader.ReadByte();
-                        uint playerNum = (uintHolder & 0b1100000000000000);//first two bits are the player number
+                        uint packedNumberAndPosition = packetReader.ReadUInt16();
+                        byte packedYAndVulnerable = packetReader.ReadByte();
+                        uint playerNum = (packedNumberAndPosition & 0b1100000000000000);//first two bits are the player number
                         playerNum = playerNum >> 14;
                         player[playerNum].setSpeed(speed);
 
-                        player[playerNum].setPositionX((float)((0b0011111111111000 & uintHolder) >> 3));//next 11 bits are the x
-                        uint Yuint = (uint)((0b0000000000000111) & uintHolder);
-                        Yuint = Yuint << 7;
-                        Yuint = Yuint + (uint)(byteHolder >> 1);
+                        player[playerNum].setPositionX((float)((0b0011111111111000 & packedNumberAndPosition) >> 3));//next 11 bits are the x
+                        uint positionY = (uint)((0b0000000000000111) & packedNumberAndPosition);
+                        positionY = positionY << 7;
+                        positionY = positionY + (uint)(packedYAndVulnerable >> 1);
 
-                        System.Console.WriteLine(Yuint);
-                        player[playerNum].setPositionY(Yuint);
+                        System.Console.WriteLine(positionY);
+                        player[playerNum].setPositionY(positionY);
 
-                        player[playerNum].isVulnerable = (byteHolder & 0b00000001) > 0;//last bit is vurnerable or not
+                        player[playerNum].isVulnerable = (packedYAndVulnerable & 0b00000001) > 0;//last bit is vurnerable or not
                     }
                     else
                     {
@@ -275,7 +275,7 @@ namespace Fittest
                 }
 
 
-                if (localGamerCount == 0 && timeSinceGameJoined > 3000 && !wasdErrorTmp)//every player has died
+                if (localGamerCount == 0 && timeSinceGameJoined > 3000 && !gamerCountMismatch)//every player has died
                 {
                     gameState = 0;
                     menuRotation = (float)Math.PI / 2;
@@ -304,37 +304,37 @@ namespace Fittest
                 adjustEnemyCount(enemyCount);
                 for (int i = 0; i < enemyCount; i++)            // OmgTruncate
                 {
-                    int intHolder = packetReader.ReadInt32();//grab the ints
-                    enemies[i].name = (int)((intHolder & 0b11111100000000000000000000000000) >> 26);
-                    int typeSpecificHolder = (intHolder & 0b00000011111000000000000000000000) >> 21;
+                    int packedEnemy = packetReader.ReadInt32();//grab the ints
+                    enemies[i].name = (int)((packedEnemy & 0b11111100000000000000000000000000) >> 26);
+                    int typeSpecificData = (packedEnemy & 0b00000011111000000000000000000000) >> 21;
                     switch (enemies[i].getName())
                     {//for types needing type specific data
                         case 1://subBoss: receive and set the health
-                            enemies[i].life = typeSpecificHolder;
+                            enemies[i].life = typeSpecificData;
                             break;
                         case 3://Shooter: one bit, whether it can die
-                            Shooter shooterPtr = new Shooter(enemies[i].getPosition(), ref aShooters[nextSkin]);
-                            shooterPtr.canDie = typeSpecificHolder == 1;
-                            enemies[i] = shooterPtr;
+                            Shooter shooter = new Shooter(enemies[i].getPosition(), ref aShooters[nextSkin]);
+                            shooter.canDie = typeSpecificData == 1;
+                            enemies[i] = shooter;
                             break;
                         case 4://feeder: set whether it is shooting
-                            Feeder feederPtr = new Feeder(enemies[i].getPosition(), ref aShooters[nextSkin]);
-                            feederPtr.shooting = typeSpecificHolder == 1;
-                            feederPtr.isNetworked = true;
-                            enemies[i] = feederPtr;
+                            Feeder feeder = new Feeder(enemies[i].getPosition(), ref aShooters[nextSkin]);
+                            feeder.shooting = typeSpecificData == 1;
+                            feeder.isNetworked = true;
+                            enemies[i] = feeder;
                             break;
                         case 11://Spinner: num of red arms (1 or 2)
-                            Spinner spinnerPtr = new Spinner(enemies[i].getPosition(), ref aSpinner[nextSkin]);
-                            spinnerPtr.count = typeSpecificHolder;
-                            enemies[i] = spinnerPtr;
+                            Spinner spinner = new Spinner(enemies[i].getPosition(), ref aSpinner[nextSkin]);
+                            spinner.count = typeSpecificData;
+                            enemies[i] = spinner;
                             break;
                         case 20: enemies[i].animation = aSuperSquid; break;
                         case 28: enemies[i].animation = aSpiderBossHead; break;
                         case 33: enemies[i].animation = aSpiderBossWeb; break;
                         case 34: enemies[i].animation = aMissile; break;
                     }
-                    enemies[i].setPositionX((float)((intHolder & 0b00000000000111111111110000000000) >> 10));
-                    enemies[i].setPositionY((float)(intHolder & 0b00000000000000000000001111111111));
+                    enemies[i].setPositionX((float)((packedEnemy & 0b00000000000111111111110000000000) >> 10));
+                    enemies[i].setPositionY((float)(packedEnemy & 0b00000000000000000000001111111111));
                     enemies[i].setSpeedX(packetReader.ReadSingle());
                     enemies[i].setSpeedY(packetReader.ReadSingle());
                     enemies[i].rotation = packetReader.ReadSingle();
@@ -344,11 +344,11 @@ namespace Fittest
                 for (int i = 0; i < activeShotCount; i++)            // OmgTruncate
                 {
                     shots[i].isActive = true;
-                    uint uintHolder = packetReader.ReadUInt32();
-                    shots[i].setPositionX((float)((0b00000001111111111100000000000000 & uintHolder) >> 14));
-                    shots[i].setPositionY((float)((0b00000000000000000011111111110000 & uintHolder) >> 4));
-                    shots[i].playerNum = ((int)uintHolder & 0b00001100) >> 2;
-                    shots[i].type = (int)uintHolder & 0b00000011;
+                    uint packedShot = packetReader.ReadUInt32();
+                    shots[i].setPositionX((float)((0b00000001111111111100000000000000 & packedShot) >> 14));
+                    shots[i].setPositionY((float)((0b00000000000000000011111111110000 & packedShot) >> 4));
+                    shots[i].playerNum = ((int)packedShot & 0b00001100) >> 2;
+                    shots[i].type = (int)packedShot & 0b00000011;
                     shots[i].setSpeed(new Vector2(packetReader.ReadSingle(), packetReader.ReadSingle()));
                 }
                 for (int i = activeShotCount; i < shots.Count; i++)
@@ -373,8 +373,8 @@ namespace Fittest
                 int explosionCount = packetReader.ReadByte();   
                 for (int i = 0; i < explosionCount; i++)        
                 {
-                    Vector2 further = new Vector2(packetReader.ReadInt16(), packetReader.ReadInt16());
-                    explosionsSinceLastCom.Add(further);
+                    Vector2 explosionPosition = new Vector2(packetReader.ReadInt16(), packetReader.ReadInt16());
+                    explosionsSinceLastCom.Add(explosionPosition);
                 }
 
                 foreach (Vector2 expPos in explosionsSinceLastCom)
@@ -472,9 +472,9 @@ namespace Fittest
                         switchingSkins = true;
                     }
 
-                    ushort holderBornNAliveMan = packetReader.ReadUInt16();
-                    availableBombs = holderBornNAliveMan & 0b0000000011111111;
-                    lifePool = ((holderBornNAliveMan - availableBombs) >> 8);
+                    ushort livesAndBombs = packetReader.ReadUInt16();
+                    availableBombs = livesAndBombs & 0b0000000011111111;
+                    lifePool = ((livesAndBombs - availableBombs) >> 8);
                     score.setScore((int)packetReader.ReadUInt32());
                     score.multiplier = packetReader.ReadByte();
                 }
@@ -511,32 +511,32 @@ namespace Fittest
             }
         }
         public static List<int> getUnlockedEnemies(){
-            List<int> holderList = new List<int>();
+            List<int> unlocked = new List<int>();
             if(Game1.round >= 80)
-            holderList.Add((int)ENEMIES.BOUNCER);
+            unlocked.Add((int)ENEMIES.BOUNCER);
             if(Game1.round >= 110)
-            holderList.Add((int)ENEMIES.FEEDER);
+            unlocked.Add((int)ENEMIES.FEEDER);
             if(Game1.round >= 0)
-            holderList.Add((int)ENEMIES.FLOATER);
+            unlocked.Add((int)ENEMIES.FLOATER);
             if(Game1.round >= 90)
-            holderList.Add((int)ENEMIES.LEECH);
+            unlocked.Add((int)ENEMIES.LEECH);
             if(Game1.round >= 60)
-            holderList.Add((int)ENEMIES.ROD);
+            unlocked.Add((int)ENEMIES.ROD);
             if(Game1.round >= 40)
-            holderList.Add((int)ENEMIES.SEEKER);
+            unlocked.Add((int)ENEMIES.SEEKER);
             if(Game1.round >= 10)
-            holderList.Add((int)ENEMIES.SHOOTER);
+            unlocked.Add((int)ENEMIES.SHOOTER);
             if(Game1.round >= 50)
-            holderList.Add((int)ENEMIES.SHRINKER);
+            unlocked.Add((int)ENEMIES.SHRINKER);
             if(Game1.round >= 30)
-            holderList.Add((int)ENEMIES.SPINNER);
+            unlocked.Add((int)ENEMIES.SPINNER);
             if(Game1.round >= 150)
-            holderList.Add((int)ENEMIES.SQUIDDY);
+            unlocked.Add((int)ENEMIES.SQUIDDY);
             if(Game1.round >= 20)
-            holderList.Add((int)ENEMIES.STIKER_HIVE);
+            unlocked.Add((int)ENEMIES.STIKER_HIVE);
             if(Game1.round >= 130)
-            holderList.Add((int)ENEMIES.ABSORBER);
-            return holderList;
+            unlocked.Add((int)ENEMIES.ABSORBER);
+            return unlocked;
         }
         private void adjustEnemyCount(int count)
         {
