@@ -73,12 +73,12 @@ namespace Fittest
                     // The spider head is a single reused object rather than a new one. Its
                     // position, life, active flag and animation are reset here, and its bomb and
                     // web lists are emptied, so nothing is left over from an earlier fight.
-                    spiderBossHead.setPosition(new Vector2(640.0f, -50.0f));
+                    spiderBossHead.setPosition(new Vector2(SPIDER_BOSS.INITIAL_START_X, SPIDER_BOSS.INITIAL_START_Y));
                     spiderBossBombList.Clear();
                     spiderBossWebList.Clear();
 
                     bossOnStage = true;
-                    spiderBossHead.life = 250;
+                    spiderBossHead.life = SPIDER_BOSS.LIFE;
                     spiderBossHead.isActive = true;
                     enemies.Add(spiderBossHead);
                     spiderBossHead.animation = aSpiderBossHead;
@@ -111,7 +111,7 @@ namespace Fittest
                     wallH1 = new Wall(new Vector2(-2225, 500), 0.0f, ref aWall);
                     wallH2 = new Wall(new Vector2(3625, 500), 0.0f, ref aWall);
 
-                    WBC.state = 3;
+                    WBC.state = WallBossCenter.STATE_MOVE_PLAYERS;
                     wallH1.animation = aWall;
                     wallH2.animation = aWall;
                     wallV1.animation = aWall;
@@ -264,25 +264,25 @@ namespace Fittest
         {
             for (int i = 0; i < enemies.Count; i++)
             {
-                if (enemies[i].getName() == 9 ||
-                    enemies[i].getName() == 6 ||
-                    enemies[i].getName() == 14 ||
-                    enemies[i].getName() == 16 ||
-                    enemies[i].getName() == 22 ||
-                    enemies[i].getName() == 4 ||
-                    enemies[i].getName() == 2 ||
-                    enemies[i].getName() == 12 ||
-                    enemies[i].getName() == 10 ||
-                    enemies[i].getName() == 34 ||
-                    enemies[i].getName() == 7 ||
-                    enemies[i].getName() == 0 ||
-                    enemies[i].getName() == 3 ||
-                    enemies[i].getName() == 1 ||
-                    enemies[i].getName() == 15 ||
-                    enemies[i].getName() == 11 ||
-                    enemies[i].getName() == 8 ||
-                    enemies[i].getName() == 13 ||
-                    enemies[i].getName() == 5)
+                if (enemies[i].getName() == ENEMIES.ABSORBER ||
+                    enemies[i].getName() == ENEMIES.BOUNCER ||
+                    enemies[i].getName() == ENEMIES.DRONE ||
+                    enemies[i].getName() == ENEMIES.ENEMY_BULLET ||
+                    enemies[i].getName() == ENEMIES.ENEMY_FIRE ||
+                    enemies[i].getName() == ENEMIES.FEEDER ||
+                    enemies[i].getName() == ENEMIES.FLOATER ||
+                    enemies[i].getName() == ENEMIES.INTERDICTOR ||
+                    enemies[i].getName() == ENEMIES.LEECH ||
+                    enemies[i].getName() == ENEMIES.MISSILE ||
+                    enemies[i].getName() == ENEMIES.ROD ||
+                    enemies[i].getName() == ENEMIES.SEEKER ||
+                    enemies[i].getName() == ENEMIES.SHOOTER ||
+                    enemies[i].getName() == ENEMIES.SHRINKER ||
+                    enemies[i].getName() == ENEMIES.SPIKE ||
+                    enemies[i].getName() == ENEMIES.SPINNER ||
+                    enemies[i].getName() == ENEMIES.SQUIDDY ||
+                    enemies[i].getName() == ENEMIES.STIKER ||
+                    enemies[i].getName() == ENEMIES.STIKER_HIVE)
                     enemiesToRemove.Add(enemies[i]);
             }
         }
@@ -351,48 +351,48 @@ namespace Fittest
                 {
                     // Groups spawn several enemies but add that kind's points only once, at the
                     // bottom of the loop.
-                    case 2://floaters
+                    case ENEMIES.FLOATER://floaters
                         for (int i = 0; i < 5; i++)
                             spawnFloater(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 5://hives
+                    case ENEMIES.STIKER_HIVE://hives
                         spawnStikerHive(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 0://seekers
+                    case ENEMIES.SEEKER://seekers
                         for (int i = 0; i < 3; i++)
                             spawnSeekers(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 3://shooter
+                    case ENEMIES.SHOOTER://shooter
                         spawnShooter(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 1://shrinker
+                    case ENEMIES.SHRINKER://shrinker
                         for (int i = 0; i < 2; i++)
                             spawnShrinker(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 4://feeder
+                    case ENEMIES.FEEDER://feeder
                         spawnFeeder(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 6://bouncer
+                    case ENEMIES.BOUNCER://bouncer
                         spawnBouncer(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 7://rod
+                    case ENEMIES.ROD://rod
                         spawnRod(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         spawnSeekers(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         // A rod also brings a seeker, so the seeker's points are added here on top
                         // of the rod's points added below.
-                        numberOfDifficulty += SPAWN.ENEMY_POINTS[0];
+                        numberOfDifficulty += SPAWN.ENEMY_POINTS[ENEMIES.SEEKER];
                         break;
-                    case 8://squiddy
+                    case ENEMIES.SQUIDDY://squiddy
                         spawnSquiddy(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 9://absorber
+                    case ENEMIES.ABSORBER://absorber
                         spawnAbsorber(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 10://leeches
+                    case ENEMIES.LEECH://leeches
                         for (int i = 0; i < 10; i++)
                             spawnLeech(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
-                    case 11://spinners
+                    case ENEMIES.SPINNER://spinners
                         for (int i = 0; i < 7; i++)
                             spawnSpinner(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
                         break;
@@ -413,13 +413,13 @@ namespace Fittest
         {
             if (randomize)
             {
-                position = new Vector2((float)rnd.Next((int)0, (int)1280), (float)rnd.Next((int)0, (int)720));
+                position = new Vector2(rnd.Next(0, SCREEN.SCR_W), rnd.Next(0, SCREEN.SCR_H));
             }
             if (Vector2.Distance(player[1].getPosition(), position) < mPlayer[nextSkin].Height * 2)
             {
                 if (randomize)
                 {
-                    position = new Vector2((float)rnd.Next((int)0, (int)1280), (float)rnd.Next((int)0, (int)720));
+                    position = new Vector2(rnd.Next(0, SCREEN.SCR_W), rnd.Next(0, SCREEN.SCR_H));
                     return enemyPosition(position, randomize);
                 }
                 else
@@ -525,7 +525,7 @@ namespace Fittest
         {
             for (int i = 0; i < levels.Count; i++)
             {
-                if (levels[i].players <= playerCount || gameMode == 1)
+                if (levels[i].players <= playerCount || gameMode == GAME_MODES.ENDLESS)
                 {
                     Level level = levels[i];
                     levels.Remove(level);
@@ -537,15 +537,15 @@ namespace Fittest
             // When no level fits, it leaves mode other than 1 through gameState 8, paused there, and
             // forces mode 1. It refills the list only if mode was already 1. The recursive call
             // then succeeds because mode 1 accepts any level, provided the list is not empty.
-            if (gameMode != 1)
+            if (gameMode != GAME_MODES.ENDLESS)
             {
-                gameState = 8;
+                gameState = GAMESTATES.CONGRATULATIONS;
                 isPaused = true;
             }
 
-            if (gameMode == 1)
+            if (gameMode == GAME_MODES.ENDLESS)
                 initLevels();
-            gameMode = 1;
+            gameMode = GAME_MODES.ENDLESS;
             
             return getNextLevel();
         }
@@ -887,7 +887,7 @@ namespace Fittest
             {
                 if (player[i] != null)
                 {
-                    if (Vector2.DistanceSquared(player[i].getPosition(), position) < 50000)
+                    if (Vector2.DistanceSquared(player[i].getPosition(), position) < SPAWN.DISTANCE_TO_SPAWN_FROM_PLAYER)
                     {
                         farFromPlayers = false;
                     }
@@ -914,7 +914,7 @@ namespace Fittest
             curItem = 0;
             curMenu = 0;
             rumbles.Clear();
-            lifePool = 3;
+            lifePool = HEROES.LIVES_P1;
             availableBombs = 3;
             stopAllVibrations();
 
@@ -949,7 +949,7 @@ namespace Fittest
 
 
 
-            gameState = 1;
+            gameState = GAMESTATES.INGAME;
 
 
             player[i] = new Player(new Vector2(640, 360), ref aPlayer[nextSkin]);
@@ -963,7 +963,7 @@ namespace Fittest
             playerCount = 1;
 
 
-            if (gameMode == 2)
+            if (gameMode == GAME_MODES.BOSS_RUSH)
             {
                 player[i].setAllRanks(1);
             }
@@ -986,8 +986,8 @@ namespace Fittest
             killedPlayer[3] = false;
 
             numberOfkills = 0;
-            nextPowerUpAt = 35; //PowerUps will be spawnend after 35 kills
-            nextObjectiveAt = 30; //Objectives will be spawnend after 30 kills
+            nextPowerUpAt = POWER_UP.KILLS_TILL_POWERUP; //PowerUps will be spawnend after 35 kills
+            nextObjectiveAt = OBJECTIVES.KILLS_FOR_SPAWN; //Objectives will be spawnend after 30 kills
             bossOnStage = false;
 
             isSuperSquidOnStage = false;
@@ -1022,13 +1022,13 @@ namespace Fittest
 
 
 
-            obj.setState(5);
+            obj.setState(OBJECTIVES.DISABLED);
             score.resetAll();
             // The 3000 start value for timeSinceLastSpawn feeds the spawn timer. The kill
             // thresholds are set again to the same values as above.
-            timeSinceLastSpawn = 3000;
-            nextPowerUpAt = 35;
-            nextObjectiveAt = 30;
+            timeSinceLastSpawn = SPAWN.SPAWNING_INTERVAL;
+            nextPowerUpAt = POWER_UP.KILLS_TILL_POWERUP;
+            nextObjectiveAt = OBJECTIVES.KILLS_FOR_SPAWN;
 
             if (tempMessage != null)
                 tempMessage.isDisplayed = false;
