@@ -57,13 +57,13 @@ namespace Fittest
                     case 1://subBoss: send HP as a short
                         typeSpecificData = enemy.life;
                         break;
-                    case 3://Shooter: one bit, whether it can die
+                    case ENEMIES.SHOOTER://Shooter: one bit, whether it can die
                         typeSpecificData = ((Shooter)enemy).canDie ? 1 : 0;
                         break;
-                    case 4://feeder: one bit for whether they are currently spitting out a bad thing
+                    case ENEMIES.FEEDER://feeder: one bit for whether they are currently spitting out a bad thing
                         typeSpecificData = ((Feeder)enemy).shooting ? 1 : 0;
                         break;
-                    case 11://Spinner: num of red arms (1 or 2)
+                    case ENEMIES.SPINNER://Spinner: num of red arms (1 or 2)
                         Spinner spinner = (Spinner)enemy;
                         typeSpecificData = spinner.count;
                         break;
@@ -191,7 +191,7 @@ namespace Fittest
                         else
                             player[playerNum].stopShooting();
                         player[playerNum].shotDirrection = packetReader.ReadVector2();
-                        player[playerNum].currentWeapon = packetReader.ReadBoolean() ? 0 : 2;
+                        player[playerNum].currentWeapon = packetReader.ReadBoolean() ? WEAPONS.BULLET : WEAPONS.FIRE;
 
                         if (packetReader.ReadBoolean())
                         {
@@ -277,7 +277,7 @@ namespace Fittest
 
                 if (localGamerCount == 0 && timeSinceGameJoined > 3000 && !gamerCountMismatch)//every player has died
                 {
-                    gameState = 0;
+                    gameState = GAMESTATES.MENU;
                     menuRotation = (float)Math.PI / 2;
                     curMenu = 0;
                     tempMessage = new TempMessage("No more lives available, Game over", 3000, Color.Red);
@@ -312,26 +312,26 @@ namespace Fittest
                         case 1://subBoss: receive and set the health
                             enemies[i].life = typeSpecificData;
                             break;
-                        case 3://Shooter: one bit, whether it can die
+                        case ENEMIES.SHOOTER://Shooter: one bit, whether it can die
                             Shooter shooter = new Shooter(enemies[i].getPosition(), ref aShooters[nextSkin]);
                             shooter.canDie = typeSpecificData == 1;
                             enemies[i] = shooter;
                             break;
-                        case 4://feeder: set whether it is shooting
+                        case ENEMIES.FEEDER://feeder: set whether it is shooting
                             Feeder feeder = new Feeder(enemies[i].getPosition(), ref aShooters[nextSkin]);
                             feeder.shooting = typeSpecificData == 1;
                             feeder.isNetworked = true;
                             enemies[i] = feeder;
                             break;
-                        case 11://Spinner: num of red arms (1 or 2)
+                        case ENEMIES.SPINNER://Spinner: num of red arms (1 or 2)
                             Spinner spinner = new Spinner(enemies[i].getPosition(), ref aSpinner[nextSkin]);
                             spinner.count = typeSpecificData;
                             enemies[i] = spinner;
                             break;
-                        case 20: enemies[i].animation = aSuperSquid; break;
-                        case 28: enemies[i].animation = aSpiderBossHead; break;
-                        case 33: enemies[i].animation = aSpiderBossWeb; break;
-                        case 34: enemies[i].animation = aMissile; break;
+                        case ENEMIES.SUPER_SQUID: enemies[i].animation = aSuperSquid; break;
+                        case ENEMIES.SPIDER_BOSS: enemies[i].animation = aSpiderBossHead; break;
+                        case ENEMIES.SPIDER_BOSS_WEB: enemies[i].animation = aSpiderBossWeb; break;
+                        case ENEMIES.MISSILE: enemies[i].animation = aMissile; break;
                     }
                     enemies[i].setPositionX((float)((packedEnemy & 0b00000000000111111111110000000000) >> 10));
                     enemies[i].setPositionY((float)(packedEnemy & 0b00000000000000000000001111111111));
@@ -512,29 +512,29 @@ namespace Fittest
         }
         public static List<int> getUnlockedEnemies(){
             List<int> unlocked = new List<int>();
-            if(Game1.round >= 80)
+            if(round >= BOUNCER.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.BOUNCER);
-            if(Game1.round >= 110)
+            if(round >= FEEDER.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.FEEDER);
-            if(Game1.round >= 0)
+            if(round >= FLOATER.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.FLOATER);
-            if(Game1.round >= 90)
+            if(round >= LEECH.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.LEECH);
-            if(Game1.round >= 60)
+            if(round >= ROD.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.ROD);
-            if(Game1.round >= 40)
+            if(round >= SEEKER.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.SEEKER);
-            if(Game1.round >= 10)
+            if(round >= SHOOTER.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.SHOOTER);
-            if(Game1.round >= 50)
+            if(round >= SHRINKER.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.SHRINKER);
-            if(Game1.round >= 30)
+            if(round >= SPINNER.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.SPINNER);
-            if(Game1.round >= 150)
+            if(round >= SQUIDDY.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.SQUIDDY);
-            if(Game1.round >= 20)
+            if(round >= STIKER.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.STIKER_HIVE);
-            if(Game1.round >= 130)
+            if(round >= ABSORBER.STARTING_ROUND)
             unlocked.Add((int)ENEMIES.ABSORBER);
             return unlocked;
         }
