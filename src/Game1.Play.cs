@@ -31,7 +31,7 @@ namespace Fittest
             switch (boss)
             {
                 //gate boss (#25)
-                case (int)ENEMIES.GATE_BOSS:
+                case ENEMIES.GATE_BOSS:
                     bossOnStage = true;
                     round++;
 
@@ -69,7 +69,7 @@ namespace Fittest
                     enemies.Add(gateBoss.side);
                     break;
                 //spider boss (#28)
-                case (int)ENEMIES.SPIDER_BOSS:
+                case ENEMIES.SPIDER_BOSS:
                     // The spider head is a single reused object rather than a new one. Its
                     // position, life, active flag and animation are reset here, and its bomb and
                     // web lists are emptied, so nothing is left over from an earlier fight.
@@ -84,20 +84,20 @@ namespace Fittest
                     spiderBossHead.animation = aSpiderBossHead;
                     break;
                 //hive boss (#17)
-                case (int)ENEMIES.BOSS_HIVE:
+                case ENEMIES.BOSS_HIVE:
                     bossOnStage = true;
                     round++;
 
                     enemies.Add(new BossHive(new Vector2(1500, 500), ref aHiveBoss));
                     break;
                 //super squid (#20)
-                case (int)ENEMIES.SUPER_SQUID:
+                case ENEMIES.SUPER_SQUID:
                     bossOnStage = true;
                     isSuperSquidOnStage = true;
                     enemies.Add(new SuperSquid(new Vector2(700, -100), ref aSuperSquid));
                     break;
                 //wall boss (#23)
-                case (int)ENEMIES.WBC:
+                case ENEMIES.WBC:
                     bossOnStage = true;
 
                     // The centre uses the hex sprite of the upcoming skin (nextSkin), so its look
@@ -150,13 +150,13 @@ namespace Fittest
 
                     break;
                 //bubble boss (#29)
-                case (int)ENEMIES.BUBBLE_BOSS:
+                case ENEMIES.BUBBLE_BOSS:
                     bossOnStage = true;
                     round++;
                     bubbleBoss.isActive = true;
                     break;
                 //prism boss (#39)
-                case (int)ENEMIES.PRISM_BOSS:
+                case ENEMIES.PRISM_BOSS:
                     bossOnStage = true;
                     PrismBoss prismBoss = new PrismBoss(new Vector2(2800, 500), ref aCirculo);
                     enemies.Add(prismBoss);
@@ -168,7 +168,7 @@ namespace Fittest
 
                     break;
                 //spring boss (#30)
-                case (int)ENEMIES.SPRINGY_BOSS:
+                case ENEMIES.SPRINGY_BOSS:
                     bossOnStage = true;
                     // The spring boss pieces go through enemiesToAdd, which defers their insertion
                     // until the pending-add list is processed, instead of adding them to enemies
@@ -192,7 +192,7 @@ namespace Fittest
                     mainSpringBossCore.isActive = true;
                     break;
                 //spiral boss (#36)
-                case (int)ENEMIES.SPIRAL:
+                case ENEMIES.SPIRAL:
                     bossOnStage = true;
                     // The spiral's beads and controller are separate enemies. They are added after
                     // the core, and the controller and spiral get references to each other.
@@ -208,7 +208,7 @@ namespace Fittest
                     spiral.childController = controller;
                     break;
                 //simon boss
-                case (int)ENEMIES.SIMON_BOSS:
+                case ENEMIES.SIMON_BOSS:
                     bossOnStage = true;
                     simonCore.greenNode.isActive = true;
                     simonCore.greenNode.animation = aSimonBossNode;
@@ -227,7 +227,7 @@ namespace Fittest
                     enemies.Add(simonCore);
                     break;
                 //ralvoNo01
-                case (int)ENEMIES.BLADE_BOSS_SHIP:
+                case ENEMIES.BLADE_BOSS_SHIP:
                     // A new ship is created at the origin. One blade is made for each occupied
                     // player slot, and it targets that player. Empty slots leave blades[i] unset.
                     ralvoNo01_Ship = new RalvoNo01_Ship(Vector2.Zero);
@@ -311,7 +311,7 @@ namespace Fittest
         /// </summary>
         public static float RandomBetween(float min, float max)
         {
-            return min + (float)nextRandom() * (max - min);
+            return min + nextRandom() * (max - min);
         }
 
         /// <summary>
@@ -328,9 +328,9 @@ namespace Fittest
             int numberOfDifficulty = 0;
             foreach (Enemy e in enemies)
             {
-                if (e.getName() < (int)ENEMIES.COUNT)
+                if (e.getName() < ENEMIES.COUNT)
                 {
-                    numberOfDifficulty += SPAWN.ENEMY_POINTS[(int)e.getName()];
+                    numberOfDifficulty += SPAWN.ENEMY_POINTS[e.getName()];
                 }
             }
 
@@ -343,9 +343,9 @@ namespace Fittest
                 // Picks one of the unlocked kinds uniformly. Anything above INTERDICTOR is clamped
                 // to it, so the switch and the ENEMY_POINTS lookup stay within the handled
                 // range.
-                int index = (int)getUnlockedEnemies()[(int)((float)nextRandom() * getUnlockedEnemies().Count)];
-                if (index > (int)ENEMIES.INTERDICTOR)
-                    index = (int)ENEMIES.INTERDICTOR;
+                int index = getUnlockedEnemies()[(int)(nextRandom() * getUnlockedEnemies().Count)];
+                if (index > ENEMIES.INTERDICTOR)
+                    index = ENEMIES.INTERDICTOR;
 
                 switch (index)
                 {
@@ -353,48 +353,48 @@ namespace Fittest
                     // bottom of the loop.
                     case ENEMIES.FLOATER://floaters
                         for (int i = 0; i < 5; i++)
-                            spawnFloater(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnFloater(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.STIKER_HIVE://hives
-                        spawnStikerHive(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                        spawnStikerHive(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.SEEKER://seekers
                         for (int i = 0; i < 3; i++)
-                            spawnSeekers(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnSeekers(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.SHOOTER://shooter
-                        spawnShooter(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                        spawnShooter(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.SHRINKER://shrinker
                         for (int i = 0; i < 2; i++)
-                            spawnShrinker(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnShrinker(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.FEEDER://feeder
-                        spawnFeeder(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                        spawnFeeder(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.BOUNCER://bouncer
-                        spawnBouncer(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                        spawnBouncer(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.ROD://rod
-                        spawnRod(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
-                        spawnSeekers(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                        spawnRod(ValidPositionForSpawning((int)(nextRandom() * 4)));
+                        spawnSeekers(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         // A rod also brings a seeker, so the seeker's points are added here on top
                         // of the rod's points added below.
                         numberOfDifficulty += SPAWN.ENEMY_POINTS[ENEMIES.SEEKER];
                         break;
                     case ENEMIES.SQUIDDY://squiddy
-                        spawnSquiddy(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                        spawnSquiddy(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.ABSORBER://absorber
-                        spawnAbsorber(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                        spawnAbsorber(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.LEECH://leeches
                         for (int i = 0; i < 10; i++)
-                            spawnLeech(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnLeech(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     case ENEMIES.SPINNER://spinners
                         for (int i = 0; i < 7; i++)
-                            spawnSpinner(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnSpinner(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     default:
                         break;
@@ -880,7 +880,7 @@ namespace Fittest
             bool farFromPlayers = true;
             Vector2 position = new Vector2(0, 0);
 
-            position = new Vector2((float)96 + (float)nextRandom() * (float)1208, (float)54 + (float)nextRandom() * (float)892);
+            position = new Vector2(96 + nextRandom() * 1208, 54 + nextRandom() * 892);
 
 
             for (int i = 0; i < 4; i++)
