@@ -108,7 +108,7 @@ namespace Fittest
                 packetWriter.Write((short)powerUp.getSpeedX());
                 packetWriter.Write((short)powerUp.getSpeedY());
                 packetWriter.Write((byte)powerUp.getType());
-                packetWriter.Write((bool)powerUp.flashing);
+                packetWriter.Write(powerUp.flashing);
             }
 
             packetWriter.Write((byte)(explosionsSinceLastCom.Count));             // Omgtruncate
@@ -124,13 +124,13 @@ namespace Fittest
             {
                 packetWriter.Write((short)lightning.getPosition().X);
                 packetWriter.Write((short)lightning.getPosition().Y);
-                packetWriter.Write((bool)lightning.visible);
+                packetWriter.Write(lightning.visible);
             }
 
             //write whether the message since last com is null
             if (messageSinceLastCom != -1)
             {
-                packetWriter.Write((Boolean)true);
+                packetWriter.Write(true);
                 packetWriter.Write((byte)messageSinceLastCom);
                 packetWriter.Write((byte)messageSinceLastComPlayer);
                 messageSinceLastComPlayer = -1;
@@ -138,7 +138,7 @@ namespace Fittest
             }
             else
             {
-                packetWriter.Write((Boolean)false);
+                packetWriter.Write(false);
             }
 
             //write whether to update the low priority stuff
@@ -147,7 +147,7 @@ namespace Fittest
             if (isLowPriorityUpdate)
             {
 
-                packetWriter.Write((Boolean)skinSwitchedsinceLastCom);
+                packetWriter.Write(skinSwitchedsinceLastCom);
                 if (skinSwitchedsinceLastCom)
                 {
                     //tell the clients what number m=skin was just set
@@ -287,7 +287,7 @@ namespace Fittest
                     networkSession = null;
                     timeSinceGameJoined = 0;
 
-                    gameState = (int)GAMESTATES.MENU;
+                    gameState = GAMESTATES.MENU;
                     for (int i = 0; i < 5; i++)
                         player[i] = null;
                     curItem = 0;
@@ -361,10 +361,10 @@ namespace Fittest
                 adjustPUCount(powerupCount);
                 for (int i = 0; i < powerupCount; i++)            // OmgTruncate
                 {
-                    powerUps[i].setPositionX((float)packetReader.ReadInt16());
-                    powerUps[i].setPositionY((float)packetReader.ReadInt16());
-                    powerUps[i].setSpeedX((float)packetReader.ReadInt16());
-                    powerUps[i].setSpeedY((float)packetReader.ReadInt16());
+                    powerUps[i].setPositionX(packetReader.ReadInt16());
+                    powerUps[i].setPositionY(packetReader.ReadInt16());
+                    powerUps[i].setSpeedX(packetReader.ReadInt16());
+                    powerUps[i].setSpeedY(packetReader.ReadInt16());
                     powerUps[i].setType(packetReader.ReadByte());
                     powerUps[i].flashing = packetReader.ReadBoolean();
                 }
@@ -401,53 +401,53 @@ namespace Fittest
                     //Play sound effects
                     switch (messageSinceLastCom)
                     {
-                        case (int)POWER_UP.LIFE:
+                        case POWER_UP.LIFE:
                         Play("Fittest PlayerPowerup Life Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer+1) + " got 1 life", 2000);
                         break;
 
-                    case (int)POWER_UP.MULTISHOT:
+                    case POWER_UP.MULTISHOT:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got more bullets", 2000);
                         break;
 
 
-                    case (int)POWER_UP.SHOOT_SPEED:
+                    case POWER_UP.SHOOT_SPEED:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer+1) + " got faster shots", 2000);
                         break;
 
-                    case (int)POWER_UP.BOMB:
+                    case POWER_UP.BOMB:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer+1) + " got 1 bomb", 2000);
                         break;
 
-                    case (int)POWER_UP.SHIELD:
+                    case POWER_UP.SHIELD:
                         Play("Fittest PlayerPowerup Shield Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got a shield", 2000);
                         break;
 
-                    case (int)POWER_UP.LIGHTNING:
+                    case POWER_UP.LIGHTNING:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got improved lightning", 2000);
                         break;
 
-                    case (int)POWER_UP.MISSILE:
+                    case POWER_UP.MISSILE:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got more missiles", 2000);
                         break;
 
-                    case (int)POWER_UP.CHAFF:
+                    case POWER_UP.CHAFF:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got improved chaffs", 2000);
                         break;
 
-                    case (int)POWER_UP.TIMESLOW:
+                    case POWER_UP.TIMESLOW:
                         Play("Fittest PlayerPowerup Bomb Ver1");
                         tempMessage = new TempMessage("TIMESLOW" , 2000);
                         break;
 
-                    case (int)POWER_UP.FIRE:
+                    case POWER_UP.FIRE:
                         tempMessage = new TempMessage("Player " + (messageSinceLastComPlayer + 1) + " got improved flames", 2000);
                         break;
 
@@ -486,11 +486,11 @@ namespace Fittest
                 playerController = new int[] { (int)PlayerState.Not_Set, (int)PlayerState.Not_Set, (int)PlayerState.Not_Set, (int)PlayerState.Not_Set };
                 highScoreData = LoadHighScores(HighScoresFilename);
                 if(highScoreData.Score[9] < score.getScore() && highScoresAvailable)
-                    gameState = (int)GAMESTATES.NAME_ENTRY;
+                    gameState = GAMESTATES.NAME_ENTRY;
                 else if(highScoresAvailable)
-                    gameState = (int)GAMESTATES.HIGHSCORES;
+                    gameState = GAMESTATES.HIGHSCORES;
                 else{
-                    gameState = (int)GAMESTATES.MENU;
+                    gameState = GAMESTATES.MENU;
                     curItem = 0;
                     menuRotation = 0;
                     angleToRotateTo = (float)(Math.PI / 2);
@@ -513,29 +513,29 @@ namespace Fittest
         public static List<int> getUnlockedEnemies(){
             List<int> unlocked = new List<int>();
             if(round >= BOUNCER.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.BOUNCER);
+            unlocked.Add(ENEMIES.BOUNCER);
             if(round >= FEEDER.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.FEEDER);
+            unlocked.Add(ENEMIES.FEEDER);
             if(round >= FLOATER.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.FLOATER);
+            unlocked.Add(ENEMIES.FLOATER);
             if(round >= LEECH.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.LEECH);
+            unlocked.Add(ENEMIES.LEECH);
             if(round >= ROD.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.ROD);
+            unlocked.Add(ENEMIES.ROD);
             if(round >= SEEKER.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.SEEKER);
+            unlocked.Add(ENEMIES.SEEKER);
             if(round >= SHOOTER.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.SHOOTER);
+            unlocked.Add(ENEMIES.SHOOTER);
             if(round >= SHRINKER.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.SHRINKER);
+            unlocked.Add(ENEMIES.SHRINKER);
             if(round >= SPINNER.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.SPINNER);
+            unlocked.Add(ENEMIES.SPINNER);
             if(round >= SQUIDDY.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.SQUIDDY);
+            unlocked.Add(ENEMIES.SQUIDDY);
             if(round >= STIKER.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.STIKER_HIVE);
+            unlocked.Add(ENEMIES.STIKER_HIVE);
             if(round >= ABSORBER.STARTING_ROUND)
-            unlocked.Add((int)ENEMIES.ABSORBER);
+            unlocked.Add(ENEMIES.ABSORBER);
             return unlocked;
         }
         private void adjustEnemyCount(int count)
