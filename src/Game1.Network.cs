@@ -278,7 +278,7 @@ namespace Fittest
                 if (localGamerCount == 0 && timeSinceGameJoined > 3000 && !gamerCountMismatch)//every player has died
                 {
                     gameState = GAMESTATES.MENU;
-                    menuRotation = (float)Math.PI / 2;
+                    menuRotation = MathHelper.PiOver2;
                     curMenu = 0;
                     tempMessage = new TempMessage("No more lives available, Game over", 3000, Color.Red);
 
@@ -292,7 +292,7 @@ namespace Fittest
                         player[i] = null;
                     curItem = 0;
                     menuRotation = 0;
-                    angleToRotateTo = (float)(Math.PI / 2);
+                    angleToRotateTo = MathHelper.PiOver2;
                     stopAllVibrations();
                     return;
                 }
@@ -493,7 +493,7 @@ namespace Fittest
                     gameState = GAMESTATES.MENU;
                     curItem = 0;
                     menuRotation = 0;
-                    angleToRotateTo = (float)(Math.PI / 2);
+                    angleToRotateTo = MathHelper.PiOver2;
                     for (int i = 0; i < 5; i++)
                         player[i] = null;
                     tempMessage = null;

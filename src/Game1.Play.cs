@@ -1039,20 +1039,20 @@ namespace Fittest
         /// <summary>
         /// Any value outside 0 to 3 maps to PlayerIndex.One.
         /// </summary>
-        public Microsoft.Xna.Framework.PlayerIndex getGamePadIndex(int controller)
+        public PlayerIndex getGamePadIndex(int controller)
         {
             switch (controller)
             {
                 case 0:
-                    return Microsoft.Xna.Framework.PlayerIndex.One;
+                    return PlayerIndex.One;
                 case 1:
-                    return Microsoft.Xna.Framework.PlayerIndex.Two;
+                    return PlayerIndex.Two;
                 case 2:
-                    return Microsoft.Xna.Framework.PlayerIndex.Three;
+                    return PlayerIndex.Three;
                 case 3:
-                    return Microsoft.Xna.Framework.PlayerIndex.Four;
+                    return PlayerIndex.Four;
                 default:
-                    return Microsoft.Xna.Framework.PlayerIndex.One;
+                    return PlayerIndex.One;
             }
         }
 
