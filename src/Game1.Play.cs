@@ -31,7 +31,7 @@ namespace Fittest
             switch (boss)
             {
                 //gate boss (#25)
-                case (int)ENEMIES.GATE_BOSS:
+                case ENEMIES.GATE_BOSS:
                     bossOnStage = true;
                     round++;
 
@@ -39,65 +39,65 @@ namespace Fittest
                     // The gate boss parts are built first with placeholder positions. The GateBoss
                     // object positions them from then on, so their constructor positions carry no
                     // meaning.
-                    GateBoss gb = new GateBoss(new Vector2(1400, 500), ref aGateCore);
-                    gb.side = new Wall(new Vector2(100, 100), 0.0f, ref aGateBossSide);
-                    gb.top = new Wall(new Vector2(100, 100), 0.0f, ref aGateBoss);
-                    gb.bottom = new Wall(new Vector2(100, 100), 0.0f, ref aGateBoss);
-                    gb.gateA1 = new Wall(Vector2.Zero, 0.0f, ref aGate);
-                    gb.gateA2 = new Wall(Vector2.Zero, MathHelper.ToRadians(180), ref aGate);
-                    gb.gateB1 = new Wall(Vector2.Zero, 0.0f, ref aGate);
-                    gb.gateB2 = new Wall(Vector2.Zero, MathHelper.ToRadians(180), ref aGate);
-                    gb.laser = new Laser(Vector2.Zero, ref aLaser);
-                    gb.switch1 = new Switch(Vector2.Zero, ref aActivator);
-                    gb.switch2 = new Switch(Vector2.Zero, ref aActivator);
+                    GateBoss gateBoss = new GateBoss(new Vector2(1400, 500), ref aGateCore);
+                    gateBoss.side = new Wall(new Vector2(100, 100), 0.0f, ref aGateBossSide);
+                    gateBoss.top = new Wall(new Vector2(100, 100), 0.0f, ref aGateBoss);
+                    gateBoss.bottom = new Wall(new Vector2(100, 100), 0.0f, ref aGateBoss);
+                    gateBoss.gateA1 = new Wall(Vector2.Zero, 0.0f, ref aGate);
+                    gateBoss.gateA2 = new Wall(Vector2.Zero, MathHelper.ToRadians(180), ref aGate);
+                    gateBoss.gateB1 = new Wall(Vector2.Zero, 0.0f, ref aGate);
+                    gateBoss.gateB2 = new Wall(Vector2.Zero, MathHelper.ToRadians(180), ref aGate);
+                    gateBoss.laser = new Laser(Vector2.Zero, ref aLaser);
+                    gateBoss.switch1 = new Switch(Vector2.Zero, ref aActivator);
+                    gateBoss.switch2 = new Switch(Vector2.Zero, ref aActivator);
                     // Each switch is told its parent and slot (1 or 2) before it joins the enemy
                     // list, so the boss can tell which switch was hit.
-                    gb.switch1.setParent(gb, 1);
-                    gb.switch2.setParent(gb, 2);
+                    gateBoss.switch1.setParent(gateBoss, 1);
+                    gateBoss.switch2.setParent(gateBoss, 2);
 
                     // Every part goes into the shared enemies list so the normal update, draw and
                     // collision passes reach it.
-                    enemies.Add(gb.switch1);
-                    enemies.Add(gb.switch2);
-                    enemies.Add(gb.gateA1);
-                    enemies.Add(gb.gateA2);
-                    enemies.Add(gb.gateB1);
-                    enemies.Add(gb.gateB2);
-                    enemies.Add(gb);
-                    enemies.Add(gb.top);
-                    enemies.Add(gb.bottom);
-                    enemies.Add(gb.side);
+                    enemies.Add(gateBoss.switch1);
+                    enemies.Add(gateBoss.switch2);
+                    enemies.Add(gateBoss.gateA1);
+                    enemies.Add(gateBoss.gateA2);
+                    enemies.Add(gateBoss.gateB1);
+                    enemies.Add(gateBoss.gateB2);
+                    enemies.Add(gateBoss);
+                    enemies.Add(gateBoss.top);
+                    enemies.Add(gateBoss.bottom);
+                    enemies.Add(gateBoss.side);
                     break;
                 //spider boss (#28)
-                case (int)ENEMIES.SPIDER_BOSS:
+                case ENEMIES.SPIDER_BOSS:
                     // The spider head is a single reused object rather than a new one. Its
                     // position, life, active flag and animation are reset here, and its bomb and
                     // web lists are emptied, so nothing is left over from an earlier fight.
-                    spiderBossHead.setPosition(new Vector2(640.0f, -50.0f));
+                    spiderBossHead.setPosition(new Vector2(SPIDER_BOSS.INITIAL_START_X, SPIDER_BOSS.INITIAL_START_Y));
                     spiderBossBombList.Clear();
                     spiderBossWebList.Clear();
 
                     bossOnStage = true;
-                    spiderBossHead.life = 250;
+                    spiderBossHead.life = SPIDER_BOSS.LIFE;
                     spiderBossHead.isActive = true;
                     enemies.Add(spiderBossHead);
                     spiderBossHead.animation = aSpiderBossHead;
                     break;
                 //hive boss (#17)
-                case (int)ENEMIES.BOSS_HIVE:
+                case ENEMIES.BOSS_HIVE:
                     bossOnStage = true;
                     round++;
 
                     enemies.Add(new BossHive(new Vector2(1500, 500), ref aHiveBoss));
                     break;
                 //super squid (#20)
-                case (int)ENEMIES.SUPER_SQUID:
+                case ENEMIES.SUPER_SQUID:
                     bossOnStage = true;
                     isSuperSquidOnStage = true;
                     enemies.Add(new SuperSquid(new Vector2(700, -100), ref aSuperSquid));
                     break;
                 //wall boss (#23)
-                case (int)ENEMIES.WBC:
+                case ENEMIES.WBC:
                     bossOnStage = true;
 
                     // The centre uses the hex sprite of the upcoming skin (nextSkin), so its look
@@ -111,7 +111,7 @@ namespace Fittest
                     wallH1 = new Wall(new Vector2(-2225, 500), 0.0f, ref aWall);
                     wallH2 = new Wall(new Vector2(3625, 500), 0.0f, ref aWall);
 
-                    WBC.state = 3;
+                    WBC.state = WallBossCenter.STATE_MOVE_PLAYERS;
                     wallH1.animation = aWall;
                     wallH2.animation = aWall;
                     wallV1.animation = aWall;
@@ -150,25 +150,25 @@ namespace Fittest
 
                     break;
                 //bubble boss (#29)
-                case (int)ENEMIES.BUBBLE_BOSS:
+                case ENEMIES.BUBBLE_BOSS:
                     bossOnStage = true;
                     round++;
                     bubbleBoss.isActive = true;
                     break;
                 //prism boss (#39)
-                case (int)ENEMIES.PRISM_BOSS:
+                case ENEMIES.PRISM_BOSS:
                     bossOnStage = true;
-                    PrismBoss pb = new PrismBoss(new Vector2(2800, 500), ref aCirculo);
-                    enemies.Add(pb);
+                    PrismBoss prismBoss = new PrismBoss(new Vector2(2800, 500), ref aCirculo);
+                    enemies.Add(prismBoss);
 
-                    for (int n = 0; n < 6; n++)
-                        enemies.Add(pb.orbs[n]);
-                    for (int n = 0; n < 4; n++)
-                        enemies.Add(pb.walls[n]);
+                    for (int i = 0; i < 6; i++)
+                        enemies.Add(prismBoss.orbs[i]);
+                    for (int i = 0; i < 4; i++)
+                        enemies.Add(prismBoss.walls[i]);
 
                     break;
                 //spring boss (#30)
-                case (int)ENEMIES.SPRINGY_BOSS:
+                case ENEMIES.SPRINGY_BOSS:
                     bossOnStage = true;
                     // The spring boss pieces go through enemiesToAdd, which defers their insertion
                     // until the pending-add list is processed, instead of adding them to enemies
@@ -192,7 +192,7 @@ namespace Fittest
                     mainSpringBossCore.isActive = true;
                     break;
                 //spiral boss (#36)
-                case (int)ENEMIES.SPIRAL:
+                case ENEMIES.SPIRAL:
                     bossOnStage = true;
                     // The spiral's beads and controller are separate enemies. They are added after
                     // the core, and the controller and spiral get references to each other.
@@ -208,7 +208,7 @@ namespace Fittest
                     spiral.childController = controller;
                     break;
                 //simon boss
-                case (int)ENEMIES.SIMON_BOSS:
+                case ENEMIES.SIMON_BOSS:
                     bossOnStage = true;
                     simonCore.greenNode.isActive = true;
                     simonCore.greenNode.animation = aSimonBossNode;
@@ -227,7 +227,7 @@ namespace Fittest
                     enemies.Add(simonCore);
                     break;
                 //ralvoNo01
-                case (int)ENEMIES.BLADE_BOSS_SHIP:
+                case ENEMIES.BLADE_BOSS_SHIP:
                     // A new ship is created at the origin. One blade is made for each occupied
                     // player slot, and it targets that player. Empty slots leave blades[i] unset.
                     ralvoNo01_Ship = new RalvoNo01_Ship(Vector2.Zero);
@@ -264,25 +264,25 @@ namespace Fittest
         {
             for (int i = 0; i < enemies.Count; i++)
             {
-                if (enemies[i].getName() == 9 ||
-                    enemies[i].getName() == 6 ||
-                    enemies[i].getName() == 14 ||
-                    enemies[i].getName() == 16 ||
-                    enemies[i].getName() == 22 ||
-                    enemies[i].getName() == 4 ||
-                    enemies[i].getName() == 2 ||
-                    enemies[i].getName() == 12 ||
-                    enemies[i].getName() == 10 ||
-                    enemies[i].getName() == 34 ||
-                    enemies[i].getName() == 7 ||
-                    enemies[i].getName() == 0 ||
-                    enemies[i].getName() == 3 ||
-                    enemies[i].getName() == 1 ||
-                    enemies[i].getName() == 15 ||
-                    enemies[i].getName() == 11 ||
-                    enemies[i].getName() == 8 ||
-                    enemies[i].getName() == 13 ||
-                    enemies[i].getName() == 5)
+                if (enemies[i].getName() == ENEMIES.ABSORBER ||
+                    enemies[i].getName() == ENEMIES.BOUNCER ||
+                    enemies[i].getName() == ENEMIES.DRONE ||
+                    enemies[i].getName() == ENEMIES.ENEMY_BULLET ||
+                    enemies[i].getName() == ENEMIES.ENEMY_FIRE ||
+                    enemies[i].getName() == ENEMIES.FEEDER ||
+                    enemies[i].getName() == ENEMIES.FLOATER ||
+                    enemies[i].getName() == ENEMIES.INTERDICTOR ||
+                    enemies[i].getName() == ENEMIES.LEECH ||
+                    enemies[i].getName() == ENEMIES.MISSILE ||
+                    enemies[i].getName() == ENEMIES.ROD ||
+                    enemies[i].getName() == ENEMIES.SEEKER ||
+                    enemies[i].getName() == ENEMIES.SHOOTER ||
+                    enemies[i].getName() == ENEMIES.SHRINKER ||
+                    enemies[i].getName() == ENEMIES.SPIKE ||
+                    enemies[i].getName() == ENEMIES.SPINNER ||
+                    enemies[i].getName() == ENEMIES.SQUIDDY ||
+                    enemies[i].getName() == ENEMIES.STIKER ||
+                    enemies[i].getName() == ENEMIES.STIKER_HIVE)
                     enemiesToRemove.Add(enemies[i]);
             }
         }
@@ -311,7 +311,7 @@ namespace Fittest
         /// </summary>
         public static float RandomBetween(float min, float max)
         {
-            return min + (float)nextRandom() * (max - min);
+            return min + nextRandom() * (max - min);
         }
 
         /// <summary>
@@ -328,9 +328,9 @@ namespace Fittest
             int numberOfDifficulty = 0;
             foreach (Enemy e in enemies)
             {
-                if (e.getName() < (int)ENEMIES.COUNT)
+                if (e.getName() < ENEMIES.COUNT)
                 {
-                    numberOfDifficulty += SPAWN.ENEMY_POINTS[(int)e.getName()];
+                    numberOfDifficulty += SPAWN.ENEMY_POINTS[e.getName()];
                 }
             }
 
@@ -343,58 +343,58 @@ namespace Fittest
                 // Picks one of the unlocked kinds uniformly. Anything above INTERDICTOR is clamped
                 // to it, so the switch and the ENEMY_POINTS lookup stay within the handled
                 // range.
-                int index = (int)getUnlockedEnemies()[(int)((float)nextRandom() * getUnlockedEnemies().Count)];
-                if (index > (int)ENEMIES.INTERDICTOR)
-                    index = (int)ENEMIES.INTERDICTOR;
+                int index = getUnlockedEnemies()[(int)(nextRandom() * getUnlockedEnemies().Count)];
+                if (index > ENEMIES.INTERDICTOR)
+                    index = ENEMIES.INTERDICTOR;
 
                 switch (index)
                 {
                     // Groups spawn several enemies but add that kind's points only once, at the
                     // bottom of the loop.
-                    case 2://floaters
+                    case ENEMIES.FLOATER://floaters
                         for (int i = 0; i < 5; i++)
-                            spawnFloater(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnFloater(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 5://hives
-                        spawnStikerHive(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                    case ENEMIES.STIKER_HIVE://hives
+                        spawnStikerHive(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 0://seekers
+                    case ENEMIES.SEEKER://seekers
                         for (int i = 0; i < 3; i++)
-                            spawnSeekers(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnSeekers(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 3://shooter
-                        spawnShooter(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                    case ENEMIES.SHOOTER://shooter
+                        spawnShooter(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 1://shrinker
+                    case ENEMIES.SHRINKER://shrinker
                         for (int i = 0; i < 2; i++)
-                            spawnShrinker(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnShrinker(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 4://feeder
-                        spawnFeeder(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                    case ENEMIES.FEEDER://feeder
+                        spawnFeeder(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 6://bouncer
-                        spawnBouncer(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                    case ENEMIES.BOUNCER://bouncer
+                        spawnBouncer(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 7://rod
-                        spawnRod(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
-                        spawnSeekers(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                    case ENEMIES.ROD://rod
+                        spawnRod(ValidPositionForSpawning((int)(nextRandom() * 4)));
+                        spawnSeekers(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         // A rod also brings a seeker, so the seeker's points are added here on top
                         // of the rod's points added below.
-                        numberOfDifficulty += SPAWN.ENEMY_POINTS[0];
+                        numberOfDifficulty += SPAWN.ENEMY_POINTS[ENEMIES.SEEKER];
                         break;
-                    case 8://squiddy
-                        spawnSquiddy(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                    case ENEMIES.SQUIDDY://squiddy
+                        spawnSquiddy(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 9://absorber
-                        spawnAbsorber(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                    case ENEMIES.ABSORBER://absorber
+                        spawnAbsorber(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 10://leeches
+                    case ENEMIES.LEECH://leeches
                         for (int i = 0; i < 10; i++)
-                            spawnLeech(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnLeech(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
-                    case 11://spinners
+                    case ENEMIES.SPINNER://spinners
                         for (int i = 0; i < 7; i++)
-                            spawnSpinner(ValidPositionForSpawning((int)((float)nextRandom() * 4)));
+                            spawnSpinner(ValidPositionForSpawning((int)(nextRandom() * 4)));
                         break;
                     default:
                         break;
@@ -413,13 +413,13 @@ namespace Fittest
         {
             if (randomize)
             {
-                position = new Vector2((float)rnd.Next((int)0, (int)1280), (float)rnd.Next((int)0, (int)720));
+                position = new Vector2(rnd.Next(0, SCREEN.SCR_W), rnd.Next(0, SCREEN.SCR_H));
             }
             if (Vector2.Distance(player[1].getPosition(), position) < mPlayer[nextSkin].Height * 2)
             {
                 if (randomize)
                 {
-                    position = new Vector2((float)rnd.Next((int)0, (int)1280), (float)rnd.Next((int)0, (int)720));
+                    position = new Vector2(rnd.Next(0, SCREEN.SCR_W), rnd.Next(0, SCREEN.SCR_H));
                     return enemyPosition(position, randomize);
                 }
                 else
@@ -525,11 +525,11 @@ namespace Fittest
         {
             for (int i = 0; i < levels.Count; i++)
             {
-                if (levels[i].players <= playerCount || gameMode == 1)
+                if (levels[i].players <= playerCount || gameMode == GAME_MODES.ENDLESS)
                 {
-                    Level l = levels[i];
-                    levels.Remove(l);
-                    return l;
+                    Level level = levels[i];
+                    levels.Remove(level);
+                    return level;
                 }
 
             }
@@ -537,15 +537,15 @@ namespace Fittest
             // When no level fits, it leaves mode other than 1 through gameState 8, paused there, and
             // forces mode 1. It refills the list only if mode was already 1. The recursive call
             // then succeeds because mode 1 accepts any level, provided the list is not empty.
-            if (gameMode != 1)
+            if (gameMode != GAME_MODES.ENDLESS)
             {
-                gameState = 8;
+                gameState = GAMESTATES.CONGRATULATIONS;
                 isPaused = true;
             }
 
-            if (gameMode == 1)
+            if (gameMode == GAME_MODES.ENDLESS)
                 initLevels();
-            gameMode = 1;
+            gameMode = GAME_MODES.ENDLESS;
             
             return getNextLevel();
         }
@@ -559,14 +559,14 @@ namespace Fittest
         {
             float currentDistance = (1200 * 2) * (1200 * 2);
 
-            Player p = null;
+            Player closest = null;
             for (int i = 0; i < 4; i++)
             {
                 if (player[i] != null)
                 {
-                    if (p == null)
+                    if (closest == null)
                     {
-                        p = player[i];
+                        closest = player[i];
                         // The first non-null player sets the baseline, so the 2400 start value
                         // only matters when there are no players.
                         currentDistance = (Vector2.DistanceSquared(player[i].getPosition(), enemy.getPosition()));
@@ -577,7 +577,7 @@ namespace Fittest
                         if (newDistance < currentDistance)
                         {
                             currentDistance = newDistance;
-                            p = player[i];
+                            closest = player[i];
                         }
                     }
                 }
@@ -585,13 +585,13 @@ namespace Fittest
 
 
 
-            foreach (Player c in chaffList)
+            foreach (Player chaff in chaffList)
             {
-                float newDistance = (Vector2.DistanceSquared(c.getPosition(), enemy.getPosition()));
+                float newDistance = (Vector2.DistanceSquared(chaff.getPosition(), enemy.getPosition()));
                 if (newDistance < currentDistance)
                 {
                     currentDistance = newDistance;
-                    p = c;
+                    closest = chaff;
                 }
             }
 
@@ -599,7 +599,7 @@ namespace Fittest
 
 
 
-            return p;
+            return closest;
         }
 
         /// <summary>
@@ -611,13 +611,13 @@ namespace Fittest
             float currentDistance = 1200 * 2;
 
             Enemy target = null;
-            foreach (Enemy a in enemies)
+            foreach (Enemy candidate in enemies)
             {
-                float newDistance = Math.Abs(a.getPositionX() - actor.getPositionX()) + Math.Abs(a.getPositionY() - actor.getPositionY());
+                float newDistance = Math.Abs(candidate.getPositionX() - actor.getPositionX()) + Math.Abs(candidate.getPositionY() - actor.getPositionY());
                 if (newDistance < currentDistance)
                 {
                     currentDistance = newDistance;
-                    target = a;
+                    target = candidate;
                 }
             }
 
@@ -789,15 +789,15 @@ namespace Fittest
         /// </summary>
         public static void shootMissile(Vector2 position)
         {
-            Random target = new Random();
+            Random generator = new Random();
             bool done = false;
 
             while (!done)
             {
-                int random = target.Next(4);
-                if (player[random] != null)
+                int slot = generator.Next(4);
+                if (player[slot] != null)
                 {
-                    enemiesToAdd.Add(new EnemyMissile(position, player[random], ref aShot[nextSkin]));
+                    enemiesToAdd.Add(new EnemyMissile(position, player[slot], ref aShot[nextSkin]));
                     done = true;
                 }
             }
@@ -877,24 +877,24 @@ namespace Fittest
         /// </summary>
         private Vector2 ValidPositionForSpawning(int formation)
         {
-            bool initialActive = true;
-            Vector2 Position = new Vector2(0, 0);
+            bool farFromPlayers = true;
+            Vector2 position = new Vector2(0, 0);
 
-            Position = new Vector2((float)96 + (float)nextRandom() * (float)1208, (float)54 + (float)nextRandom() * (float)892);
+            position = new Vector2(96 + nextRandom() * 1208, 54 + nextRandom() * 892);
 
 
             for (int i = 0; i < 4; i++)
             {
                 if (player[i] != null)
                 {
-                    if (Vector2.DistanceSquared(player[i].getPosition(), Position) < 50000)
+                    if (Vector2.DistanceSquared(player[i].getPosition(), position) < SPAWN.DISTANCE_TO_SPAWN_FROM_PLAYER)
                     {
-                        initialActive = false;
+                        farFromPlayers = false;
                     }
                 }
             }
 
-            return initialActive ? Position : ValidPositionForSpawning(formation);
+            return farFromPlayers ? position : ValidPositionForSpawning(formation);
 
 
 
@@ -914,7 +914,7 @@ namespace Fittest
             curItem = 0;
             curMenu = 0;
             rumbles.Clear();
-            lifePool = 3;
+            lifePool = HEROES.LIVES_P1;
             availableBombs = 3;
             stopAllVibrations();
 
@@ -943,13 +943,13 @@ namespace Fittest
             // Existing chaff is queued for removal rather than cleared directly, leaving the
             // removal to the normal pass.
             chaffsToRemove.Clear();
-            foreach (Player a in chaffList)
-                chaffsToRemove.Add(a);
+            foreach (Player chaff in chaffList)
+                chaffsToRemove.Add(chaff);
 
 
 
 
-            gameState = 1;
+            gameState = GAMESTATES.INGAME;
 
 
             player[i] = new Player(new Vector2(640, 360), ref aPlayer[nextSkin]);
@@ -963,7 +963,7 @@ namespace Fittest
             playerCount = 1;
 
 
-            if (gameMode == 2)
+            if (gameMode == GAME_MODES.BOSS_RUSH)
             {
                 player[i].setAllRanks(1);
             }
@@ -986,15 +986,15 @@ namespace Fittest
             killedPlayer[3] = false;
 
             numberOfkills = 0;
-            nextPowerUpAt = 35; //PowerUps will be spawnend after 35 kills
-            nextObjectiveAt = 30; //Objectives will be spawnend after 30 kills
+            nextPowerUpAt = POWER_UP.KILLS_TILL_POWERUP; //PowerUps will be spawnend after 35 kills
+            nextObjectiveAt = OBJECTIVES.KILLS_FOR_SPAWN; //Objectives will be spawnend after 30 kills
             bossOnStage = false;
 
             isSuperSquidOnStage = false;
             // Lives are zeroed before the list is cleared, so anything holding its own reference
             // to these enemies sees them as dead.
-            foreach (Enemy a in enemies)
-                a.life = 0;
+            foreach (Enemy enemy in enemies)
+                enemy.life = 0;
             spiderBossBombList.Clear();
             spiderBossWebList.Clear();
             spiderBossHead.isActive = false;
@@ -1022,13 +1022,13 @@ namespace Fittest
 
 
 
-            obj.setState(5);
+            obj.setState(OBJECTIVES.DISABLED);
             score.resetAll();
             // The 3000 start value for timeSinceLastSpawn feeds the spawn timer. The kill
             // thresholds are set again to the same values as above.
-            timeSinceLastSpawn = 3000;
-            nextPowerUpAt = 35;
-            nextObjectiveAt = 30;
+            timeSinceLastSpawn = SPAWN.SPAWNING_INTERVAL;
+            nextPowerUpAt = POWER_UP.KILLS_TILL_POWERUP;
+            nextObjectiveAt = OBJECTIVES.KILLS_FOR_SPAWN;
 
             if (tempMessage != null)
                 tempMessage.isDisplayed = false;
@@ -1039,20 +1039,20 @@ namespace Fittest
         /// <summary>
         /// Any value outside 0 to 3 maps to PlayerIndex.One.
         /// </summary>
-        public Microsoft.Xna.Framework.PlayerIndex getGamePadIndex(int controller)
+        public PlayerIndex getGamePadIndex(int controller)
         {
             switch (controller)
             {
                 case 0:
-                    return Microsoft.Xna.Framework.PlayerIndex.One;
+                    return PlayerIndex.One;
                 case 1:
-                    return Microsoft.Xna.Framework.PlayerIndex.Two;
+                    return PlayerIndex.Two;
                 case 2:
-                    return Microsoft.Xna.Framework.PlayerIndex.Three;
+                    return PlayerIndex.Three;
                 case 3:
-                    return Microsoft.Xna.Framework.PlayerIndex.Four;
+                    return PlayerIndex.Four;
                 default:
-                    return Microsoft.Xna.Framework.PlayerIndex.One;
+                    return PlayerIndex.One;
             }
         }
 
