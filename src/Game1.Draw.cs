@@ -22,10 +22,10 @@ namespace Fittest
         {
             if (numberOfkills > nextPowerUpAt)
             {
-                int newPU = choosePowerUp();
+                int powerUpType = choosePowerUp();
                 // The spawn point is drawn uniformly over 1400 x 1000, the same size the
                 // background is stretched to in drawBackGround.
-                powerUps.Add(new PowerUp(new Vector2((float)(rnd.NextDouble() * 1400d), (float)(rnd.NextDouble() * 1000d)), newPU, ref aPowerUp));
+                powerUps.Add(new PowerUp(new Vector2((float)(rnd.NextDouble() * 1400d), (float)(rnd.NextDouble() * 1000d)), powerUpType, ref aPowerUp));
                 // The threshold moves on by a fixed 36. If kills jumped past several thresholds,
                 // the later calls spawn one power-up each until the threshold catches up.
                 nextPowerUpAt += 36;
@@ -40,35 +40,35 @@ namespace Fittest
         {
             // Each flag stays true only if every present player already has that weapon at rank 2
             // or higher. With no players at all, all three stay true.
-            bool canSpawnGun1 = true;
-            bool canSpawnLight1 = true;
-            bool canSpawnMissile1 = true;
+            bool allHaveGunRank2 = true;
+            bool allHaveLightningRank2 = true;
+            bool allHaveMissileRank2 = true;
 
-            int chosenPU = 0;
+            int powerUpType = 0;
 
             for (int i = 0; i < 4; i++)
             {
                 if (player[i] != null)
                 {
                     if (player[i].getGunRank() < 2)
-                        canSpawnGun1 = false;
+                        allHaveGunRank2 = false;
                     if (player[i].getLightningRank() < 2)
-                        canSpawnLight1 = false;
+                        allHaveLightningRank2 = false;
                     if (player[i].getMissileRank() < 2)
-                        canSpawnMissile1 = false;
+                        allHaveMissileRank2 = false;
                 }
             }
 
 
             // NextDouble is in [0, 1), so this gives 0 to 9 inclusive. For example, 0.47 gives 4.
-            chosenPU = (int)(rnd.NextDouble() * 10);
+            powerUpType = (int)(rnd.NextDouble() * 10);
 
             // The loop always ends, because values outside 4, 5 and 6 are never rerolled. Type 4
             // goes with the gun rank, 6 with lightning and 5 with missiles.
-            while (((chosenPU == 4) && (canSpawnGun1 != false)) || ((chosenPU == 6) && (canSpawnLight1 != false)) || ((chosenPU == 5) && (canSpawnMissile1 != false)))
-                chosenPU = (int)(rnd.NextDouble() * 10);
+            while (((powerUpType == 4) && (allHaveGunRank2 != false)) || ((powerUpType == 6) && (allHaveLightningRank2 != false)) || ((powerUpType == 5) && (allHaveMissileRank2 != false)))
+                powerUpType = (int)(rnd.NextDouble() * 10);
 
-            return chosenPU;
+            return powerUpType;
         }
 
         private void spawnObjectives()
@@ -327,11 +327,11 @@ namespace Fittest
 
         protected void drawChaffs(int skin, byte alpha)
         {
-            foreach (Player p in chaffList)
+            foreach (Player chaff in chaffList)
             {
                 // This turns the speed vector into a sprite rotation so the chaff faces the way it
                 // moves. It always uses a fixed alpha of 50, whatever alpha is passed in.
-                mSpriteBatch.Draw(mPlayer[skin], p.getPosition() + cameraPosition, new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height), new Color((byte)255, (byte)255, (byte)255, (byte)50), (float)(MathHelper.PiOver2 - Math.Atan2(p.getSpeedY(), -p.getSpeedX())), new Vector2((float)(mPlayer[skin].Width / 2), (float)(mPlayer[skin].Height / 2)), 1f, SpriteEffects.None, 0f);
+                mSpriteBatch.Draw(mPlayer[skin], chaff.getPosition() + cameraPosition, new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height), new Color((byte)255, (byte)255, (byte)255, (byte)50), (float)(MathHelper.PiOver2 - Math.Atan2(chaff.getSpeedY(), -chaff.getSpeedX())), new Vector2((float)(mPlayer[skin].Width / 2), (float)(mPlayer[skin].Height / 2)), 1f, SpriteEffects.None, 0f);
             }
         }
 
@@ -358,17 +358,17 @@ namespace Fittest
 
                     // Integer countdown from the timer. For example, a timer of 0 shows 3, 500
                     // shows 2 and 1500 shows 1.
-                    int aux = 1 + (2000 - obj.timer) / 1000;
+                    int secondsToStart = 1 + (2000 - obj.timer) / 1000;
 
-                    drawString("START IN " + aux, 640, 550, 0);
+                    drawString("START IN " + secondsToStart, 640, 550, 0);
                     break;
                 case ((int)OBJECTIVES.PLAYING):
                     drawString(obj.getDebriefing(), 640, 500, 0);
                     drawString("PLAYER " + obj.getPlayerName(), 640, 450, 0);
                     // A five-second window. For example, a timer of 4500 gives 1, which picks the
                     // singular "SECOND LEFT".
-                    int aux2 = 1 + (5000 - obj.timer) / 1000;
-                    drawString(aux2 + ((aux2 != 1) ? " SECONDS LEFT" : " SECOND LEFT"), 640, 550, 0);
+                    int secondsLeft = 1 + (5000 - obj.timer) / 1000;
+                    drawString(secondsLeft + ((secondsLeft != 1) ? " SECONDS LEFT" : " SECOND LEFT"), 640, 550, 0);
                     break;
                 case ((int)OBJECTIVES.WIN):
                     drawString("PLAYER " + obj.getPlayerName() + " SUCCEDED", 640, 450, 0);
@@ -384,10 +384,10 @@ namespace Fittest
 
         protected void drawPowerUps(int skin, byte alpha)
         {
-            foreach (PowerUp pW in powerUps)
+            foreach (PowerUp powerUp in powerUps)
             {
-                byte pWalpha = pW.flashing == true ? (byte)(nextRandom() * 255) : alpha;
-                mSpriteBatch.Draw(mPowerUp[pW.getType()], pW.getPosition() + cameraPosition, new Rectangle(0, 0, mPowerUp[pW.getType()].Width, mPowerUp[pW.getType()].Height), new Color((byte)255, (byte)255, (byte)255, pWalpha), 0f, new Vector2((float)(mPowerUp[pW.getType()].Width / 2), (float)(mPowerUp[pW.getType()].Height / 2)), 1f, SpriteEffects.None, 0f);
+                byte powerUpAlpha = powerUp.flashing == true ? (byte)(nextRandom() * 255) : alpha;
+                mSpriteBatch.Draw(mPowerUp[powerUp.getType()], powerUp.getPosition() + cameraPosition, new Rectangle(0, 0, mPowerUp[powerUp.getType()].Width, mPowerUp[powerUp.getType()].Height), new Color((byte)255, (byte)255, (byte)255, powerUpAlpha), 0f, new Vector2((float)(mPowerUp[powerUp.getType()].Width / 2), (float)(mPowerUp[powerUp.getType()].Height / 2)), 1f, SpriteEffects.None, 0f);
             }
         }
 
@@ -567,13 +567,13 @@ namespace Fittest
         /// The cast requires a Bead instance. It draws with the bead's own colour, so a skin fade
         /// does not apply to beads.
         /// </summary>
-        private void drawBead(Enemy enm)
+        private void drawBead(Enemy enemy)
         {
-            Bead temp = (Bead)enm;
-            mSpriteBatch.Draw(temp.animation.texture, temp.getPosition() + cameraPosition,
-                    temp.animation.getCurrentModuleRect(temp.animFrame), temp.col,
-                    temp.rotation, new Vector2((float)(temp.animation.getModuleWidth() / 2),
-                    (float)(temp.animation.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+            Bead bead = (Bead)enemy;
+            mSpriteBatch.Draw(bead.animation.texture, bead.getPosition() + cameraPosition,
+                    bead.animation.getCurrentModuleRect(bead.animFrame), bead.col,
+                    bead.rotation, new Vector2((float)(bead.animation.getModuleWidth() / 2),
+                    (float)(bead.animation.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
         }
 
         protected void drawEnemies(int skin, byte alpha)
@@ -674,12 +674,12 @@ namespace Fittest
             catch { }
         }
 
-        private void drawSquid(Enemy thing, byte alpha, int skin)
+        private void drawSquid(Enemy squid, byte alpha, int skin)
         {
             // Squids take their animation from the skin-indexed set, not from the enemy, so they
             // change look with the skin.
-            mSpriteBatch.Draw(aSquid[skin].texture, thing.getPosition() + cameraPosition, aSquid[skin].getCurrentModuleRect(thing.animFrame),
-                new Color((byte)255, (byte)255, (byte)255, alpha), thing.rotation, new Vector2((float)(aSquid[skin].getModuleWidth() / 2), (float)(aSquid[skin].getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+            mSpriteBatch.Draw(aSquid[skin].texture, squid.getPosition() + cameraPosition, aSquid[skin].getCurrentModuleRect(squid.animFrame),
+                new Color((byte)255, (byte)255, (byte)255, alpha), squid.rotation, new Vector2((float)(aSquid[skin].getModuleWidth() / 2), (float)(aSquid[skin].getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
         }
     }
 }

@@ -23,13 +23,13 @@ namespace Fittest
             {
                 // The cast throws InvalidCastException for any other Enemy subtype, which sends
                 // control to the catch block.
-                SuperSquid thing = (SuperSquid)enemy;
+                SuperSquid superSquid = (SuperSquid)enemy;
 
 				// The tint is red 220 with green and blue both 255 - blue, so a larger blue value
 				// gives a redder sprite. The byte cast wraps around if blue falls outside 0..255.
-				mSpriteBatch.Draw(thing.animation.texture, thing.getPosition() + cameraPosition,
-					new Rectangle?(thing.animation.getCurrentModuleRect(thing.animFrame)), new Color((byte)220,
-                  (byte)(255 - thing.blue), (byte)(255 - thing.blue), (byte)alpha), thing.rotation, new Vector2((float)(thing.animation.getModuleWidth() / 2), (float)(thing.animation.getModuleHeight() / 2)),
+				mSpriteBatch.Draw(superSquid.animation.texture, superSquid.getPosition() + cameraPosition,
+					new Rectangle?(superSquid.animation.getCurrentModuleRect(superSquid.animFrame)), new Color((byte)220,
+                  (byte)(255 - superSquid.blue), (byte)(255 - superSquid.blue), (byte)alpha), superSquid.rotation, new Vector2((float)(superSquid.animation.getModuleWidth() / 2), (float)(superSquid.animation.getModuleHeight() / 2)),
 				1.0f, SpriteEffects.None, 0f);
             }
             catch
@@ -75,13 +75,13 @@ namespace Fittest
         /// Stretches the whole texture into a destination rectangle rather than drawing a centred
         /// sprite. Rotation, animFrame and alpha play no part here.
         /// </summary>
-        private void drawLaser(Laser thing, byte alpha, int skin)
+        private void drawLaser(Laser laser, byte alpha, int skin)
         {
             // The rectangle ends at the laser's X and reaches length pixels to the left, and it is
             // centred vertically on Y. For example, X=300, length=120, Y=200, module height 10 and
             // camera (0,0) give the rectangle (180,195,120,10).
-            mSpriteBatch.Draw(thing.animation.texture,
-                new Rectangle((int)(thing.getPositionX()) - thing.length + (int)cameraPosition.X, (int)cameraPosition.Y + (int)thing.getPositionY() - thing.animation.getModuleHeight() / 2, thing.length, thing.animation.getModuleHeight()),
+            mSpriteBatch.Draw(laser.animation.texture,
+                new Rectangle((int)(laser.getPositionX()) - laser.length + (int)cameraPosition.X, (int)cameraPosition.Y + (int)laser.getPositionY() - laser.animation.getModuleHeight() / 2, laser.length, laser.animation.getModuleHeight()),
                 Color.White);
         }
 
@@ -187,14 +187,14 @@ namespace Fittest
         /// Blades that are null or in bladeState 2 get no energy line. The ship is drawn after the
         /// lines so that it covers their ends.
         /// </summary>
-        private void drawRalvoNo01(int gameTime)
+        private void drawRalvoNo01(int elapsedMs)
         {
-            foreach (RalvoNo01_Blade bladeList in ralvoNo01_Ship.blades)
+            foreach (RalvoNo01_Blade blade in ralvoNo01_Ship.blades)
             {
                 // The null check allows blades to contain empty slots.
-                if (bladeList != null && bladeList.bladeState != 2)
+                if (blade != null && blade.bladeState != 2)
                 {
-                    drawing.drawEnergyLine(bladeList.getPosition(), ralvoNo01_Ship.getPosition(), Color.Red, 5);
+                    drawing.drawEnergyLine(blade.getPosition(), ralvoNo01_Ship.getPosition(), Color.Red, 5);
                 }
             }
             // The ship turns red while it is vulnerable.
@@ -204,14 +204,14 @@ namespace Fittest
 
         }
 
-        public void drawQuestionBossShip(int gameTime)
+        public void drawQuestionBossShip(int elapsedMs)
         {
             mSpriteBatch.Draw(mQuestionBossShip, questionBossShip.getPosition() + cameraPosition,
                 new Rectangle?(new Rectangle(0, 0, mQuestionBossShip.Width, mQuestionBossShip.Height)), new Color(new Vector4(255, 255, 255, 255)), questionBossShip.getRotation(), new Vector2((float)(mQuestionBossShip.Width / 2), (float)(mQuestionBossShip.Height / 2)),
                 1.0f, SpriteEffects.None, 0.0f);
         }
 
-        public void drawQuestionBossBase(int gameTime)
+        public void drawQuestionBossBase(int elapsedMs)
         {
             // Corners are in world space, matching the other drawEnergyLine calls, which are also
             // given world positions rather than camera-offset ones.
@@ -255,7 +255,7 @@ namespace Fittest
         /// The four nodes share one texture and differ only by tint. The core is drawn after them
         /// so it sits above any overlap.
         /// </summary>
-        public void drawSimonBoss(int time)
+        public void drawSimonBoss(int elapsedMs)
         {
             mSpriteBatch.Draw(mSimonBossNode, simonCore.greenNode.getPosition() + cameraPosition,
                 new Rectangle?(new Rectangle(0, 0, mSimonBossNode.Width, mSimonBossNode.Height)), Color.Green, simonCore.greenNode.getRotation(), new Vector2((float)(mSimonBossNode.Width / 2), (float)(mSimonBossNode.Height / 2)),
@@ -329,17 +329,17 @@ namespace Fittest
         /// </summary>
         private void drawSpiderBomb()
         {
-            foreach (Spider_Boss_Bomb bombs in spiderBossBombList)
+            foreach (Spider_Boss_Bomb bomb in spiderBossBombList)
             {
-                if (bombs.spiderBombState == 0 || bombs.spiderBombState == 3)
+                if (bomb.spiderBombState == 0 || bomb.spiderBombState == 3)
                 {
-                    mSpriteBatch.Draw(mSpiderBossBomb, bombs.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSpiderBossBomb.Width, mSpiderBossBomb.Height)), new Color(new Vector4(255, 255, 255, 255)), bombs.getRotation(), new Vector2((float)(mSpiderBossBomb.Width / 2), (float)(mSpiderBossBomb.Height / 2)),
+                    mSpriteBatch.Draw(mSpiderBossBomb, bomb.getPosition() + cameraPosition,
+                        new Rectangle?(new Rectangle(0, 0, mSpiderBossBomb.Width, mSpiderBossBomb.Height)), new Color(new Vector4(255, 255, 255, 255)), bomb.getRotation(), new Vector2((float)(mSpiderBossBomb.Width / 2), (float)(mSpiderBossBomb.Height / 2)),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
-                if (bombs.spiderBombState == 1)
+                if (bomb.spiderBombState == 1)
                 {
-                    mSpriteBatch.Draw(mSpiderBossBombExploted, bombs.explotedPosition + cameraPosition,
+                    mSpriteBatch.Draw(mSpiderBossBombExploted, bomb.explotedPosition + cameraPosition,
                         new Rectangle?(new Rectangle(0, 0, mSpiderBossBombExploted.Width, mSpiderBossBombExploted.Height)), new Color(new Vector4(255, 255, 255, 255)), 0, new Vector2((float)(mSpiderBossBombExploted.Width / 2), (float)(mSpiderBossBombExploted.Height / 2)),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
@@ -353,10 +353,10 @@ namespace Fittest
         {
             if (spiderBossWebList.Count != 0)
             {
-                foreach (Spider_Boss_Web webs in spiderBossWebList)
+                foreach (Spider_Boss_Web web in spiderBossWebList)
                 {
-                    mSpriteBatch.Draw(mSpiderBossWeb, webs.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSpiderBossWeb.Width, mSpiderBossWeb.Height)), new Color(new Vector4(255, 255, 255, 255)), webs.getRotation() - (float)Math.PI / 4, new Vector2(0, 0),
+                    mSpriteBatch.Draw(mSpiderBossWeb, web.getPosition() + cameraPosition,
+                        new Rectangle?(new Rectangle(0, 0, mSpiderBossWeb.Width, mSpiderBossWeb.Height)), new Color(new Vector4(255, 255, 255, 255)), web.getRotation() - (float)Math.PI / 4, new Vector2(0, 0),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
             }

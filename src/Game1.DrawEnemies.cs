@@ -29,37 +29,37 @@ namespace Fittest
         /// Uses the same stiker sheet as drawStiker, but at full scale where drawStiker draws at
         /// half scale.
         /// </summary>
-        private void drawStikerHive(Enemy StikerHive, byte alpha, int skin)
+        private void drawStikerHive(Enemy stikerHive, byte alpha, int skin)
         {
             // The origin is half a module, so the position is the sprite's centre and rotation
             // turns about that centre. The other sprite draws here follow the same rule.
-            mSpriteBatch.Draw(aStikers[skin].texture, StikerHive.getPosition() + cameraPosition,
-                                new Rectangle?(aStikers[skin].getCurrentModuleRect(StikerHive.animFrame)),
+            mSpriteBatch.Draw(aStikers[skin].texture, stikerHive.getPosition() + cameraPosition,
+                                new Rectangle?(aStikers[skin].getCurrentModuleRect(stikerHive.animFrame)),
                                 new Color(255, 255, 255, (int)alpha),
-                                StikerHive.rotation,
+                                stikerHive.rotation,
                                 new Vector2(aStikers[skin].getModuleWidth() / 2, aStikers[skin].getModuleHeight() / 2),
                                 1.0f,
                                 SpriteEffects.None,
                                 0);
         }
-        private void drawBouncer(Enemy Bouncer, byte alpha, int skin)
+        private void drawBouncer(Enemy bouncer, byte alpha, int skin)
         {
-            mSpriteBatch.Draw(aBouncer[skin].texture, Bouncer.getPosition() + cameraPosition,
-                                new Rectangle?(aBouncer[skin].getCurrentModuleRect(Bouncer.animFrame)),
+            mSpriteBatch.Draw(aBouncer[skin].texture, bouncer.getPosition() + cameraPosition,
+                                new Rectangle?(aBouncer[skin].getCurrentModuleRect(bouncer.animFrame)),
                                 new Color(255, 255, 255, (int)alpha),
-                                Bouncer.rotation,
+                                bouncer.rotation,
                                 new Vector2(aBouncer[skin].getModuleWidth() / 2, aBouncer[skin].getModuleHeight() / 2),
                                 1.0f,
                                 SpriteEffects.None,
                                 0);
         }
 
-        private void drawAbsorber(Enemy Absorber, byte alpha, int skin)
+        private void drawAbsorber(Enemy absorber, byte alpha, int skin)
         {
-            mSpriteBatch.Draw(aAbsorber[skin].texture, Absorber.getPosition() + cameraPosition,
-                                new Rectangle?(aAbsorber[skin].getCurrentModuleRect(Absorber.animFrame)),
+            mSpriteBatch.Draw(aAbsorber[skin].texture, absorber.getPosition() + cameraPosition,
+                                new Rectangle?(aAbsorber[skin].getCurrentModuleRect(absorber.animFrame)),
                                 new Color(255, 255, 255, (int)alpha),
-                                Absorber.rotation,
+                                absorber.rotation,
                                 new Vector2(aAbsorber[skin].getModuleWidth() / 2, aAbsorber[skin].getModuleHeight() / 2),
                                 1.0f,
                                 SpriteEffects.None,
@@ -154,10 +154,10 @@ namespace Fittest
         /// </summary>
         private void drawEnemyFire(Enemy enemy, byte alpha, int skin)
         {
-            EnemyFire efire = (EnemyFire)enemy;
-            mSpriteBatch.Draw(mFire, efire.getPosition() + cameraPosition,
+            EnemyFire fire = (EnemyFire)enemy;
+            mSpriteBatch.Draw(mFire, fire.getPosition() + cameraPosition,
                                 new Rectangle?(new Rectangle(0, 0, mFire.Width, mFire.Height)),
-                                new Color(255, 255, 255, (int)efire.alpha),
+                                new Color(255, 255, 255, (int)fire.alpha),
                                 0,
                                 new Vector2(mFire.Width / 2, mFire.Height / 2),
                                 0.5f,
