@@ -25,7 +25,7 @@ namespace Fittest
                 int powerUpType = choosePowerUp();
                 // The spawn point is drawn uniformly over 1400 x 1000, the same size the
                 // background is stretched to in drawBackGround.
-                powerUps.Add(new PowerUp(new Vector2((float)(rnd.NextDouble() * 1400d), (float)(rnd.NextDouble() * 1000d)), powerUpType, ref aPowerUp));
+                powerUps.Add(new PowerUp(new Vector2((float)(rnd.NextDouble() * SCREEN.PLAYFIELDX), (float)(rnd.NextDouble() * SCREEN.PLAYFIELDY)), powerUpType, ref aPowerUp));
                 // The threshold moves on by a fixed 36. If kills jumped past several thresholds,
                 // the later calls spawn one power-up each until the threshold catches up.
                 nextPowerUpAt += 36;
@@ -61,12 +61,12 @@ namespace Fittest
 
 
             // NextDouble is in [0, 1), so this gives 0 to 9 inclusive. For example, 0.47 gives 4.
-            powerUpType = (int)(rnd.NextDouble() * 10);
+            powerUpType = (int)(rnd.NextDouble() * POWER_UP.COUNT);
 
             // The loop always ends, because values outside 4, 5 and 6 are never rerolled. Type 4
             // goes with the gun rank, 6 with lightning and 5 with missiles.
-            while (((powerUpType == 4) && (allHaveGunRank2 != false)) || ((powerUpType == 6) && (allHaveLightningRank2 != false)) || ((powerUpType == 5) && (allHaveMissileRank2 != false)))
-                powerUpType = (int)(rnd.NextDouble() * 10);
+            while (((powerUpType == POWER_UP.MULTISHOT) && (allHaveGunRank2 != false)) || ((powerUpType == POWER_UP.LIGHTNING) && (allHaveLightningRank2 != false)) || ((powerUpType == POWER_UP.MISSILE) && (allHaveMissileRank2 != false)))
+                powerUpType = (int)(rnd.NextDouble() * POWER_UP.COUNT);
 
             return powerUpType;
         }
@@ -84,7 +84,7 @@ namespace Fittest
                 nextObjectiveAt += 31;
                 // State 0 restarts the objective. The objective's own update code takes it from
                 // there.
-                obj.setState(0);
+                obj.setState(OBJECTIVES.FLOATING);
             }
         }
 
@@ -207,9 +207,9 @@ namespace Fittest
         {
             // The title sits one font line plus 74 pixels from the top. The footer mirrors it the
             // same distance from the bottom.
-            drawString("ENTER NAME - A TO SELECT, B TO ERASE", 640, (int)fontMap.getStringHeight("a") + 20 + 54, 0);
+            drawString("ENTER NAME - A TO SELECT, B TO ERASE", 640, (int)fontMap.getStringHeight("a") + 20 + SCREEN.SAFE_ZONE_TOP, 0);
             drawString(recordPlayerName, 640, 154, 0);
-            drawString("PRESS START TO CONTINUE", 640, 720 - (int)fontMap.getStringHeight("a") - 54, 0);
+            drawString("PRESS START TO CONTINUE", 640, SCREEN.SCR_H - (int)fontMap.getStringHeight("a") - SCREEN.SAFE_ZONE_TOP, 0);
             // The letter grid has rows of 10, 10 and 6, which is 26 cells. alphabet must hold at
             // least 26 characters or Substring throws.
             for (int j = 0; j < 3; j++)
@@ -229,7 +229,7 @@ namespace Fittest
 
         private void drawHighScores()
         {
-            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, 1280, 720), new Color(100, 100, 100));
+            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, SCREEN.SCR_W, SCREEN.SCR_H), new Color(100, 100, 100));
             mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
 
             drawString("HIGSCORES", 360, 104, 0, Color.DarkGray);
@@ -358,7 +358,7 @@ namespace Fittest
 
                     // Integer countdown from the timer. For example, a timer of 0 shows 3, 500
                     // shows 2 and 1500 shows 1.
-                    int secondsToStart = 1 + (2000 - obj.timer) / 1000;
+                    int secondsToStart = 1 + (OBJECTIVES.COUNTDOWN_TIME_START - obj.timer) / 1000;
 
                     drawString("START IN " + secondsToStart, 640, 550, 0);
                     break;
@@ -367,7 +367,7 @@ namespace Fittest
                     drawString("PLAYER " + obj.getPlayerName(), 640, 450, 0);
                     // A five-second window. For example, a timer of 4500 gives 1, which picks the
                     // singular "SECOND LEFT".
-                    int secondsLeft = 1 + (5000 - obj.timer) / 1000;
+                    int secondsLeft = 1 + (OBJECTIVES.WIN_TIME - obj.timer) / 1000;
                     drawString(secondsLeft + ((secondsLeft != 1) ? " SECONDS LEFT" : " SECOND LEFT"), 640, 550, 0);
                     break;
                 case ((int)OBJECTIVES.WIN):
@@ -402,12 +402,12 @@ namespace Fittest
                 // 54-pixel top and bottom margins. A rotation of Pi points it left.
                 if(superSquidPosition.X < (-cameraPosition.X))
                 {
-                    arrowPos.X = 96;
+                    arrowPos.X = SCREEN.SAFE_ZONE_LEFT;
                     arrowPos.Y = superSquidPosition.Y + cameraPosition.Y;
-                    if(arrowPos.Y < 54)
-                        arrowPos.Y = 54;
-                    if(arrowPos.Y > 720 - 54)
-                        arrowPos.Y = 720 - 54;
+                    if(arrowPos.Y < SCREEN.SAFE_ZONE_TOP)
+                        arrowPos.Y = SCREEN.SAFE_ZONE_TOP;
+                    if(arrowPos.Y > SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP)
+                        arrowPos.Y = SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP;
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
@@ -418,12 +418,12 @@ namespace Fittest
                 // arrows are drawn.
                 if(superSquidPosition.Y < (-cameraPosition.Y))
                 {
-                    arrowPos.Y = 54;
+                    arrowPos.Y = SCREEN.SAFE_ZONE_TOP;
                     arrowPos.X = superSquidPosition.X + cameraPosition.X;
-                    if(arrowPos.X < 96)
-                        arrowPos.X = 96;
-                    if(arrowPos.X > 1280 - 96)
-                        arrowPos.X = 1280 - 96;
+                    if(arrowPos.X < SCREEN.SAFE_ZONE_LEFT)
+                        arrowPos.X = SCREEN.SAFE_ZONE_LEFT;
+                    if(arrowPos.X > SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT)
+                        arrowPos.X = SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT;
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
@@ -431,14 +431,14 @@ namespace Fittest
                                     1f, SpriteEffects.None, 0f);
                 }
                 // Right edge. Rotation 0 is the texture's own direction.
-                if(superSquidPosition.X > (-cameraPosition.X + 1280))
+                if(superSquidPosition.X > (-cameraPosition.X + SCREEN.SCR_W))
                 {
-                    arrowPos.X = 1280 - 96;
+                    arrowPos.X = SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT;
                     arrowPos.Y = superSquidPosition.Y + cameraPosition.Y;
-                    if(arrowPos.Y < 54)
-                        arrowPos.Y = 54;
-                    if(arrowPos.Y > 720 - 54)
-                        arrowPos.Y = 720 - 54;
+                    if(arrowPos.Y < SCREEN.SAFE_ZONE_TOP)
+                        arrowPos.Y = SCREEN.SAFE_ZONE_TOP;
+                    if(arrowPos.Y > SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP)
+                        arrowPos.Y = SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP;
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
@@ -446,14 +446,14 @@ namespace Fittest
                                     1f, SpriteEffects.None, 0f);
                 }
                 // Bottom edge. A rotation of PiOver2 points it down.
-                if(superSquidPosition.Y > (-cameraPosition.Y + 720))
+                if(superSquidPosition.Y > (-cameraPosition.Y + SCREEN.SCR_H))
                 {
-                    arrowPos.Y = 720 - 54;
+                    arrowPos.Y = SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP;
                     arrowPos.X = superSquidPosition.X + cameraPosition.X;
-                    if(arrowPos.X < 96)
-                        arrowPos.X = 96;
-                    if(arrowPos.X > 1280 - 96)
-                        arrowPos.X = 1280 - 96;
+                    if(arrowPos.X < SCREEN.SAFE_ZONE_LEFT)
+                        arrowPos.X = SCREEN.SAFE_ZONE_LEFT;
+                    if(arrowPos.X > SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT)
+                        arrowPos.X = SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT;
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
@@ -462,13 +462,13 @@ namespace Fittest
                 }
             }
 
-            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, 54, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
-            drawString("" + score.getScore(), 640, (int)fontMap.getStringHeight("A") / 2 + 3 + 54, 0);
+            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, SCREEN.SAFE_ZONE_TOP, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            drawString("" + score.getScore(), 640, (int)fontMap.getStringHeight("A") / 2 + 3 + SCREEN.SAFE_ZONE_TOP, 0);
 
-            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), 720 - 54), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP), new Color((byte)255, (byte)255, (byte)255, (byte)200));
             // A negative life pool is shown as 0.
-            drawString(((int)lifePool) >= 0 ? ((int)lifePool).ToString() : "0", 619, 720 - 54 + 13, 0);
-            drawString((availableBombs).ToString(), 682, 720 - 54 + 13, 0);
+            drawString(((int)lifePool) >= 0 ? ((int)lifePool).ToString() : "0", 619, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
+            drawString((availableBombs).ToString(), 682, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
             drawString("" + score.multiplier, 640, 122, 0);
 
             // The score gauge's width scales 0 to 160 with the percentage, and its red channel
@@ -479,7 +479,7 @@ namespace Fittest
 
             if(player[0] != null)
             {
-                mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 54, mPlayerHud.Width, mPlayerHud.Height),
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
                                new Color((byte)255, (byte)255, (byte)255, (byte)150));
                 // Warp power is read on a 0 to 1000 scale. The multiply comes before the integer
                 // divide; for example, 500 gives 129 * 500 / 1000 = 64 pixels.
@@ -488,30 +488,30 @@ namespace Fittest
             }
             if(player[1] != null)
             {
-                mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 54, mPlayerHud.Width, mPlayerHud.Height),
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
                     new Color((byte)255, (byte)255, (byte)255, (byte)150));
-                mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 71, 129 * player[1].warpPower / 1000, 9),
+                mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, 71, 129 * player[1].warpPower / 1000, 9),
                     new Color((byte)0, (byte)255, (byte)0, (byte)150));
             }
             if(player[2] != null)
             {
-                mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height),
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
                     new Color((byte)255, (byte)255, (byte)255, (byte)150));
-                mSpriteBatch.Draw(mGauge, new Rectangle(107, 720 - mPlayerHud.Height - 54 + 17, 129 * player[2].warpPower / 1000, 9),
+                mSpriteBatch.Draw(mGauge, new Rectangle(107, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129 * player[2].warpPower / 1000, 9),
                     new Color((byte)0, (byte)0, (byte)255, (byte)150));
             }
             if(player[3] != null)
             {
-                mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height),
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
                     new Color((byte)255, (byte)255, (byte)255, (byte)150));
-                mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 720 - mPlayerHud.Height - 54 + 17, 129 * player[3].warpPower / 1000, 9),
+                mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129 * player[3].warpPower / 1000, 9),
                     new Color((byte)255, (byte)0, (byte)0, (byte)150));
             }
         }
 
         protected void drawLoading()
         {
-            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, 1280, 720), new Color(100, 100, 100));
+            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, SCREEN.SCR_W, SCREEN.SCR_H), new Color(100, 100, 100));
             mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
             drawString("LOADING", 640, 360, 0);
             // Multiplying before dividing keeps integer precision. For example, a loadCounter of
@@ -524,34 +524,34 @@ namespace Fittest
         {
             // The help screen repeats the in-game HUD layout with fixed sample values and adds
             // labels. Keep its coordinates matched to drawHud.
-            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, 1280, 720), new Color(100, 100, 100));
+            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, SCREEN.SCR_W, SCREEN.SCR_H), new Color(100, 100, 100));
             mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
-            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, 54, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
-            drawString("0", 640, (int)fontMap.getStringHeight("A") / 2 + 3 + 54, 0);
-            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), 720 - 54), new Color((byte)255, (byte)255, (byte)255, (byte)200));
-            drawString("3", 619, 720 - 54 + 13, 0);
-            drawString("3", 682, 720 - 54 + 13, 0);
+            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, SCREEN.SAFE_ZONE_TOP, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            drawString("0", 640, (int)fontMap.getStringHeight("A") / 2 + 3 + SCREEN.SAFE_ZONE_TOP, 0);
+            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            drawString("3", 619, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
+            drawString("3", 682, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
             drawString("1", 640, 122, 0);
             mSpriteBatch.Draw(mGauge, new Rectangle(640 - mHud.Width / 2 + 22, 91, (int)(80), mGauge.Height + 2), new Color((byte)((255f) * score.getPercentage()), (byte)10, (byte)10, (byte)255));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
             mSpriteBatch.Draw(mGauge, new Rectangle(107, 71, (int)(129), 9), new Color((byte)255, (byte)255, (byte)0, (byte)150));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 71, (int)(129), 9), new Color((byte)0, (byte)255, (byte)0, (byte)150));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(107, 720 - mPlayerHud.Height - 54 + 17, (int)(129), 9), new Color((byte)0, (byte)0, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 720 - mPlayerHud.Height - 54 + 17, (int)(129), 9), new Color((byte)255, (byte)0, (byte)0, (byte)150));
-            drawString("Player 1", 96, 54 + 2 * mPlayerHud.Height, 1, Color.Yellow);
-            drawString("Player 2", 1280 - 96, 54 + 2 * mPlayerHud.Height, 2, Color.Yellow);
-            drawString("Player 3", 96, 720 - 54 - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
-            drawString("Player 4", 1280 - 96, 720 - 54 - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
-            drawString("ENERGY", 96, 54 + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
-            drawString("ENERGY", 1280 - 96, 54 + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
-            drawString("ENERGY", 96, 720 - 54 - 2 * mPlayerHud.Height, 1, Color.Yellow);
-            drawString("ENERGY", 1280 - 96, 720 - 54 - 2 * mPlayerHud.Height, 2, Color.Yellow);
-            drawString("Score", 680, (int)fontMap.getStringHeight("A") / 2 + 3 + 54, 1, Color.Yellow);
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, 71, (int)(129), 9), new Color((byte)0, (byte)255, (byte)0, (byte)150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(107, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, (int)(129), 9), new Color((byte)0, (byte)0, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, (int)(129), 9), new Color((byte)255, (byte)0, (byte)0, (byte)150));
+            drawString("Player 1", SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height, 1, Color.Yellow);
+            drawString("Player 2", SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height, 2, Color.Yellow);
+            drawString("Player 3", SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
+            drawString("Player 4", SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
+            drawString("ENERGY", SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
+            drawString("ENERGY", SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
+            drawString("ENERGY", SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP - 2 * mPlayerHud.Height, 1, Color.Yellow);
+            drawString("ENERGY", SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP - 2 * mPlayerHud.Height, 2, Color.Yellow);
+            drawString("Score", 680, (int)fontMap.getStringHeight("A") / 2 + 3 + SCREEN.SAFE_ZONE_TOP, 1, Color.Yellow);
             drawString("multiplier", 640, 162, 0, Color.Yellow);
-            drawString("Lives   Bombs", 640, 720 - 104, 0, Color.Yellow);
+            drawString("Lives   Bombs", 640, SCREEN.SCR_H - 104, 0, Color.Yellow);
             drawString("Press back to return to menu", 640, 360, 0);
         }
 
@@ -559,7 +559,7 @@ namespace Fittest
         {
             // The background is stretched to 1400 x 1000, the field size that cameraHandler clamps
             // against.
-            mSpriteBatch.Draw(mBackground[skin], new Rectangle((int)cameraPosition.X, (int)cameraPosition.Y, 1400, 1000),
+            mSpriteBatch.Draw(mBackground[skin], new Rectangle((int)cameraPosition.X, (int)cameraPosition.Y, SCREEN.PLAYFIELDX, SCREEN.PLAYFIELDY),
                 new Rectangle(0, 0, mBackground[skin].Width, mBackground[skin].Height), new Color((byte)255, (byte)255, (byte)255, alpha));
         }
 

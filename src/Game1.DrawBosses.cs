@@ -274,7 +274,7 @@ namespace Fittest
                new Rectangle?(new Rectangle(0, 0, mSimonBossCore.Width, mSimonBossCore.Height)), Color.Violet, simonCore.getRotation(), new Vector2((float)(mSimonBossCore.Width / 2), (float)(mSimonBossCore.Height / 2)),
                1.0f, SpriteEffects.None, 0.0f);
             //simon is active
-            if (simonCore.state == 1)
+            if (simonCore.state == SIMON_BOSS.PLAY)
             {
                 // Glows appear only while state is 1, at alpha 100 over each node, in that node's
                 // colour.
@@ -305,7 +305,7 @@ namespace Fittest
             }
             // The shield shows whenever the core is not vulnerable, and also in state 5 whatever
             // the vulnerability.
-            if ((!simonCore.isVulnerable) || simonCore.state == 5)
+            if ((!simonCore.isVulnerable) || simonCore.state == SIMON_BOSS.ENTERING)
             {
                 mSpriteBatch.Draw(mSimonBossShield, simonCore.getPosition() + cameraPosition,
                    new Rectangle?(new Rectangle(0, 0, mSimonBossShield.Width, mSimonBossShield.Height)), Color.Violet, simonCore.getRotation(), new Vector2((float)(mSimonBossShield.Width / 2), (float)(mSimonBossShield.Height / 2)),
@@ -313,7 +313,7 @@ namespace Fittest
             }
 
             // In state 5, all four nodes send lines to the fixed point (700, 500).
-            if (simonCore.state == 5)
+            if (simonCore.state == SIMON_BOSS.ENTERING)
             {
                 drawing.drawEnergyLine(simonCore.greenNode.getPosition(), new Vector2(700, 500), Color.Green, 25);
                 drawing.drawEnergyLine(simonCore.blueNode.getPosition(), new Vector2(700, 500), Color.Blue, 25);
@@ -356,7 +356,7 @@ namespace Fittest
                 foreach (Spider_Boss_Web web in spiderBossWebList)
                 {
                     mSpriteBatch.Draw(mSpiderBossWeb, web.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSpiderBossWeb.Width, mSpiderBossWeb.Height)), new Color(new Vector4(255, 255, 255, 255)), web.getRotation() - (float)Math.PI / 4, new Vector2(0, 0),
+                        new Rectangle?(new Rectangle(0, 0, mSpiderBossWeb.Width, mSpiderBossWeb.Height)), new Color(new Vector4(255, 255, 255, 255)), web.getRotation() - MathHelper.PiOver4, new Vector2(0, 0),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
             }

@@ -305,9 +305,9 @@ namespace Fittest
                 currAnim = aShot[nextSkin];
                 switch (bullet.type)
                 {
-                    case 2: currAnim = aFlame; break;
-                    case 1: currAnim = aMine; break;
-                    case 3: currAnim = aMissile; break;
+                    case WEAPONS.FIRE: currAnim = aFlame; break;
+                    case WEAPONS.MINE: currAnim = aMine; break;
+                    case WEAPONS.MISSILE: currAnim = aMissile; break;
                 }
                 // Inactive bullets stay in the list but are not drawn.
                 if (bullet.isActive)
