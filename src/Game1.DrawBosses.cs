@@ -28,8 +28,8 @@ namespace Fittest
 				// The tint is red 220 with green and blue both 255 - blue, so a larger blue value
 				// gives a redder sprite. The byte cast wraps around if blue falls outside 0..255.
 				mSpriteBatch.Draw(superSquid.animation.texture, superSquid.getPosition() + cameraPosition,
-					new Rectangle?(superSquid.animation.getCurrentModuleRect(superSquid.animFrame)), new Color((byte)220,
-                  (byte)(255 - superSquid.blue), (byte)(255 - superSquid.blue), (byte)alpha), superSquid.rotation, new Vector2((float)(superSquid.animation.getModuleWidth() / 2), (float)(superSquid.animation.getModuleHeight() / 2)),
+					superSquid.animation.getCurrentModuleRect(superSquid.animFrame), new Color((byte)220,
+                  (byte)(255 - superSquid.blue), (byte)(255 - superSquid.blue), alpha), superSquid.rotation, new Vector2(superSquid.animation.getModuleWidth() / 2, superSquid.animation.getModuleHeight() / 2),
 				1.0f, SpriteEffects.None, 0f);
             }
             catch
@@ -37,7 +37,7 @@ namespace Fittest
                 // Draws with the enemy's own animation and no tint, keeping only the requested
                 // alpha.
                 mSpriteBatch.Draw(enemy.animation.texture, enemy.getPosition() + cameraPosition,
-                    new Rectangle?(enemy.animation.getCurrentModuleRect(enemy.animFrame)), new Color((byte)255, (byte)255, (byte)255, alpha), enemy.rotation, new Vector2((float)(enemy.animation.getModuleWidth() / 2), (float)(enemy.animation.getModuleHeight() / 2)),
+                    enemy.animation.getCurrentModuleRect(enemy.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), enemy.rotation, new Vector2(enemy.animation.getModuleWidth() / 2, enemy.animation.getModuleHeight() / 2),
                     1.0f, SpriteEffects.None, 0f);
             }
         }
@@ -55,17 +55,17 @@ namespace Fittest
             {
                 case 1:
                     mSpriteBatch.Draw(aSpinner[skin].texture, spinner.getPosition() + cameraPosition,
-                    new Rectangle?(aSpinner[skin].getCurrentModuleRect(spinner.animFrame)), new Color((byte)255, (byte)255, (byte)255, alpha), spinner.rotation, new Vector2((float)(aSpinner[skin].getModuleWidth() / 2), (float)(aSpinner[skin].getModuleHeight() / 2)),
+                    aSpinner[skin].getCurrentModuleRect(spinner.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), spinner.rotation, new Vector2(aSpinner[skin].getModuleWidth() / 2, aSpinner[skin].getModuleHeight() / 2),
                     1.0f, SpriteEffects.None, 0f);
                     break;
                 case 2:
                     mSpriteBatch.Draw(aSpinner2[skin].texture, spinner.getPosition() + cameraPosition,
-                    new Rectangle?(aSpinner2[skin].getCurrentModuleRect(spinner.animFrame)), new Color((byte)255, (byte)255, (byte)255, alpha), spinner.rotation, new Vector2((float)(aSpinner2[skin].getModuleWidth() / 2), (float)(aSpinner2[skin].getModuleHeight() / 2)),
+                    aSpinner2[skin].getCurrentModuleRect(spinner.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), spinner.rotation, new Vector2(aSpinner2[skin].getModuleWidth() / 2, aSpinner2[skin].getModuleHeight() / 2),
                     1.0f, SpriteEffects.None, 0f);
                     break;
                 case 3:
                     mSpriteBatch.Draw(aSpinner3[skin].texture, spinner.getPosition() + cameraPosition,
-                    new Rectangle?(aSpinner3[skin].getCurrentModuleRect(spinner.animFrame)), new Color((byte)255, (byte)255, (byte)255, alpha), spinner.rotation, new Vector2((float)(aSpinner3[skin].getModuleWidth() / 2), (float)(aSpinner3[skin].getModuleHeight() / 2)),
+                    aSpinner3[skin].getCurrentModuleRect(spinner.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), spinner.rotation, new Vector2(aSpinner3[skin].getModuleWidth() / 2, aSpinner3[skin].getModuleHeight() / 2),
                     1.0f, SpriteEffects.None, 0f);
                     break;
             }
@@ -91,7 +91,7 @@ namespace Fittest
         private void drawSeeker(Enemy seeker, byte alpha, int skin)
         {
             mSpriteBatch.Draw(aEnemy[skin].texture, seeker.getPosition() + cameraPosition,
-                new Rectangle?(aEnemy[skin].getCurrentModuleRect(seeker.animFrame)), new Color((byte)255, (byte)255, (byte)255, alpha), seeker.rotation, new Vector2((float)(aEnemy[skin].getModuleWidth() / 2), (float)(aEnemy[skin].getModuleHeight() / 2)),
+                aEnemy[skin].getCurrentModuleRect(seeker.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), seeker.rotation, new Vector2(aEnemy[skin].getModuleWidth() / 2, aEnemy[skin].getModuleHeight() / 2),
                 1.0f, SpriteEffects.None, 0f);
         }
 
@@ -103,7 +103,7 @@ namespace Fittest
             if (feeder.Shooting())
             {
                 mSpriteBatch.Draw(aFeederShooting[skin].texture, feeder.getPosition() + cameraPosition,
-                new Rectangle?(aFeederShooting[skin].getCurrentModuleRect(feeder.animFrame)), new Color((byte)255, (byte)255, (byte)255, alpha), feeder.rotation, new Vector2((float)(aFeederShooting[skin].getModuleWidth() / 2), (float)(aFeederShooting[skin].getModuleHeight() / 2)),
+                aFeederShooting[skin].getCurrentModuleRect(feeder.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), feeder.rotation, new Vector2(aFeederShooting[skin].getModuleWidth() / 2, aFeederShooting[skin].getModuleHeight() / 2),
                 1.0f, SpriteEffects.None, 0f);
                 // The early return keeps the feeding sprite from also being drawn on top of the
                 // shooting one.
@@ -111,7 +111,7 @@ namespace Fittest
             }
 
             mSpriteBatch.Draw(aFeederFeeding[skin].texture, feeder.getPosition() + cameraPosition,
-                new Rectangle?(aFeederFeeding[skin].getCurrentModuleRect(feeder.animFrame)), new Color((byte)255, (byte)255, (byte)255, alpha), feeder.rotation, new Vector2((float)(aFeederFeeding[skin].getModuleWidth() / 2), (float)(aFeederFeeding[skin].getModuleHeight() / 2)),
+                aFeederFeeding[skin].getCurrentModuleRect(feeder.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), feeder.rotation, new Vector2(aFeederFeeding[skin].getModuleWidth() / 2, aFeederFeeding[skin].getModuleHeight() / 2),
                 1.0f, SpriteEffects.None, 0f);
         }
 
@@ -120,21 +120,21 @@ namespace Fittest
             // Uses the full texture as the source rectangle and its centre as the origin, so the
             // bullet rotates about its middle.
             mSpriteBatch.Draw(mEnemyShot[skin], bullet.getPosition() + cameraPosition,
-                new Rectangle?(new Rectangle(0, 0, mEnemyShot[skin].Width, mEnemyShot[skin].Height)), new Color((byte)255, (byte)255, (byte)255, alpha), bullet.rotation, new Vector2((float)(mEnemyShot[skin].Width / 2), (float)(mEnemyShot[skin].Height / 2)),
+                new Rectangle(0, 0, mEnemyShot[skin].Width, mEnemyShot[skin].Height), new Color((byte)255, (byte)255, (byte)255, alpha), bullet.rotation, new Vector2(mEnemyShot[skin].Width / 2, mEnemyShot[skin].Height / 2),
                 1.0f, SpriteEffects.None, 0f);
         }
 
         private void drawFloater(Enemy floater, byte alpha, int skin)
         {
             mSpriteBatch.Draw(aCircle[skin].texture, floater.getPosition() + cameraPosition,
-                new Rectangle?(aCircle[skin].getCurrentModuleRect(floater.animFrame)), new Color((byte)255, (byte)255, (byte)255, alpha), floater.rotation, new Vector2((float)(aCircle[skin].getModuleWidth() / 2), (float)(aCircle[skin].getModuleHeight() / 2)),
+                aCircle[skin].getCurrentModuleRect(floater.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), floater.rotation, new Vector2(aCircle[skin].getModuleWidth() / 2, aCircle[skin].getModuleHeight() / 2),
                 1.0f, SpriteEffects.None, 0f);
         }
 
         private void drawRod(Enemy rod, byte alpha, int skin)
         {
             mSpriteBatch.Draw(aRod[skin].texture, rod.getPosition() + cameraPosition,
-                new Rectangle?(aRod[skin].getCurrentModuleRect(rod.animFrame)), new Color((byte)255, (byte)255, (byte)255, alpha), rod.rotation, new Vector2((float)(aRod[skin].getModuleWidth() / 2), (float)(aRod[skin].getModuleHeight() / 2)),
+                aRod[skin].getCurrentModuleRect(rod.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), rod.rotation, new Vector2(aRod[skin].getModuleWidth() / 2, aRod[skin].getModuleHeight() / 2),
                 1.0f, SpriteEffects.None, 0f);
         }
 
@@ -152,18 +152,18 @@ namespace Fittest
             #region cores
             //draw the Springy Boss Cores
             mSpriteBatch.Draw(mCore, mainSpringBossCore.getPosition() + cameraPosition,
-               new Rectangle?(new Rectangle(0, 0, mCore.Width, mCore.Height)), new Color((byte)255, (byte)mainSpringBossCore.life, (byte)mainSpringBossCore.life), 0, new Vector2((float)(mCore.Width / 2), (float)(mCore.Height / 2)),
+               new Rectangle(0, 0, mCore.Width, mCore.Height), new Color((byte)255, (byte)mainSpringBossCore.life, (byte)mainSpringBossCore.life), 0, new Vector2(mCore.Width / 2, mCore.Height / 2),
                1.0f, SpriteEffects.None, 0.0f);
             // Outer cores shift from white toward red as damage rises, because green and blue are
             // 255 - damage. The byte cast wraps if damage goes past 255.
             mSpriteBatch.Draw(mCore, SpringBossCore1.getPosition() + cameraPosition,
-               new Rectangle?(new Rectangle(0, 0, mCore.Width, mCore.Height)), new Color((byte)255, (byte)(255 - SpringBossCore1.damage), (byte)(255 - SpringBossCore1.damage)), 0, new Vector2((float)(mCore.Width / 2), (float)(mCore.Height / 2)),
+               new Rectangle(0, 0, mCore.Width, mCore.Height), new Color((byte)255, (byte)(255 - SpringBossCore1.damage), (byte)(255 - SpringBossCore1.damage)), 0, new Vector2(mCore.Width / 2, mCore.Height / 2),
                1.0f, SpriteEffects.None, 0.0f);
             mSpriteBatch.Draw(mCore, SpringBossCore2.getPosition() + cameraPosition,
-               new Rectangle?(new Rectangle(0, 0, mCore.Width, mCore.Height)), new Color((byte)255, (byte)(255 - SpringBossCore2.damage), (byte)(255 - SpringBossCore2.damage)), 0, new Vector2((float)(mCore.Width / 2), (float)(mCore.Height / 2)),
+               new Rectangle(0, 0, mCore.Width, mCore.Height), new Color((byte)255, (byte)(255 - SpringBossCore2.damage), (byte)(255 - SpringBossCore2.damage)), 0, new Vector2(mCore.Width / 2, mCore.Height / 2),
                1.0f, SpriteEffects.None, 0.0f);
             mSpriteBatch.Draw(mCore, SpringBossCore3.getPosition() + cameraPosition,
-               new Rectangle?(new Rectangle(0, 0, mCore.Width, mCore.Height)), new Color((byte)255, (byte)(255 - SpringBossCore3.damage), (byte)(255 - SpringBossCore3.damage)), 0, new Vector2((float)(mCore.Width / 2), (float)(mCore.Height / 2)),
+               new Rectangle(0, 0, mCore.Width, mCore.Height), new Color((byte)255, (byte)(255 - SpringBossCore3.damage), (byte)(255 - SpringBossCore3.damage)), 0, new Vector2(mCore.Width / 2, mCore.Height / 2),
                1.0f, SpriteEffects.None, 0.0f);
 
             #endregion
@@ -172,13 +172,13 @@ namespace Fittest
             // All three shields are centred on the main core and each spins with its own rotation.
             // Inner is drawn last, so it sits above the other two.
             mSpriteBatch.Draw(mShieldOuter, mainSpringBossCore.getPosition() + cameraPosition,
-               new Rectangle?(new Rectangle(0, 0, mShieldOuter.Width, mShieldOuter.Height)), Color.White, outershield.rotation, new Vector2((float)(mShieldOuter.Width / 2), (float)(mShieldOuter.Height / 2)),
+               new Rectangle(0, 0, mShieldOuter.Width, mShieldOuter.Height), Color.White, outershield.rotation, new Vector2(mShieldOuter.Width / 2, mShieldOuter.Height / 2),
                1.0f, SpriteEffects.None, 0.0f);
             mSpriteBatch.Draw(mShieldCenter, mainSpringBossCore.getPosition() + cameraPosition,
-               new Rectangle?(new Rectangle(0, 0, mShieldCenter.Width, mShieldCenter.Height)), Color.White, middleshield.rotation, new Vector2((float)(mShieldCenter.Width / 2), (float)(mShieldCenter.Height / 2)),
+               new Rectangle(0, 0, mShieldCenter.Width, mShieldCenter.Height), Color.White, middleshield.rotation, new Vector2(mShieldCenter.Width / 2, mShieldCenter.Height / 2),
                1.0f, SpriteEffects.None, 0.0f);
             mSpriteBatch.Draw(mShieldInner, mainSpringBossCore.getPosition() + cameraPosition,
-               new Rectangle?(new Rectangle(0, 0, mShieldInner.Width, mShieldInner.Height)), Color.White, innershield.rotation, new Vector2((float)(mShieldInner.Width / 2), (float)(mShieldInner.Height / 2)),
+               new Rectangle(0, 0, mShieldInner.Width, mShieldInner.Height), Color.White, innershield.rotation, new Vector2(mShieldInner.Width / 2, mShieldInner.Height / 2),
                1.0f, SpriteEffects.None, 0.0f);
             #endregion
         }
@@ -199,7 +199,7 @@ namespace Fittest
             }
             // The ship turns red while it is vulnerable.
             mSpriteBatch.Draw(mBossGon01_Ship, ralvoNo01_Ship.getPosition() + cameraPosition,
-                   new Rectangle?(new Rectangle(0, 0, mBossGon01_Ship.Width, mBossGon01_Ship.Height)), (ralvoNo01_Ship.isVulnerable == true) ? Color.Red : Color.White, ralvoNo01_Ship.getRotation(), new Vector2((float)(mBossGon01_Ship.Width / 2), (float)(mBossGon01_Ship.Height / 2)),
+                   new Rectangle(0, 0, mBossGon01_Ship.Width, mBossGon01_Ship.Height), (ralvoNo01_Ship.isVulnerable == true) ? Color.Red : Color.White, ralvoNo01_Ship.getRotation(), new Vector2(mBossGon01_Ship.Width / 2, mBossGon01_Ship.Height / 2),
                    1.0f, SpriteEffects.None, 0.0f);
 
         }
@@ -207,7 +207,7 @@ namespace Fittest
         public void drawQuestionBossShip(int elapsedMs)
         {
             mSpriteBatch.Draw(mQuestionBossShip, questionBossShip.getPosition() + cameraPosition,
-                new Rectangle?(new Rectangle(0, 0, mQuestionBossShip.Width, mQuestionBossShip.Height)), new Color(new Vector4(255, 255, 255, 255)), questionBossShip.getRotation(), new Vector2((float)(mQuestionBossShip.Width / 2), (float)(mQuestionBossShip.Height / 2)),
+                new Rectangle(0, 0, mQuestionBossShip.Width, mQuestionBossShip.Height), new Color(new Vector4(255, 255, 255, 255)), questionBossShip.getRotation(), new Vector2(mQuestionBossShip.Width / 2, mQuestionBossShip.Height / 2),
                 1.0f, SpriteEffects.None, 0.0f);
         }
 
@@ -246,7 +246,7 @@ namespace Fittest
             }
             // The base is drawn after its lines so that it covers them.
             mSpriteBatch.Draw(mQuestionBossBase, questionBossBase.getPosition() + cameraPosition,
-                new Rectangle?(new Rectangle(0, 0, mQuestionBossBase.Width, mQuestionBossBase.Height)), new Color(new Vector4(255, 255, 255, 255)), 0, new Vector2((float)(mQuestionBossBase.Width / 2), (float)(mQuestionBossBase.Height / 2)),
+                new Rectangle(0, 0, mQuestionBossBase.Width, mQuestionBossBase.Height), new Color(new Vector4(255, 255, 255, 255)), 0, new Vector2(mQuestionBossBase.Width / 2, mQuestionBossBase.Height / 2),
                 1.0f, SpriteEffects.None, 0.0f);
 
         }
@@ -258,20 +258,20 @@ namespace Fittest
         public void drawSimonBoss(int elapsedMs)
         {
             mSpriteBatch.Draw(mSimonBossNode, simonCore.greenNode.getPosition() + cameraPosition,
-                new Rectangle?(new Rectangle(0, 0, mSimonBossNode.Width, mSimonBossNode.Height)), Color.Green, simonCore.greenNode.getRotation(), new Vector2((float)(mSimonBossNode.Width / 2), (float)(mSimonBossNode.Height / 2)),
+                new Rectangle(0, 0, mSimonBossNode.Width, mSimonBossNode.Height), Color.Green, simonCore.greenNode.getRotation(), new Vector2(mSimonBossNode.Width / 2, mSimonBossNode.Height / 2),
                 1.0f, SpriteEffects.None, 0.0f);
             mSpriteBatch.Draw(mSimonBossNode, simonCore.redNode.getPosition() + cameraPosition,
-                new Rectangle?(new Rectangle(0, 0, mSimonBossNode.Width, mSimonBossNode.Height)), Color.Red, simonCore.redNode.getRotation(), new Vector2((float)(mSimonBossNode.Width / 2), (float)(mSimonBossNode.Height / 2)),
+                new Rectangle(0, 0, mSimonBossNode.Width, mSimonBossNode.Height), Color.Red, simonCore.redNode.getRotation(), new Vector2(mSimonBossNode.Width / 2, mSimonBossNode.Height / 2),
                 1.0f, SpriteEffects.None, 0.0f);
             mSpriteBatch.Draw(mSimonBossNode, simonCore.blueNode.getPosition() + cameraPosition,
-                new Rectangle?(new Rectangle(0, 0, mSimonBossNode.Width, mSimonBossNode.Height)), Color.Blue, simonCore.blueNode.getRotation(), new Vector2((float)(mSimonBossNode.Width / 2), (float)(mSimonBossNode.Height / 2)),
+                new Rectangle(0, 0, mSimonBossNode.Width, mSimonBossNode.Height), Color.Blue, simonCore.blueNode.getRotation(), new Vector2(mSimonBossNode.Width / 2, mSimonBossNode.Height / 2),
                 1.0f, SpriteEffects.None, 0.0f);
             mSpriteBatch.Draw(mSimonBossNode, simonCore.yellowNode.getPosition() + cameraPosition,
-                new Rectangle?(new Rectangle(0, 0, mSimonBossNode.Width, mSimonBossNode.Height)), Color.Yellow, simonCore.yellowNode.getRotation(), new Vector2((float)(mSimonBossNode.Width / 2), (float)(mSimonBossNode.Height / 2)),
+                new Rectangle(0, 0, mSimonBossNode.Width, mSimonBossNode.Height), Color.Yellow, simonCore.yellowNode.getRotation(), new Vector2(mSimonBossNode.Width / 2, mSimonBossNode.Height / 2),
                 1.0f, SpriteEffects.None, 0.0f);
 
             mSpriteBatch.Draw(mSimonBossCore, simonCore.getPosition() + cameraPosition,
-               new Rectangle?(new Rectangle(0, 0, mSimonBossCore.Width, mSimonBossCore.Height)), Color.Violet, simonCore.getRotation(), new Vector2((float)(mSimonBossCore.Width / 2), (float)(mSimonBossCore.Height / 2)),
+               new Rectangle(0, 0, mSimonBossCore.Width, mSimonBossCore.Height), Color.Violet, simonCore.getRotation(), new Vector2(mSimonBossCore.Width / 2, mSimonBossCore.Height / 2),
                1.0f, SpriteEffects.None, 0.0f);
             //simon is active
             if (simonCore.state == SIMON_BOSS.PLAY)
@@ -281,25 +281,25 @@ namespace Fittest
                 if (simonCore.redNode.isGlowing)
                 {
                     mSpriteBatch.Draw(mSimonBossGlow, simonCore.redNode.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSimonBossGlow.Width, mSimonBossGlow.Height)), new Color((byte)255, (byte)0, (byte)0, (byte)100), simonCore.redNode.getRotation(), new Vector2((float)(mSimonBossGlow.Width / 2), (float)(mSimonBossGlow.Height / 2)),
+                        new Rectangle(0, 0, mSimonBossGlow.Width, mSimonBossGlow.Height), new Color(255, 0, 0, 100), simonCore.redNode.getRotation(), new Vector2(mSimonBossGlow.Width / 2, mSimonBossGlow.Height / 2),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
                 if (simonCore.greenNode.isGlowing)
                 {
                     mSpriteBatch.Draw(mSimonBossGlow, simonCore.greenNode.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSimonBossGlow.Width, mSimonBossGlow.Height)), new Color((byte)0, (byte)255, (byte)0, (byte)100), simonCore.greenNode.getRotation(), new Vector2((float)(mSimonBossGlow.Width / 2), (float)(mSimonBossGlow.Height / 2)),
+                        new Rectangle(0, 0, mSimonBossGlow.Width, mSimonBossGlow.Height), new Color(0, 255, 0, 100), simonCore.greenNode.getRotation(), new Vector2(mSimonBossGlow.Width / 2, mSimonBossGlow.Height / 2),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
                 if (simonCore.blueNode.isGlowing)
                 {
                     mSpriteBatch.Draw(mSimonBossGlow, simonCore.blueNode.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSimonBossGlow.Width, mSimonBossGlow.Height)), new Color((byte)0, (byte)0, (byte)255, (byte)100), simonCore.blueNode.getRotation(), new Vector2((float)(mSimonBossGlow.Width / 2), (float)(mSimonBossGlow.Height / 2)),
+                        new Rectangle(0, 0, mSimonBossGlow.Width, mSimonBossGlow.Height), new Color(0, 0, 255, 100), simonCore.blueNode.getRotation(), new Vector2(mSimonBossGlow.Width / 2, mSimonBossGlow.Height / 2),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
                 if (simonCore.yellowNode.isGlowing)
                 {
                     mSpriteBatch.Draw(mSimonBossGlow, simonCore.yellowNode.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSimonBossGlow.Width, mSimonBossGlow.Height)), new Color((byte)255, (byte)255, (byte)0, (byte)100), simonCore.yellowNode.getRotation(), new Vector2((float)(mSimonBossGlow.Width / 2), (float)(mSimonBossGlow.Height / 2)),
+                        new Rectangle(0, 0, mSimonBossGlow.Width, mSimonBossGlow.Height), new Color(255, 255, 0, 100), simonCore.yellowNode.getRotation(), new Vector2(mSimonBossGlow.Width / 2, mSimonBossGlow.Height / 2),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
             }
@@ -308,7 +308,7 @@ namespace Fittest
             if ((!simonCore.isVulnerable) || simonCore.state == SIMON_BOSS.ENTERING)
             {
                 mSpriteBatch.Draw(mSimonBossShield, simonCore.getPosition() + cameraPosition,
-                   new Rectangle?(new Rectangle(0, 0, mSimonBossShield.Width, mSimonBossShield.Height)), Color.Violet, simonCore.getRotation(), new Vector2((float)(mSimonBossShield.Width / 2), (float)(mSimonBossShield.Height / 2)),
+                   new Rectangle(0, 0, mSimonBossShield.Width, mSimonBossShield.Height), Color.Violet, simonCore.getRotation(), new Vector2(mSimonBossShield.Width / 2, mSimonBossShield.Height / 2),
                    1.0f, SpriteEffects.None, 0.0f);
             }
 
@@ -334,13 +334,13 @@ namespace Fittest
                 if (bomb.spiderBombState == 0 || bomb.spiderBombState == 3)
                 {
                     mSpriteBatch.Draw(mSpiderBossBomb, bomb.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSpiderBossBomb.Width, mSpiderBossBomb.Height)), new Color(new Vector4(255, 255, 255, 255)), bomb.getRotation(), new Vector2((float)(mSpiderBossBomb.Width / 2), (float)(mSpiderBossBomb.Height / 2)),
+                        new Rectangle(0, 0, mSpiderBossBomb.Width, mSpiderBossBomb.Height), new Color(new Vector4(255, 255, 255, 255)), bomb.getRotation(), new Vector2(mSpiderBossBomb.Width / 2, mSpiderBossBomb.Height / 2),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
                 if (bomb.spiderBombState == 1)
                 {
                     mSpriteBatch.Draw(mSpiderBossBombExploted, bomb.explotedPosition + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSpiderBossBombExploted.Width, mSpiderBossBombExploted.Height)), new Color(new Vector4(255, 255, 255, 255)), 0, new Vector2((float)(mSpiderBossBombExploted.Width / 2), (float)(mSpiderBossBombExploted.Height / 2)),
+                        new Rectangle(0, 0, mSpiderBossBombExploted.Width, mSpiderBossBombExploted.Height), new Color(new Vector4(255, 255, 255, 255)), 0, new Vector2(mSpiderBossBombExploted.Width / 2, mSpiderBossBombExploted.Height / 2),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
             }
@@ -356,7 +356,7 @@ namespace Fittest
                 foreach (Spider_Boss_Web web in spiderBossWebList)
                 {
                     mSpriteBatch.Draw(mSpiderBossWeb, web.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSpiderBossWeb.Width, mSpiderBossWeb.Height)), new Color(new Vector4(255, 255, 255, 255)), web.getRotation() - MathHelper.PiOver4, new Vector2(0, 0),
+                        new Rectangle(0, 0, mSpiderBossWeb.Width, mSpiderBossWeb.Height), new Color(new Vector4(255, 255, 255, 255)), web.getRotation() - MathHelper.PiOver4, new Vector2(0, 0),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
             }
@@ -369,7 +369,7 @@ namespace Fittest
         private void drawSpiderBoss()
         {
             mSpriteBatch.Draw(mSpiderBossHead, spiderBossHead.getPosition() + cameraPosition,
-                        new Rectangle?(new Rectangle(0, 0, mSpiderBossHead.Width, mSpiderBossHead.Height)), new Color(new Vector4(255, 255, 255, 255)), spiderBossHead.getRotation(), new Vector2((float)(mSpiderBossHead.Width / 2), (float)(mSpiderBossHead.Height / 2)),
+                        new Rectangle(0, 0, mSpiderBossHead.Width, mSpiderBossHead.Height), new Color(new Vector4(255, 255, 255, 255)), spiderBossHead.getRotation(), new Vector2(mSpiderBossHead.Width / 2, mSpiderBossHead.Height / 2),
                         1.0f, SpriteEffects.None, 0.0f);
             drawSpiderWeb();
             drawSpiderBomb();
@@ -391,7 +391,7 @@ namespace Fittest
             // Uses the whole texture rather than an animation frame, centred on the portal's
             // position.
             mSpriteBatch.Draw(portal.animation.texture, pos + cameraPosition,
-                new Rectangle?(new Rectangle(0, 0, portal.animation.texture.Width, portal.animation.texture.Height)), color, 0, new Vector2((float)(portal.animation.texture.Width / 2), (float)(portal.animation.texture.Height / 2)),
+                new Rectangle(0, 0, portal.animation.texture.Width, portal.animation.texture.Height), color, 0, new Vector2(portal.animation.texture.Width / 2, portal.animation.texture.Height / 2),
                 1.0f, SpriteEffects.None, 0.0f);
         }
 
@@ -427,25 +427,25 @@ namespace Fittest
         /// </summary>
         private void drawBossLayer1(Drop drop)
         {
-            Game1.mSpriteBatch.Draw(Game1.m1, new Rectangle((int)((drop.getPosition().X) + Game1.cameraPosition.X - drop.getTexOffset()),
-                (int)((drop.getPosition().Y) + Game1.cameraPosition.Y - drop.getTexOffset()),
-                (int)((float)(drop.getTexOffset()) * 2), (int)((float)(drop.getTexOffset()) * 2)), Color.White);
+            mSpriteBatch.Draw(m1, new Rectangle((int)((drop.getPosition().X) + cameraPosition.X - drop.getTexOffset()),
+                (int)((drop.getPosition().Y) + cameraPosition.Y - drop.getTexOffset()),
+                (int)(drop.getTexOffset() * 2), (int)(drop.getTexOffset() * 2)), Color.White);
         }
 
         private void drawBossLayer2(Drop drop)
         {
-            Game1.mSpriteBatch.Draw(Game1.m2, new Rectangle((int)((drop.getPosition().X) + Game1.cameraPosition.X - drop.getTexOffset()),
-                (int)((drop.getPosition().Y) + Game1.cameraPosition.Y - drop.getTexOffset()),
-                (int)((float)(drop.getTexOffset()) * 2), (int)((float)(drop.getTexOffset()) * 2)), Color.White);
+            mSpriteBatch.Draw(m2, new Rectangle((int)((drop.getPosition().X) + cameraPosition.X - drop.getTexOffset()),
+                (int)((drop.getPosition().Y) + cameraPosition.Y - drop.getTexOffset()),
+                (int)(drop.getTexOffset() * 2), (int)(drop.getTexOffset() * 2)), Color.White);
 
 
         }
 
         private void drawBossLayer3(Drop drop)
         {
-            Game1.mSpriteBatch.Draw(Game1.m3, new Rectangle((int)((drop.getPosition().X) + Game1.cameraPosition.X - drop.getTexOffset()),
-                (int)((drop.getPosition().Y) + Game1.cameraPosition.Y - drop.getTexOffset()),
-                (int)((float)(drop.getTexOffset()) * 2), (int)((float)(drop.getTexOffset()) * 2)), Color.White);
+            mSpriteBatch.Draw(m3, new Rectangle((int)((drop.getPosition().X) + cameraPosition.X - drop.getTexOffset()),
+                (int)((drop.getPosition().Y) + cameraPosition.Y - drop.getTexOffset()),
+                (int)(drop.getTexOffset() * 2), (int)(drop.getTexOffset() * 2)), Color.White);
         }
         #endregion
     }
