@@ -21,8 +21,8 @@ namespace Fittest
         /// </summary>
         private void drawBossLayer4(Drop drop)
         {
-            mSpriteBatch.Draw(m4, new Rectangle((int)(drop.getPosition().X + Game1.cameraPosition.X - (drop.getTexOffset())),
-                                                 (int)(drop.getPosition().Y + Game1.cameraPosition.Y - (drop.getTexOffset())),
+            mSpriteBatch.Draw(m4, new Rectangle((int)(drop.getPosition().X + cameraPosition.X - (drop.getTexOffset())),
+                                                 (int)(drop.getPosition().Y + cameraPosition.Y - (drop.getTexOffset())),
                                                  (int)(drop.getTexOffset() * 2), (int)(drop.getTexOffset() * 2)), Color.White);
         }
         /// <summary>
@@ -34,7 +34,7 @@ namespace Fittest
             // The origin is half a module, so the position is the sprite's centre and rotation
             // turns about that centre. The other sprite draws here follow the same rule.
             mSpriteBatch.Draw(aStikers[skin].texture, stikerHive.getPosition() + cameraPosition,
-                                new Rectangle?(aStikers[skin].getCurrentModuleRect(stikerHive.animFrame)),
+                                aStikers[skin].getCurrentModuleRect(stikerHive.animFrame),
                                 new Color(255, 255, 255, (int)alpha),
                                 stikerHive.rotation,
                                 new Vector2(aStikers[skin].getModuleWidth() / 2, aStikers[skin].getModuleHeight() / 2),
@@ -45,7 +45,7 @@ namespace Fittest
         private void drawBouncer(Enemy bouncer, byte alpha, int skin)
         {
             mSpriteBatch.Draw(aBouncer[skin].texture, bouncer.getPosition() + cameraPosition,
-                                new Rectangle?(aBouncer[skin].getCurrentModuleRect(bouncer.animFrame)),
+                                aBouncer[skin].getCurrentModuleRect(bouncer.animFrame),
                                 new Color(255, 255, 255, (int)alpha),
                                 bouncer.rotation,
                                 new Vector2(aBouncer[skin].getModuleWidth() / 2, aBouncer[skin].getModuleHeight() / 2),
@@ -57,7 +57,7 @@ namespace Fittest
         private void drawAbsorber(Enemy absorber, byte alpha, int skin)
         {
             mSpriteBatch.Draw(aAbsorber[skin].texture, absorber.getPosition() + cameraPosition,
-                                new Rectangle?(aAbsorber[skin].getCurrentModuleRect(absorber.animFrame)),
+                                aAbsorber[skin].getCurrentModuleRect(absorber.animFrame),
                                 new Color(255, 255, 255, (int)alpha),
                                 absorber.rotation,
                                 new Vector2(aAbsorber[skin].getModuleWidth() / 2, aAbsorber[skin].getModuleHeight() / 2),
@@ -69,7 +69,7 @@ namespace Fittest
         private void drawLeech(Enemy leech, byte alpha, int skin)
         {
             mSpriteBatch.Draw(aLeech[skin].texture, leech.getPosition() + cameraPosition,
-                                new Rectangle?(aLeech[skin].getCurrentModuleRect(leech.animFrame)),
+                                aLeech[skin].getCurrentModuleRect(leech.animFrame),
                                 new Color(255, 255, 255, (int)alpha),
                                 leech.rotation,
                                 new Vector2(aLeech[skin].getModuleWidth() / 2, aLeech[skin].getModuleHeight() / 2),
@@ -83,7 +83,7 @@ namespace Fittest
         private void drawStiker(Enemy stiker, byte alpha, int skin)
         {
             mSpriteBatch.Draw(aStikers[skin].texture, stiker.getPosition() + cameraPosition,
-                                new Rectangle?(aStikers[skin].getCurrentModuleRect(stiker.animFrame)),
+                                aStikers[skin].getCurrentModuleRect(stiker.animFrame),
                                 new Color(255, 255, 255, (int)alpha),
                                 stiker.rotation,
                                 new Vector2(aStikers[skin].getModuleWidth() / 2, aStikers[skin].getModuleHeight() / 2),
@@ -99,7 +99,7 @@ namespace Fittest
         private void drawDrone(Enemy drone, byte alpha, int skin)
         {
             mSpriteBatch.Draw(mHex[skin], drone.getPosition() + cameraPosition,
-                                new Rectangle?(new Rectangle(0, 0, mHex[skin].Width, mHex[skin].Height)),
+                                new Rectangle(0, 0, mHex[skin].Width, mHex[skin].Height),
                                 new Color(255, 255, 255, (int)alpha),
                                 drone.rotation,
                                 new Vector2(mHex[skin].Width / 2, mHex[skin].Height / 2),
@@ -115,7 +115,7 @@ namespace Fittest
         private void drawPrismBoss(Enemy prism, byte alpha, int skin)
         {
             mSpriteBatch.Draw(mCirculo, prism.getPosition() + cameraPosition,
-                                new Rectangle?(new Rectangle(0, 0, mCirculo.Width, mCirculo.Height)),
+                                new Rectangle(0, 0, mCirculo.Width, mCirculo.Height),
                                 new Color(0, 255, 0, (int)alpha),
                                 prism.rotation,
                                 new Vector2(mCirculo.Width / 2, mCirculo.Height / 2),
@@ -126,7 +126,7 @@ namespace Fittest
         private void drawPrismWall(Enemy wall, byte alpha, int skin)
         {
             mSpriteBatch.Draw(mPrismWall, wall.getPosition() + cameraPosition,
-                                new Rectangle?(new Rectangle(0, 0, mPrismWall.Width, mPrismWall.Height)),
+                                new Rectangle(0, 0, mPrismWall.Width, mPrismWall.Height),
                                 new Color(255, 255, 255, (int)alpha),
                                 wall.rotation,
                                 new Vector2(mPrismWall.Width / 2, mPrismWall.Height / 2),
@@ -138,7 +138,7 @@ namespace Fittest
         private void drawPrismOrb(Enemy orb, byte alpha, int skin)
         {
             mSpriteBatch.Draw(mCirculo, orb.getPosition() + cameraPosition,
-                                new Rectangle?(new Rectangle(0, 0, mCirculo.Width, mCirculo.Height)),
+                                new Rectangle(0, 0, mCirculo.Width, mCirculo.Height),
                                 new Color(255, 255, 255, (int)alpha),
                                 orb.rotation,
                                 new Vector2(mCirculo.Width / 2, mCirculo.Height / 2),
@@ -156,7 +156,7 @@ namespace Fittest
         {
             EnemyFire fire = (EnemyFire)enemy;
             mSpriteBatch.Draw(mFire, fire.getPosition() + cameraPosition,
-                                new Rectangle?(new Rectangle(0, 0, mFire.Width, mFire.Height)),
+                                new Rectangle(0, 0, mFire.Width, mFire.Height),
                                 new Color(255, 255, 255, (int)fire.alpha),
                                 0,
                                 new Vector2(mFire.Width / 2, mFire.Height / 2),
@@ -167,7 +167,7 @@ namespace Fittest
         private void drawHiveBoss(Enemy hive, byte alpha, int skin)
         {
             mSpriteBatch.Draw(mHiveBoss, hive.getPosition() + cameraPosition,
-                                new Rectangle?(new Rectangle(0, 0, mHiveBoss.Width, mHiveBoss.Height)),
+                                new Rectangle(0, 0, mHiveBoss.Width, mHiveBoss.Height),
                                 new Color(255, 255, 255, (int)alpha),
                                 hive.rotation,
                                 new Vector2(mHiveBoss.Width / 2, mHiveBoss.Height / 2),
@@ -190,7 +190,7 @@ namespace Fittest
                 case 5:
                     {
                         mSpriteBatch.Draw(mHex[skin], shrinker.getPosition() + cameraPosition,
-                                            new Rectangle?(new Rectangle(0, 0, mHex[skin].Width, mHex[skin].Height)),
+                                            new Rectangle(0, 0, mHex[skin].Width, mHex[skin].Height),
                                             new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mHex[skin].Width / 2, mHex[skin].Height / 2),
@@ -201,7 +201,7 @@ namespace Fittest
                 case 4:
                     {
                         mSpriteBatch.Draw(mPenta[skin], shrinker.getPosition() + cameraPosition,
-                                            new Rectangle?(new Rectangle(0, 0, mPenta[skin].Width, mPenta[skin].Height)),
+                                            new Rectangle(0, 0, mPenta[skin].Width, mPenta[skin].Height),
                                             new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mPenta[skin].Width / 2, mPenta[skin].Height / 2),
@@ -213,7 +213,7 @@ namespace Fittest
                 case 3:
                     {
                         mSpriteBatch.Draw(mSquare[skin], shrinker.getPosition() + cameraPosition,
-                                            new Rectangle?(new Rectangle(0, 0, mSquare[skin].Width, mSquare[skin].Height)),
+                                            new Rectangle(0, 0, mSquare[skin].Width, mSquare[skin].Height),
                                             new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mSquare[skin].Width / 2, mSquare[skin].Height / 2),
@@ -225,7 +225,7 @@ namespace Fittest
                 case 2:
                     {
                         mSpriteBatch.Draw(mTriangle[skin], shrinker.getPosition() + cameraPosition,
-                                            new Rectangle?(new Rectangle(0, 0, mTriangle[skin].Width, mTriangle[skin].Height)),
+                                            new Rectangle(0, 0, mTriangle[skin].Width, mTriangle[skin].Height),
                                             new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mTriangle[skin].Width / 2, mTriangle[skin].Height / 2),
@@ -236,7 +236,7 @@ namespace Fittest
                 case 1:
                     {
                         mSpriteBatch.Draw(mLine[skin], shrinker.getPosition() + cameraPosition,
-                                            new Rectangle?(new Rectangle(0, 0, mLine[skin].Width, mLine[skin].Height)),
+                                            new Rectangle(0, 0, mLine[skin].Width, mLine[skin].Height),
                                             new Color(255, 255, 255, (int)alpha),
                                             shrinker.rotation,
                                             new Vector2(mLine[skin].Width / 2, mLine[skin].Height / 2),
@@ -258,7 +258,7 @@ namespace Fittest
             if (theShooter.canDie)
             {
                 mSpriteBatch.Draw(aVulnerableShooters[skin].texture, enemy.getPosition() + cameraPosition,
-                                                new Rectangle?(aVulnerableShooters[skin].getCurrentModuleRect(enemy.animFrame)),
+                                                aVulnerableShooters[skin].getCurrentModuleRect(enemy.animFrame),
                                                 new Color(255, 255, 255, (int)alpha),
                                                 enemy.rotation,
                                                 new Vector2(aVulnerableShooters[skin].getModuleWidth() / 2, aVulnerableShooters[skin].getModuleHeight() / 2),
@@ -269,7 +269,7 @@ namespace Fittest
             else
             {
                 mSpriteBatch.Draw(aShooters[skin].texture, enemy.getPosition() + cameraPosition,
-                                new Rectangle?(aShooters[skin].getCurrentModuleRect(enemy.animFrame)),
+                                aShooters[skin].getCurrentModuleRect(enemy.animFrame),
                                 new Color(255, 255, 255, (int)alpha),
                                 enemy.rotation,
                                 new Vector2(aShooters[skin].getModuleWidth() / 2, aShooters[skin].getModuleHeight() / 2),
@@ -282,7 +282,7 @@ namespace Fittest
         private void drawSpike(Enemy spike, byte alpha, int skin)
         {
             mSpriteBatch.Draw(mSpikes[skin], spike.getPosition() + cameraPosition,
-                                                new Rectangle?(new Rectangle(0, 0, mSpikes[skin].Width, mSpikes[skin].Height)),
+                                                new Rectangle(0, 0, mSpikes[skin].Width, mSpikes[skin].Height),
                                                 new Color(255, 255, 255, (int)alpha),
                                                 spike.rotation,
                                                 new Vector2(mSpikes[skin].Width / 2, mSpikes[skin].Height / 2),
@@ -297,7 +297,7 @@ namespace Fittest
         protected void drawBullets(int skin, byte alpha)
         {
             Animation currAnim;
-            foreach (Bullet bullet in Game1.shots)
+            foreach (Bullet bullet in shots)
             {
                 // The default shot animation comes from aShot[nextSkin]. Types 1, 2 and 3 replace
                 // it with the mine, flame and missile animations; any other type keeps the
@@ -312,7 +312,7 @@ namespace Fittest
                 // Inactive bullets stay in the list but are not drawn.
                 if (bullet.isActive)
                     mSpriteBatch.Draw(currAnim.texture, bullet.getPosition() + cameraPosition,
-                                                new Rectangle?(currAnim.getCurrentModuleRect(bullet.animFrame)),
+                                                currAnim.getCurrentModuleRect(bullet.animFrame),
                                                 new Color(255, 255, 255, bullet.alpha),
                                                 bullet.rotation,
                                                 new Vector2(currAnim.getModuleWidth() / 2, currAnim.getModuleHeight() / 2),
@@ -357,9 +357,9 @@ namespace Fittest
         {
             for (int playerNum = 0; playerNum < 4; playerNum++)
             {
-                if (Game1.player[playerNum] != null)
+                if (player[playerNum] != null)
                 {
-                    if (!(Game1.player[playerNum].isWarping()))
+                    if (!(player[playerNum].isWarping()))
                     {
                         Color color = Color.White;
                         // The slot index picks the tint from PlayerStatus. A slot matching none of
@@ -371,37 +371,37 @@ namespace Fittest
                             case (int)PlayerStatus.Blue: color = new Color(0, 0, 255, (int)alpha); break;
                             case (int)PlayerStatus.Yellow: color = new Color(255, 255, 0, (int)alpha); break;
                         }
-                        mSpriteBatch.Draw(mPlayer[skin], Game1.player[playerNum].getPosition() + cameraPosition,
-                                                    new Rectangle?(new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height)),
+                        mSpriteBatch.Draw(mPlayer[skin], player[playerNum].getPosition() + cameraPosition,
+                                                    new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height),
                                                     color,
-                                                    Game1.player[playerNum].rotation,
+                                                    player[playerNum].rotation,
                                                     new Vector2(mPlayer[skin].Width / 2, mPlayer[skin].Height / 2),
                                                     1.0f,
                                                     SpriteEffects.None,
                                                     0);
                         // The shield shows only while the player cannot be hit. Its alpha is
                         // random each frame, so it flickers.
-                        if (!(Game1.player[playerNum].isVulnerable))
+                        if (!(player[playerNum].isVulnerable))
                         {
                             // This overload has no origin, so half the shield's size is subtracted
                             // to centre it on the ship.
-                            mSpriteBatch.Draw(mShield, Game1.player[playerNum].getPosition() + cameraPosition -
+                            mSpriteBatch.Draw(mShield, player[playerNum].getPosition() + cameraPosition -
                                                     new Vector2(mShield.Width / 2, mShield.Height / 2),
                                                     new Color(255, 255, 255, (int)(byte)(nextRandom() * 200f)));
                         }
                         // Attached stikers sit on 8 slots spaced 45 degrees apart on a ring of
                         // radius 8. For i = 2 the angle is pi/2 and the offset is (0, 8). A ninth
                         // stiker would land on the first slot again.
-                        for (int i = 0; i < Game1.player[playerNum].attachedStikers; i++)
+                        for (int i = 0; i < player[playerNum].attachedStikers; i++)
                         {
                             // Both this ring and the leech ring below start at angle 0, so stikers
                             // and leeches with the same index overlap.
-                            double xpos = Game1.player[playerNum].getPosition().X + 8 * Math.Cos(i * Math.PI * 2 / 8);
-                            double ypos = Game1.player[playerNum].getPosition().Y + 8 * Math.Sin(i * Math.PI * 2 / 8);
+                            double xpos = player[playerNum].getPosition().X + 8 * Math.Cos(i * Math.PI * 2 / 8);
+                            double ypos = player[playerNum].getPosition().Y + 8 * Math.Sin(i * Math.PI * 2 / 8);
                             mSpriteBatch.Draw(mStikers[skin], new Vector2((float)xpos, (float)ypos) + cameraPosition,
-                                        new Rectangle?(new Rectangle(0, 0, mStikers[skin].Width, mStikers[skin].Height)),
+                                        new Rectangle(0, 0, mStikers[skin].Width, mStikers[skin].Height),
                                         Color.White,
-                                        Game1.player[playerNum].rotation + i * (float)Math.PI * 2 / 8,
+                                        player[playerNum].rotation + i * (float)Math.PI * 2 / 8,
                                         new Vector2(mStikers[skin].Width / 2, mStikers[skin].Height / 2),
                                         0.5f,
                                         SpriteEffects.None,
@@ -409,15 +409,15 @@ namespace Fittest
                         }
                         // Leeches use the player's animFrame, not their own, so all attached
                         // leeches animate in step with the ship.
-                        for (int i = 0; i < Game1.player[playerNum].attachedLeeches; i++)
+                        for (int i = 0; i < player[playerNum].attachedLeeches; i++)
                         {
-                            double xpos = Game1.player[playerNum].getPosition().X + 8 * Math.Cos(i * Math.PI * 2 / 8);
-                            double ypos = Game1.player[playerNum].getPosition().Y + 8 * Math.Sin(i * Math.PI * 2 / 8);
+                            double xpos = player[playerNum].getPosition().X + 8 * Math.Cos(i * Math.PI * 2 / 8);
+                            double ypos = player[playerNum].getPosition().Y + 8 * Math.Sin(i * Math.PI * 2 / 8);
 
                             mSpriteBatch.Draw(aLeech[skin].texture, new Vector2((float)xpos, (float)ypos) + cameraPosition,
-                                                new Rectangle?(aLeech[skin].getCurrentModuleRect(Game1.player[playerNum].animFrame)),
+                                                aLeech[skin].getCurrentModuleRect(player[playerNum].animFrame),
                                                 new Color(255, 255, 255, (int)alpha),
-                                                Game1.player[playerNum].rotation + i * (float)Math.PI * 2 / 8,
+                                                player[playerNum].rotation + i * (float)Math.PI * 2 / 8,
                                                 new Vector2(aLeech[skin].getModuleWidth() / 2, aLeech[skin].getModuleHeight() / 2),
                                                 0.5f,
                                                 SpriteEffects.None,
@@ -429,24 +429,24 @@ namespace Fittest
 
                         // During a warp, the ship shows as a faint ghost (alpha 80) unless it has
                         // been hit. The warp field is drawn either way.
-                        if (!Game1.player[playerNum].isHit)
+                        if (!player[playerNum].isHit)
                         {
-                            mSpriteBatch.Draw(mPlayer[skin], Game1.player[playerNum].getPosition() + cameraPosition,
-                                                    new Rectangle?(new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height)),
+                            mSpriteBatch.Draw(mPlayer[skin], player[playerNum].getPosition() + cameraPosition,
+                                                    new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height),
                                                     new Color(255, 255, 255, 80),
-                                                    Game1.player[playerNum].rotation,
+                                                    player[playerNum].rotation,
                                                     new Vector2(mPlayer[skin].Width / 2, mPlayer[skin].Height / 2),
                                                     1.0f,
                                                     SpriteEffects.None,
                                                     0);
                         }
                         // The field grows with warpTime / 100 and fades as 255 - warpTime falls.
-                        mSpriteBatch.Draw(warpField, Game1.player[playerNum].getPosition() + cameraPosition,
-                                                    new Rectangle?(new Rectangle(0, 0, warpField.Width, warpField.Height)),
-                                                    new Color(255, 255, 255, (int)(byte)(255 - Game1.player[playerNum].warpTime)),
+                        mSpriteBatch.Draw(warpField, player[playerNum].getPosition() + cameraPosition,
+                                                    new Rectangle(0, 0, warpField.Width, warpField.Height),
+                                                    new Color(255, 255, 255, (int)(byte)(255 - player[playerNum].warpTime)),
                                                     0,
                                                     new Vector2(warpField.Width / 2, warpField.Height / 2),
-                                                    (float)(Game1.player[playerNum].warpTime / 100),
+                                                    (float)(player[playerNum].warpTime / 100),
                                                     SpriteEffects.None,
                                                     0);
                     }
