@@ -331,7 +331,7 @@ namespace Fittest
             {
                 // This turns the speed vector into a sprite rotation so the chaff faces the way it
                 // moves. It always uses a fixed alpha of 50, whatever alpha is passed in.
-                mSpriteBatch.Draw(mPlayer[skin], chaff.getPosition() + cameraPosition, new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height), new Color((byte)255, (byte)255, (byte)255, (byte)50), (float)(MathHelper.PiOver2 - Math.Atan2(chaff.getSpeedY(), -chaff.getSpeedX())), new Vector2((float)(mPlayer[skin].Width / 2), (float)(mPlayer[skin].Height / 2)), 1f, SpriteEffects.None, 0f);
+                mSpriteBatch.Draw(mPlayer[skin], chaff.getPosition() + cameraPosition, new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height), new Color(255, 255, 255, 50), (float)(MathHelper.PiOver2 - Math.Atan2(chaff.getSpeedY(), -chaff.getSpeedX())), new Vector2(mPlayer[skin].Width / 2, mPlayer[skin].Height / 2), 1f, SpriteEffects.None, 0f);
             }
         }
 
@@ -349,7 +349,7 @@ namespace Fittest
             switch (obj.getState())
             {
                 case ((int)OBJECTIVES.FLOATING):
-                    mSpriteBatch.Draw(aObj.texture, obj.getPosition() + cameraPosition, aObj.getCurrentModuleRect(obj.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), obj.rotation, new Vector2((float)(aObj.getModuleWidth() / 2), (float)(aObj.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+                    mSpriteBatch.Draw(aObj.texture, obj.getPosition() + cameraPosition, aObj.getCurrentModuleRect(obj.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), obj.rotation, new Vector2(aObj.getModuleWidth() / 2, aObj.getModuleHeight() / 2), 1f, SpriteEffects.None, 0f);
                     break;
                 case ((int)OBJECTIVES.COUNTDOWN):
 
@@ -387,7 +387,7 @@ namespace Fittest
             foreach (PowerUp powerUp in powerUps)
             {
                 byte powerUpAlpha = powerUp.flashing == true ? (byte)(nextRandom() * 255) : alpha;
-                mSpriteBatch.Draw(mPowerUp[powerUp.getType()], powerUp.getPosition() + cameraPosition, new Rectangle(0, 0, mPowerUp[powerUp.getType()].Width, mPowerUp[powerUp.getType()].Height), new Color((byte)255, (byte)255, (byte)255, powerUpAlpha), 0f, new Vector2((float)(mPowerUp[powerUp.getType()].Width / 2), (float)(mPowerUp[powerUp.getType()].Height / 2)), 1f, SpriteEffects.None, 0f);
+                mSpriteBatch.Draw(mPowerUp[powerUp.getType()], powerUp.getPosition() + cameraPosition, new Rectangle(0, 0, mPowerUp[powerUp.getType()].Width, mPowerUp[powerUp.getType()].Height), new Color((byte)255, (byte)255, (byte)255, powerUpAlpha), 0f, new Vector2(mPowerUp[powerUp.getType()].Width / 2, mPowerUp[powerUp.getType()].Height / 2), 1f, SpriteEffects.None, 0f);
             }
         }
 
@@ -411,7 +411,7 @@ namespace Fittest
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
-                                    Color.White, MathHelper.Pi, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    Color.White, MathHelper.Pi, new Vector2(mArrow.Width / 2, mArrow.Height / 2),
                                     1f, SpriteEffects.None, 0f);
                 }
                 // Top edge. A rotation of -PiOver2 points it up. If the squid is off a corner, two
@@ -427,7 +427,7 @@ namespace Fittest
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
-                                    Color.White, -MathHelper.PiOver2, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    Color.White, -MathHelper.PiOver2, new Vector2(mArrow.Width / 2, mArrow.Height / 2),
                                     1f, SpriteEffects.None, 0f);
                 }
                 // Right edge. Rotation 0 is the texture's own direction.
@@ -442,7 +442,7 @@ namespace Fittest
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
-                                    Color.White, 0, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    Color.White, 0, new Vector2(mArrow.Width / 2, mArrow.Height / 2),
                                     1f, SpriteEffects.None, 0f);
                 }
                 // Bottom edge. A rotation of PiOver2 points it down.
@@ -457,15 +457,15 @@ namespace Fittest
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
-                                    Color.White, MathHelper.PiOver2, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    Color.White, MathHelper.PiOver2, new Vector2(mArrow.Width / 2, mArrow.Height / 2),
                                     1f, SpriteEffects.None, 0f);
                 }
             }
 
-            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, SCREEN.SAFE_ZONE_TOP, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, SCREEN.SAFE_ZONE_TOP, mHud.Width, mHud.Height), new Color(255, 255, 255, 200));
             drawString("" + score.getScore(), 640, (int)fontMap.getStringHeight("A") / 2 + 3 + SCREEN.SAFE_ZONE_TOP, 0);
 
-            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            mSpriteBatch.Draw(mBottomHud, new Vector2(640 - mBottomHud.Width / 2, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP), new Color(255, 255, 255, 200));
             // A negative life pool is shown as 0.
             drawString(((int)lifePool) >= 0 ? ((int)lifePool).ToString() : "0", 619, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
             drawString((availableBombs).ToString(), 682, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
@@ -480,32 +480,32 @@ namespace Fittest
             if(player[0] != null)
             {
                 mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
-                               new Color((byte)255, (byte)255, (byte)255, (byte)150));
+                               new Color(255, 255, 255, 150));
                 // Warp power is read on a 0 to 1000 scale. The multiply comes before the integer
                 // divide; for example, 500 gives 129 * 500 / 1000 = 64 pixels.
                 mSpriteBatch.Draw(mGauge, new Rectangle(107, 71, 129 * player[0].warpPower / 1000, 9),
-                    new Color((byte)255, (byte)255, (byte)0, (byte)150));
+                    new Color(255, 255, 0, 150));
             }
             if(player[1] != null)
             {
                 mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
-                    new Color((byte)255, (byte)255, (byte)255, (byte)150));
+                    new Color(255, 255, 255, 150));
                 mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, 71, 129 * player[1].warpPower / 1000, 9),
-                    new Color((byte)0, (byte)255, (byte)0, (byte)150));
+                    new Color(0, 255, 0, 150));
             }
             if(player[2] != null)
             {
                 mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
-                    new Color((byte)255, (byte)255, (byte)255, (byte)150));
+                    new Color(255, 255, 255, 150));
                 mSpriteBatch.Draw(mGauge, new Rectangle(107, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129 * player[2].warpPower / 1000, 9),
-                    new Color((byte)0, (byte)0, (byte)255, (byte)150));
+                    new Color(0, 0, 255, 150));
             }
             if(player[3] != null)
             {
                 mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
-                    new Color((byte)255, (byte)255, (byte)255, (byte)150));
+                    new Color(255, 255, 255, 150));
                 mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129 * player[3].warpPower / 1000, 9),
-                    new Color((byte)255, (byte)0, (byte)0, (byte)150));
+                    new Color(255, 0, 0, 150));
             }
         }
 
@@ -526,21 +526,21 @@ namespace Fittest
             // labels. Keep its coordinates matched to drawHud.
             mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, SCREEN.SCR_W, SCREEN.SCR_H), new Color(100, 100, 100));
             mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
-            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, SCREEN.SAFE_ZONE_TOP, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, SCREEN.SAFE_ZONE_TOP, mHud.Width, mHud.Height), new Color(255, 255, 255, 200));
             drawString("0", 640, (int)fontMap.getStringHeight("A") / 2 + 3 + SCREEN.SAFE_ZONE_TOP, 0);
-            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            mSpriteBatch.Draw(mBottomHud, new Vector2(640 - mBottomHud.Width / 2, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP), new Color(255, 255, 255, 200));
             drawString("3", 619, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
             drawString("3", 682, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
             drawString("1", 640, 122, 0);
-            mSpriteBatch.Draw(mGauge, new Rectangle(640 - mHud.Width / 2 + 22, 91, (int)(80), mGauge.Height + 2), new Color((byte)((255f) * score.getPercentage()), (byte)10, (byte)10, (byte)255));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(107, 71, (int)(129), 9), new Color((byte)255, (byte)255, (byte)0, (byte)150));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, 71, (int)(129), 9), new Color((byte)0, (byte)255, (byte)0, (byte)150));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(107, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, (int)(129), 9), new Color((byte)0, (byte)0, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, (int)(129), 9), new Color((byte)255, (byte)0, (byte)0, (byte)150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(640 - mHud.Width / 2 + 22, 91, 80, mGauge.Height + 2), new Color((byte)((255f) * score.getPercentage()), (byte)10, (byte)10, (byte)255));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color(255, 255, 255, 150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(107, 71, 129, 9), new Color(255, 255, 0, 150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color(255, 255, 255, 150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, 71, 129, 9), new Color(0, 255, 0, 150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color(255, 255, 255, 150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(107, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129, 9), new Color(0, 0, 255, 150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color(255, 255, 255, 150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129, 9), new Color(255, 0, 0, 150));
             drawString("Player 1", SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height, 1, Color.Yellow);
             drawString("Player 2", SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height, 2, Color.Yellow);
             drawString("Player 3", SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
@@ -572,8 +572,8 @@ namespace Fittest
             Bead bead = (Bead)enemy;
             mSpriteBatch.Draw(bead.animation.texture, bead.getPosition() + cameraPosition,
                     bead.animation.getCurrentModuleRect(bead.animFrame), bead.col,
-                    bead.rotation, new Vector2((float)(bead.animation.getModuleWidth() / 2),
-                    (float)(bead.animation.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+                    bead.rotation, new Vector2(bead.animation.getModuleWidth() / 2,
+                    bead.animation.getModuleHeight() / 2), 1f, SpriteEffects.None, 0f);
         }
 
         protected void drawEnemies(int skin, byte alpha)
@@ -669,7 +669,7 @@ namespace Fittest
             try
             {
                 mSpriteBatch.Draw(thing.animation.texture, thing.getPosition() + cameraPosition, thing.animation.getCurrentModuleRect(thing.animFrame),
-                    new Color((byte)255, (byte)255, (byte)255, alpha), thing.rotation, new Vector2((float)(thing.animation.getModuleWidth() / 2), (float)(thing.animation.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+                    new Color((byte)255, (byte)255, (byte)255, alpha), thing.rotation, new Vector2(thing.animation.getModuleWidth() / 2, thing.animation.getModuleHeight() / 2), 1f, SpriteEffects.None, 0f);
             }
             catch { }
         }
@@ -679,7 +679,7 @@ namespace Fittest
             // Squids take their animation from the skin-indexed set, not from the enemy, so they
             // change look with the skin.
             mSpriteBatch.Draw(aSquid[skin].texture, squid.getPosition() + cameraPosition, aSquid[skin].getCurrentModuleRect(squid.animFrame),
-                new Color((byte)255, (byte)255, (byte)255, alpha), squid.rotation, new Vector2((float)(aSquid[skin].getModuleWidth() / 2), (float)(aSquid[skin].getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+                new Color((byte)255, (byte)255, (byte)255, alpha), squid.rotation, new Vector2(aSquid[skin].getModuleWidth() / 2, aSquid[skin].getModuleHeight() / 2), 1f, SpriteEffects.None, 0f);
         }
     }
 }
