@@ -212,17 +212,17 @@ namespace Fittest
             drawString("PRESS START TO CONTINUE", 640, SCREEN.SCR_H - (int)fontMap.getStringHeight("a") - SCREEN.SAFE_ZONE_TOP, 0);
             // The letter grid has rows of 10, 10 and 6, which is 26 cells. alphabet must hold at
             // least 26 characters or Substring throws.
-            for (int j = 0; j < 3; j++)
+            for (int row = 0; row < 3; row++)
             {
-                int i = 0;
+                int column = 0;
                 // Only the third row is 6 wide.
-                while (i < ((j != 2) ? 10 : 6))
+                while (column < ((row != 2) ? 10 : 6))
                 {
-                    // The cell index 10 * j + i is the same numbering curItem uses, so the
+                    // The cell index 10 * row + column is the same numbering curItem uses, so the
                     // highlight follows the selection. Cells are 50 pixels apart, starting at x =
                     // 415 and y = 260.
-                    drawString(alphabet.Substring(10 * j + i, 1), i * 50 + 640 - 225, j * 50 + 360 - 100, 0, curItem == 10 * j + i ? new Color(0, 0, 139) : Color.White);
-                    i++;
+                    drawString(alphabet.Substring(10 * row + column, 1), column * 50 + 640 - 225, row * 50 + 360 - 100, 0, curItem == 10 * row + column ? new Color(0, 0, 139) : Color.White);
+                    column++;
                 }
             }
         }
