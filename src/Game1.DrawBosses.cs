@@ -381,7 +381,7 @@ namespace Fittest
         /// </summary>
         private void drawPortal(Portal portal)
         {
-            bool isActivePortal = (portal == this.activePortal);
+            bool isActivePortal = (portal == activePortal);
             Vector2 pos = portal.getPosition();
             Color color;
             if (isActivePortal)
