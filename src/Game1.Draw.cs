@@ -22,10 +22,10 @@ namespace Fittest
         {
             if (numberOfkills > nextPowerUpAt)
             {
-                int newPU = choosePowerUp();
+                int powerUpType = choosePowerUp();
                 // The spawn point is drawn uniformly over 1400 x 1000, the same size the
                 // background is stretched to in drawBackGround.
-                powerUps.Add(new PowerUp(new Vector2((float)(rnd.NextDouble() * 1400d), (float)(rnd.NextDouble() * 1000d)), newPU, ref aPowerUp));
+                powerUps.Add(new PowerUp(new Vector2((float)(rnd.NextDouble() * SCREEN.PLAYFIELDX), (float)(rnd.NextDouble() * SCREEN.PLAYFIELDY)), powerUpType, ref aPowerUp));
                 // The threshold moves on by a fixed 36. If kills jumped past several thresholds,
                 // the later calls spawn one power-up each until the threshold catches up.
                 nextPowerUpAt += 36;
@@ -40,35 +40,35 @@ namespace Fittest
         {
             // Each flag stays true only if every present player already has that weapon at rank 2
             // or higher. With no players at all, all three stay true.
-            bool canSpawnGun1 = true;
-            bool canSpawnLight1 = true;
-            bool canSpawnMissile1 = true;
+            bool allHaveGunRank2 = true;
+            bool allHaveLightningRank2 = true;
+            bool allHaveMissileRank2 = true;
 
-            int chosenPU = 0;
+            int powerUpType = 0;
 
             for (int i = 0; i < 4; i++)
             {
                 if (player[i] != null)
                 {
                     if (player[i].getGunRank() < 2)
-                        canSpawnGun1 = false;
+                        allHaveGunRank2 = false;
                     if (player[i].getLightningRank() < 2)
-                        canSpawnLight1 = false;
+                        allHaveLightningRank2 = false;
                     if (player[i].getMissileRank() < 2)
-                        canSpawnMissile1 = false;
+                        allHaveMissileRank2 = false;
                 }
             }
 
 
             // NextDouble is in [0, 1), so this gives 0 to 9 inclusive. For example, 0.47 gives 4.
-            chosenPU = (int)(rnd.NextDouble() * 10);
+            powerUpType = (int)(rnd.NextDouble() * POWER_UP.COUNT);
 
             // The loop always ends, because values outside 4, 5 and 6 are never rerolled. Type 4
             // goes with the gun rank, 6 with lightning and 5 with missiles.
-            while (((chosenPU == 4) && (canSpawnGun1 != false)) || ((chosenPU == 6) && (canSpawnLight1 != false)) || ((chosenPU == 5) && (canSpawnMissile1 != false)))
-                chosenPU = (int)(rnd.NextDouble() * 10);
+            while (((powerUpType == POWER_UP.MULTISHOT) && (allHaveGunRank2 != false)) || ((powerUpType == POWER_UP.LIGHTNING) && (allHaveLightningRank2 != false)) || ((powerUpType == POWER_UP.MISSILE) && (allHaveMissileRank2 != false)))
+                powerUpType = (int)(rnd.NextDouble() * POWER_UP.COUNT);
 
-            return chosenPU;
+            return powerUpType;
         }
 
         private void spawnObjectives()
@@ -84,7 +84,7 @@ namespace Fittest
                 nextObjectiveAt += 31;
                 // State 0 restarts the objective. The objective's own update code takes it from
                 // there.
-                obj.setState(0);
+                obj.setState(OBJECTIVES.FLOATING);
             }
         }
 
@@ -207,29 +207,29 @@ namespace Fittest
         {
             // The title sits one font line plus 74 pixels from the top. The footer mirrors it the
             // same distance from the bottom.
-            drawString("ENTER NAME - A TO SELECT, B TO ERASE", 640, (int)fontMap.getStringHeight("a") + 20 + 54, 0);
+            drawString("ENTER NAME - A TO SELECT, B TO ERASE", 640, (int)fontMap.getStringHeight("a") + 20 + SCREEN.SAFE_ZONE_TOP, 0);
             drawString(recordPlayerName, 640, 154, 0);
-            drawString("PRESS START TO CONTINUE", 640, 720 - (int)fontMap.getStringHeight("a") - 54, 0);
+            drawString("PRESS START TO CONTINUE", 640, SCREEN.SCR_H - (int)fontMap.getStringHeight("a") - SCREEN.SAFE_ZONE_TOP, 0);
             // The letter grid has rows of 10, 10 and 6, which is 26 cells. alphabet must hold at
             // least 26 characters or Substring throws.
-            for (int j = 0; j < 3; j++)
+            for (int row = 0; row < 3; row++)
             {
-                int i = 0;
+                int column = 0;
                 // Only the third row is 6 wide.
-                while (i < ((j != 2) ? 10 : 6))
+                while (column < ((row != 2) ? 10 : 6))
                 {
-                    // The cell index 10 * j + i is the same numbering curItem uses, so the
+                    // The cell index 10 * row + column is the same numbering curItem uses, so the
                     // highlight follows the selection. Cells are 50 pixels apart, starting at x =
                     // 415 and y = 260.
-                    drawString(alphabet.Substring(10 * j + i, 1), i * 50 + 640 - 225, j * 50 + 360 - 100, 0, curItem == 10 * j + i ? new Color(0, 0, 139) : Color.White);
-                    i++;
+                    drawString(alphabet.Substring(10 * row + column, 1), column * 50 + 640 - 225, row * 50 + 360 - 100, 0, curItem == 10 * row + column ? new Color(0, 0, 139) : Color.White);
+                    column++;
                 }
             }
         }
 
         private void drawHighScores()
         {
-            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, 1280, 720), new Color(100, 100, 100));
+            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, SCREEN.SCR_W, SCREEN.SCR_H), new Color(100, 100, 100));
             mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
 
             drawString("HIGSCORES", 360, 104, 0, Color.DarkGray);
@@ -327,11 +327,11 @@ namespace Fittest
 
         protected void drawChaffs(int skin, byte alpha)
         {
-            foreach (Player p in chaffList)
+            foreach (Player chaff in chaffList)
             {
                 // This turns the speed vector into a sprite rotation so the chaff faces the way it
                 // moves. It always uses a fixed alpha of 50, whatever alpha is passed in.
-                mSpriteBatch.Draw(mPlayer[skin], p.getPosition() + cameraPosition, new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height), new Color((byte)255, (byte)255, (byte)255, (byte)50), (float)(MathHelper.PiOver2 - Math.Atan2(p.getSpeedY(), -p.getSpeedX())), new Vector2((float)(mPlayer[skin].Width / 2), (float)(mPlayer[skin].Height / 2)), 1f, SpriteEffects.None, 0f);
+                mSpriteBatch.Draw(mPlayer[skin], chaff.getPosition() + cameraPosition, new Rectangle(0, 0, mPlayer[skin].Width, mPlayer[skin].Height), new Color(255, 255, 255, 50), (float)(MathHelper.PiOver2 - Math.Atan2(chaff.getSpeedY(), -chaff.getSpeedX())), new Vector2(mPlayer[skin].Width / 2, mPlayer[skin].Height / 2), 1f, SpriteEffects.None, 0f);
             }
         }
 
@@ -349,7 +349,7 @@ namespace Fittest
             switch (obj.getState())
             {
                 case ((int)OBJECTIVES.FLOATING):
-                    mSpriteBatch.Draw(aObj.texture, obj.getPosition() + cameraPosition, aObj.getCurrentModuleRect(obj.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), obj.rotation, new Vector2((float)(aObj.getModuleWidth() / 2), (float)(aObj.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+                    mSpriteBatch.Draw(aObj.texture, obj.getPosition() + cameraPosition, aObj.getCurrentModuleRect(obj.animFrame), new Color((byte)255, (byte)255, (byte)255, alpha), obj.rotation, new Vector2(aObj.getModuleWidth() / 2, aObj.getModuleHeight() / 2), 1f, SpriteEffects.None, 0f);
                     break;
                 case ((int)OBJECTIVES.COUNTDOWN):
 
@@ -358,17 +358,17 @@ namespace Fittest
 
                     // Integer countdown from the timer. For example, a timer of 0 shows 3, 500
                     // shows 2 and 1500 shows 1.
-                    int aux = 1 + (2000 - obj.timer) / 1000;
+                    int secondsToStart = 1 + (OBJECTIVES.COUNTDOWN_TIME_START - obj.timer) / 1000;
 
-                    drawString("START IN " + aux, 640, 550, 0);
+                    drawString("START IN " + secondsToStart, 640, 550, 0);
                     break;
                 case ((int)OBJECTIVES.PLAYING):
                     drawString(obj.getDebriefing(), 640, 500, 0);
                     drawString("PLAYER " + obj.getPlayerName(), 640, 450, 0);
                     // A five-second window. For example, a timer of 4500 gives 1, which picks the
                     // singular "SECOND LEFT".
-                    int aux2 = 1 + (5000 - obj.timer) / 1000;
-                    drawString(aux2 + ((aux2 != 1) ? " SECONDS LEFT" : " SECOND LEFT"), 640, 550, 0);
+                    int secondsLeft = 1 + (OBJECTIVES.WIN_TIME - obj.timer) / 1000;
+                    drawString(secondsLeft + ((secondsLeft != 1) ? " SECONDS LEFT" : " SECOND LEFT"), 640, 550, 0);
                     break;
                 case ((int)OBJECTIVES.WIN):
                     drawString("PLAYER " + obj.getPlayerName() + " SUCCEDED", 640, 450, 0);
@@ -384,10 +384,10 @@ namespace Fittest
 
         protected void drawPowerUps(int skin, byte alpha)
         {
-            foreach (PowerUp pW in powerUps)
+            foreach (PowerUp powerUp in powerUps)
             {
-                byte pWalpha = pW.flashing == true ? (byte)(nextRandom() * 255) : alpha;
-                mSpriteBatch.Draw(mPowerUp[pW.getType()], pW.getPosition() + cameraPosition, new Rectangle(0, 0, mPowerUp[pW.getType()].Width, mPowerUp[pW.getType()].Height), new Color((byte)255, (byte)255, (byte)255, pWalpha), 0f, new Vector2((float)(mPowerUp[pW.getType()].Width / 2), (float)(mPowerUp[pW.getType()].Height / 2)), 1f, SpriteEffects.None, 0f);
+                byte powerUpAlpha = powerUp.flashing == true ? (byte)(nextRandom() * 255) : alpha;
+                mSpriteBatch.Draw(mPowerUp[powerUp.getType()], powerUp.getPosition() + cameraPosition, new Rectangle(0, 0, mPowerUp[powerUp.getType()].Width, mPowerUp[powerUp.getType()].Height), new Color((byte)255, (byte)255, (byte)255, powerUpAlpha), 0f, new Vector2(mPowerUp[powerUp.getType()].Width / 2, mPowerUp[powerUp.getType()].Height / 2), 1f, SpriteEffects.None, 0f);
             }
         }
 
@@ -402,73 +402,73 @@ namespace Fittest
                 // 54-pixel top and bottom margins. A rotation of Pi points it left.
                 if(superSquidPosition.X < (-cameraPosition.X))
                 {
-                    arrowPos.X = 96;
+                    arrowPos.X = SCREEN.SAFE_ZONE_LEFT;
                     arrowPos.Y = superSquidPosition.Y + cameraPosition.Y;
-                    if(arrowPos.Y < 54)
-                        arrowPos.Y = 54;
-                    if(arrowPos.Y > 720 - 54)
-                        arrowPos.Y = 720 - 54;
+                    if(arrowPos.Y < SCREEN.SAFE_ZONE_TOP)
+                        arrowPos.Y = SCREEN.SAFE_ZONE_TOP;
+                    if(arrowPos.Y > SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP)
+                        arrowPos.Y = SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP;
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
-                                    Color.White, MathHelper.Pi, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    Color.White, MathHelper.Pi, new Vector2(mArrow.Width / 2, mArrow.Height / 2),
                                     1f, SpriteEffects.None, 0f);
                 }
                 // Top edge. A rotation of -PiOver2 points it up. If the squid is off a corner, two
                 // arrows are drawn.
                 if(superSquidPosition.Y < (-cameraPosition.Y))
                 {
-                    arrowPos.Y = 54;
+                    arrowPos.Y = SCREEN.SAFE_ZONE_TOP;
                     arrowPos.X = superSquidPosition.X + cameraPosition.X;
-                    if(arrowPos.X < 96)
-                        arrowPos.X = 96;
-                    if(arrowPos.X > 1280 - 96)
-                        arrowPos.X = 1280 - 96;
+                    if(arrowPos.X < SCREEN.SAFE_ZONE_LEFT)
+                        arrowPos.X = SCREEN.SAFE_ZONE_LEFT;
+                    if(arrowPos.X > SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT)
+                        arrowPos.X = SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT;
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
-                                    Color.White, -MathHelper.PiOver2, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    Color.White, -MathHelper.PiOver2, new Vector2(mArrow.Width / 2, mArrow.Height / 2),
                                     1f, SpriteEffects.None, 0f);
                 }
                 // Right edge. Rotation 0 is the texture's own direction.
-                if(superSquidPosition.X > (-cameraPosition.X + 1280))
+                if(superSquidPosition.X > (-cameraPosition.X + SCREEN.SCR_W))
                 {
-                    arrowPos.X = 1280 - 96;
+                    arrowPos.X = SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT;
                     arrowPos.Y = superSquidPosition.Y + cameraPosition.Y;
-                    if(arrowPos.Y < 54)
-                        arrowPos.Y = 54;
-                    if(arrowPos.Y > 720 - 54)
-                        arrowPos.Y = 720 - 54;
+                    if(arrowPos.Y < SCREEN.SAFE_ZONE_TOP)
+                        arrowPos.Y = SCREEN.SAFE_ZONE_TOP;
+                    if(arrowPos.Y > SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP)
+                        arrowPos.Y = SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP;
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
-                                    Color.White, 0, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    Color.White, 0, new Vector2(mArrow.Width / 2, mArrow.Height / 2),
                                     1f, SpriteEffects.None, 0f);
                 }
                 // Bottom edge. A rotation of PiOver2 points it down.
-                if(superSquidPosition.Y > (-cameraPosition.Y + 720))
+                if(superSquidPosition.Y > (-cameraPosition.Y + SCREEN.SCR_H))
                 {
-                    arrowPos.Y = 720 - 54;
+                    arrowPos.Y = SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP;
                     arrowPos.X = superSquidPosition.X + cameraPosition.X;
-                    if(arrowPos.X < 96)
-                        arrowPos.X = 96;
-                    if(arrowPos.X > 1280 - 96)
-                        arrowPos.X = 1280 - 96;
+                    if(arrowPos.X < SCREEN.SAFE_ZONE_LEFT)
+                        arrowPos.X = SCREEN.SAFE_ZONE_LEFT;
+                    if(arrowPos.X > SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT)
+                        arrowPos.X = SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT;
 
                     mSpriteBatch.Draw(mArrow, arrowPos,
                                     new Rectangle(0, 0, mArrow.Width, mArrow.Height),
-                                    Color.White, MathHelper.PiOver2, new Vector2((float)(mArrow.Width / 2), (float)(mArrow.Height / 2)),
+                                    Color.White, MathHelper.PiOver2, new Vector2(mArrow.Width / 2, mArrow.Height / 2),
                                     1f, SpriteEffects.None, 0f);
                 }
             }
 
-            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, 54, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
-            drawString("" + score.getScore(), 640, (int)fontMap.getStringHeight("A") / 2 + 3 + 54, 0);
+            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, SCREEN.SAFE_ZONE_TOP, mHud.Width, mHud.Height), new Color(255, 255, 255, 200));
+            drawString("" + score.getScore(), 640, (int)fontMap.getStringHeight("A") / 2 + 3 + SCREEN.SAFE_ZONE_TOP, 0);
 
-            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), 720 - 54), new Color((byte)255, (byte)255, (byte)255, (byte)200));
+            mSpriteBatch.Draw(mBottomHud, new Vector2(640 - mBottomHud.Width / 2, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP), new Color(255, 255, 255, 200));
             // A negative life pool is shown as 0.
-            drawString(((int)lifePool) >= 0 ? ((int)lifePool).ToString() : "0", 619, 720 - 54 + 13, 0);
-            drawString((availableBombs).ToString(), 682, 720 - 54 + 13, 0);
+            drawString(((int)lifePool) >= 0 ? ((int)lifePool).ToString() : "0", 619, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
+            drawString((availableBombs).ToString(), 682, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
             drawString("" + score.multiplier, 640, 122, 0);
 
             // The score gauge's width scales 0 to 160 with the percentage, and its red channel
@@ -479,39 +479,39 @@ namespace Fittest
 
             if(player[0] != null)
             {
-                mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 54, mPlayerHud.Width, mPlayerHud.Height),
-                               new Color((byte)255, (byte)255, (byte)255, (byte)150));
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
+                               new Color(255, 255, 255, 150));
                 // Warp power is read on a 0 to 1000 scale. The multiply comes before the integer
                 // divide; for example, 500 gives 129 * 500 / 1000 = 64 pixels.
                 mSpriteBatch.Draw(mGauge, new Rectangle(107, 71, 129 * player[0].warpPower / 1000, 9),
-                    new Color((byte)255, (byte)255, (byte)0, (byte)150));
+                    new Color(255, 255, 0, 150));
             }
             if(player[1] != null)
             {
-                mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 54, mPlayerHud.Width, mPlayerHud.Height),
-                    new Color((byte)255, (byte)255, (byte)255, (byte)150));
-                mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 71, 129 * player[1].warpPower / 1000, 9),
-                    new Color((byte)0, (byte)255, (byte)0, (byte)150));
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
+                    new Color(255, 255, 255, 150));
+                mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, 71, 129 * player[1].warpPower / 1000, 9),
+                    new Color(0, 255, 0, 150));
             }
             if(player[2] != null)
             {
-                mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height),
-                    new Color((byte)255, (byte)255, (byte)255, (byte)150));
-                mSpriteBatch.Draw(mGauge, new Rectangle(107, 720 - mPlayerHud.Height - 54 + 17, 129 * player[2].warpPower / 1000, 9),
-                    new Color((byte)0, (byte)0, (byte)255, (byte)150));
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
+                    new Color(255, 255, 255, 150));
+                mSpriteBatch.Draw(mGauge, new Rectangle(107, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129 * player[2].warpPower / 1000, 9),
+                    new Color(0, 0, 255, 150));
             }
             if(player[3] != null)
             {
-                mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height),
-                    new Color((byte)255, (byte)255, (byte)255, (byte)150));
-                mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 720 - mPlayerHud.Height - 54 + 17, 129 * player[3].warpPower / 1000, 9),
-                    new Color((byte)255, (byte)0, (byte)0, (byte)150));
+                mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height),
+                    new Color(255, 255, 255, 150));
+                mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129 * player[3].warpPower / 1000, 9),
+                    new Color(255, 0, 0, 150));
             }
         }
 
         protected void drawLoading()
         {
-            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, 1280, 720), new Color(100, 100, 100));
+            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, SCREEN.SCR_W, SCREEN.SCR_H), new Color(100, 100, 100));
             mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
             drawString("LOADING", 640, 360, 0);
             // Multiplying before dividing keeps integer precision. For example, a loadCounter of
@@ -524,34 +524,34 @@ namespace Fittest
         {
             // The help screen repeats the in-game HUD layout with fixed sample values and adds
             // labels. Keep its coordinates matched to drawHud.
-            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, 1280, 720), new Color(100, 100, 100));
+            mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, SCREEN.SCR_W, SCREEN.SCR_H), new Color(100, 100, 100));
             mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
-            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, 54, mHud.Width, mHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)200));
-            drawString("0", 640, (int)fontMap.getStringHeight("A") / 2 + 3 + 54, 0);
-            mSpriteBatch.Draw(mBottomHud, new Vector2((float)(640 - mBottomHud.Width / 2), 720 - 54), new Color((byte)255, (byte)255, (byte)255, (byte)200));
-            drawString("3", 619, 720 - 54 + 13, 0);
-            drawString("3", 682, 720 - 54 + 13, 0);
+            mSpriteBatch.Draw(mHud, new Rectangle(640 - mHud.Width / 2, SCREEN.SAFE_ZONE_TOP, mHud.Width, mHud.Height), new Color(255, 255, 255, 200));
+            drawString("0", 640, (int)fontMap.getStringHeight("A") / 2 + 3 + SCREEN.SAFE_ZONE_TOP, 0);
+            mSpriteBatch.Draw(mBottomHud, new Vector2(640 - mBottomHud.Width / 2, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP), new Color(255, 255, 255, 200));
+            drawString("3", 619, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
+            drawString("3", 682, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP + 13, 0);
             drawString("1", 640, 122, 0);
-            mSpriteBatch.Draw(mGauge, new Rectangle(640 - mHud.Width / 2 + 22, 91, (int)(80), mGauge.Height + 2), new Color((byte)((255f) * score.getPercentage()), (byte)10, (byte)10, (byte)255));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(107, 71, (int)(129), 9), new Color((byte)255, (byte)255, (byte)0, (byte)150));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 71, (int)(129), 9), new Color((byte)0, (byte)255, (byte)0, (byte)150));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(107, 720 - mPlayerHud.Height - 54 + 17, (int)(129), 9), new Color((byte)0, (byte)0, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mPlayerHud, new Rectangle(1280 - mPlayerHud.Width - 96, 720 - mPlayerHud.Height - 54, mPlayerHud.Width, mPlayerHud.Height), new Color((byte)255, (byte)255, (byte)255, (byte)150));
-            mSpriteBatch.Draw(mGauge, new Rectangle(1280 - mPlayerHud.Width - 96 + 11, 720 - mPlayerHud.Height - 54 + 17, (int)(129), 9), new Color((byte)255, (byte)0, (byte)0, (byte)150));
-            drawString("Player 1", 96, 54 + 2 * mPlayerHud.Height, 1, Color.Yellow);
-            drawString("Player 2", 1280 - 96, 54 + 2 * mPlayerHud.Height, 2, Color.Yellow);
-            drawString("Player 3", 96, 720 - 54 - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
-            drawString("Player 4", 1280 - 96, 720 - 54 - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
-            drawString("ENERGY", 96, 54 + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
-            drawString("ENERGY", 1280 - 96, 54 + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
-            drawString("ENERGY", 96, 720 - 54 - 2 * mPlayerHud.Height, 1, Color.Yellow);
-            drawString("ENERGY", 1280 - 96, 720 - 54 - 2 * mPlayerHud.Height, 2, Color.Yellow);
-            drawString("Score", 680, (int)fontMap.getStringHeight("A") / 2 + 3 + 54, 1, Color.Yellow);
+            mSpriteBatch.Draw(mGauge, new Rectangle(640 - mHud.Width / 2 + 22, 91, 80, mGauge.Height + 2), new Color((byte)((255f) * score.getPercentage()), (byte)10, (byte)10, (byte)255));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color(255, 255, 255, 150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(107, 71, 129, 9), new Color(255, 255, 0, 150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color(255, 255, 255, 150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, 71, 129, 9), new Color(0, 255, 0, 150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color(255, 255, 255, 150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(107, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129, 9), new Color(0, 0, 255, 150));
+            mSpriteBatch.Draw(mPlayerHud, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP, mPlayerHud.Width, mPlayerHud.Height), new Color(255, 255, 255, 150));
+            mSpriteBatch.Draw(mGauge, new Rectangle(SCREEN.SCR_W - mPlayerHud.Width - SCREEN.SAFE_ZONE_LEFT + 11, SCREEN.SCR_H - mPlayerHud.Height - SCREEN.SAFE_ZONE_TOP + 17, 129, 9), new Color(255, 0, 0, 150));
+            drawString("Player 1", SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height, 1, Color.Yellow);
+            drawString("Player 2", SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height, 2, Color.Yellow);
+            drawString("Player 3", SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
+            drawString("Player 4", SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP - 2 * mPlayerHud.Height - (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
+            drawString("ENERGY", SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 1, Color.Yellow);
+            drawString("ENERGY", SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT, SCREEN.SAFE_ZONE_TOP + 2 * mPlayerHud.Height + (int)fontMap.getStringHeight("A"), 2, Color.Yellow);
+            drawString("ENERGY", SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP - 2 * mPlayerHud.Height, 1, Color.Yellow);
+            drawString("ENERGY", SCREEN.SCR_W - SCREEN.SAFE_ZONE_LEFT, SCREEN.SCR_H - SCREEN.SAFE_ZONE_TOP - 2 * mPlayerHud.Height, 2, Color.Yellow);
+            drawString("Score", 680, (int)fontMap.getStringHeight("A") / 2 + 3 + SCREEN.SAFE_ZONE_TOP, 1, Color.Yellow);
             drawString("multiplier", 640, 162, 0, Color.Yellow);
-            drawString("Lives   Bombs", 640, 720 - 104, 0, Color.Yellow);
+            drawString("Lives   Bombs", 640, SCREEN.SCR_H - 104, 0, Color.Yellow);
             drawString("Press back to return to menu", 640, 360, 0);
         }
 
@@ -559,7 +559,7 @@ namespace Fittest
         {
             // The background is stretched to 1400 x 1000, the field size that cameraHandler clamps
             // against.
-            mSpriteBatch.Draw(mBackground[skin], new Rectangle((int)cameraPosition.X, (int)cameraPosition.Y, 1400, 1000),
+            mSpriteBatch.Draw(mBackground[skin], new Rectangle((int)cameraPosition.X, (int)cameraPosition.Y, SCREEN.PLAYFIELDX, SCREEN.PLAYFIELDY),
                 new Rectangle(0, 0, mBackground[skin].Width, mBackground[skin].Height), new Color((byte)255, (byte)255, (byte)255, alpha));
         }
 
@@ -567,13 +567,13 @@ namespace Fittest
         /// The cast requires a Bead instance. It draws with the bead's own colour, so a skin fade
         /// does not apply to beads.
         /// </summary>
-        private void drawBead(Enemy enm)
+        private void drawBead(Enemy enemy)
         {
-            Bead temp = (Bead)enm;
-            mSpriteBatch.Draw(temp.animation.texture, temp.getPosition() + cameraPosition,
-                    temp.animation.getCurrentModuleRect(temp.animFrame), temp.col,
-                    temp.rotation, new Vector2((float)(temp.animation.getModuleWidth() / 2),
-                    (float)(temp.animation.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+            Bead bead = (Bead)enemy;
+            mSpriteBatch.Draw(bead.animation.texture, bead.getPosition() + cameraPosition,
+                    bead.animation.getCurrentModuleRect(bead.animFrame), bead.col,
+                    bead.rotation, new Vector2(bead.animation.getModuleWidth() / 2,
+                    bead.animation.getModuleHeight() / 2), 1f, SpriteEffects.None, 0f);
         }
 
         protected void drawEnemies(int skin, byte alpha)
@@ -669,17 +669,17 @@ namespace Fittest
             try
             {
                 mSpriteBatch.Draw(thing.animation.texture, thing.getPosition() + cameraPosition, thing.animation.getCurrentModuleRect(thing.animFrame),
-                    new Color((byte)255, (byte)255, (byte)255, alpha), thing.rotation, new Vector2((float)(thing.animation.getModuleWidth() / 2), (float)(thing.animation.getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+                    new Color((byte)255, (byte)255, (byte)255, alpha), thing.rotation, new Vector2(thing.animation.getModuleWidth() / 2, thing.animation.getModuleHeight() / 2), 1f, SpriteEffects.None, 0f);
             }
             catch { }
         }
 
-        private void drawSquid(Enemy thing, byte alpha, int skin)
+        private void drawSquid(Enemy squid, byte alpha, int skin)
         {
             // Squids take their animation from the skin-indexed set, not from the enemy, so they
             // change look with the skin.
-            mSpriteBatch.Draw(aSquid[skin].texture, thing.getPosition() + cameraPosition, aSquid[skin].getCurrentModuleRect(thing.animFrame),
-                new Color((byte)255, (byte)255, (byte)255, alpha), thing.rotation, new Vector2((float)(aSquid[skin].getModuleWidth() / 2), (float)(aSquid[skin].getModuleHeight() / 2)), 1f, SpriteEffects.None, 0f);
+            mSpriteBatch.Draw(aSquid[skin].texture, squid.getPosition() + cameraPosition, aSquid[skin].getCurrentModuleRect(squid.animFrame),
+                new Color((byte)255, (byte)255, (byte)255, alpha), squid.rotation, new Vector2(aSquid[skin].getModuleWidth() / 2, aSquid[skin].getModuleHeight() / 2), 1f, SpriteEffects.None, 0f);
         }
     }
 }
