@@ -48,7 +48,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 25;
+            return ENEMIES.GATE_BOSS;
         }
 
         /// <summary>

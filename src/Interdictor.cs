@@ -16,7 +16,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 12;
+            return ENEMIES.INTERDICTOR;
         }
 
         public override void update(int time)

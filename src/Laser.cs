@@ -13,7 +13,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 26; // laser
+            return ENEMIES.LASER; // laser
         }
 
         public override void wasHit(int plyNum, int amount)

@@ -26,7 +26,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 10;
+            return ENEMIES.LEECH;
         }
 
         public override void update(Player player, int time)

@@ -17,7 +17,7 @@ namespace Fittest
         }
         public override int getName()
         {
-            return 24;
+            return ENEMIES.PORTAL;
         }
         public void update(int time)
         {

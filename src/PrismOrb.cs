@@ -29,7 +29,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 41;
+            return ENEMIES.PRISM_ORB;
         }
 
         public override void wasHit(int plyNum, int amount)

@@ -21,7 +21,7 @@ namespace Fittest
 
         public override int getName()
         {
-           return 40; // prism
+           return ENEMIES.PRISM_WALL; // prism
         }
         public override void update(int time)
         {

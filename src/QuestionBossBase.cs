@@ -101,7 +101,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 35;
+            return ENEMIES.QUESTION_BOSS;
         }
 
         public void goToPosition(Vector2 destination)

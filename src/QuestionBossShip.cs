@@ -159,7 +159,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 35;
+            return ENEMIES.QUESTION_BOSS;
         }
 
         public float getRotation()

@@ -21,7 +21,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 31;
+            return ENEMIES.BLADE_BOSS_BLADE;
         }
 
         public float getRotation()

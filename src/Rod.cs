@@ -20,7 +20,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 7;
+            return ENEMIES.ROD;
         }
 
         public override void update(int time)

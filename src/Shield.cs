@@ -26,7 +26,7 @@ namespace Fittest
         // ---------------------------------------
         public override int getName()
         {
-            return 18;
+            return ENEMIES.SHIELD;
         }
 
         /// <summary>

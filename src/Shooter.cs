@@ -47,7 +47,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 3;
+            return ENEMIES.SHOOTER;
         }
         public override void update(GameTime gameTime)
         {

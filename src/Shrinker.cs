@@ -20,7 +20,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 1;
+            return ENEMIES.SHRINKER;
         }
 
         public int getPoints()

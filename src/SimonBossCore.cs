@@ -68,7 +68,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 42;
+            return ENEMIES.SIMON_BOSS;
         }
 
         /// <summary>

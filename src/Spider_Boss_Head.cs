@@ -50,7 +50,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 28; // spider boss head
+            return ENEMIES.SPIDER_BOSS; // spider boss head
         }
         public int getState()
         {

@@ -26,7 +26,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 15;
+            return ENEMIES.SPIKE;
         }
         /// <summary>
         /// Left empty so spikes cannot be shot down.

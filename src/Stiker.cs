@@ -14,7 +14,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 13;
+            return ENEMIES.STIKER;
         }
 
         public override void update(Player player1, int time)

@@ -21,7 +21,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 27;
+            return ENEMIES.SWITCH;
         }
 
         public override void update(int time)

@@ -13,7 +13,7 @@ namespace Fittest
         }
         public override int getName()
         {
-            return 21;
+            return ENEMIES.WALL;
         }
         public override void update(int time)
         {

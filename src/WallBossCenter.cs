@@ -56,7 +56,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 23; // boss center
+            return ENEMIES.WBC; // boss center
         }
 
         public override void update(GameTime gametime)
