@@ -4,11 +4,11 @@ namespace Fittest
 {
     class Interdictor : Enemy
     {
-        public Interdictor(Vector2 position, float rot, ref Animation anim)
+        public Interdictor(Vector2 position, float startRotation, ref Animation anim)
             : base(position, ref anim)
         {
             life = 1;
-            rotation = rot;
+            rotation = startRotation;
         }
 
         public override int getName()

@@ -12,13 +12,13 @@ namespace Fittest
         public int players;
         public int roundsBeforeBoss;
 
-        public Level(int sk, string bckgrndMusic, int chief, int numPlayers, int rounds)
+        public Level(int skinIndex, string backgroundMusic, int bossId, int numPlayers, int roundCount)
         {
-            skin = sk;
-            music = bckgrndMusic;
-            boss = chief;
+            skin = skinIndex;
+            music = backgroundMusic;
+            boss = bossId;
             players = numPlayers;
-            roundsBeforeBoss = rounds;
+            roundsBeforeBoss = roundCount;
         }
     }
 }

@@ -44,13 +44,13 @@ namespace Fittest
             return position;
         }
 
-        public void setPositionX(int X)
+        public void setPositionX(int x)
         {
-            position.X = X;
+            position.X = x;
         }
-        public void setPositionY(int Y)
+        public void setPositionY(int y)
         {
-            position.Y = Y;
+            position.Y = y;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Fittest
         protected String debriefingText;
         protected int type;
         private Int32 objState;
-        private int playerName;
+        private int playerIndex;
         public int timer;
         public Objetives(Vector2 pos, ref Animation anim)
             : base(pos, ref anim)
@@ -34,7 +34,7 @@ namespace Fittest
         }
         public void setPlayerNumber(int number) // Set the name of the player who activate the objective.
         {
-            playerName = number;
+            playerIndex = number;
         }
         public int getType()
         {
@@ -87,7 +87,7 @@ namespace Fittest
                 case 3:
                     // The prize is granted before objState becomes 3, so it uses the player number
                     // stored when the objective was touched.
-                    choosePrize(playerName);
+                    choosePrize(playerIndex);
                     objState = 3;
                     break;
                 case 4:
@@ -96,8 +96,8 @@ namespace Fittest
                 case 5:
                     objState = 5;
                     // The objective is over: its player is no longer judged by the next one.
-                    if (Game1.player[playerName] != null)
-                        Game1.player[playerName].setPlayerPlayingObjetive(false);
+                    if (Game1.player[playerIndex] != null)
+                        Game1.player[playerIndex].setPlayerPlayingObjetive(false);
                     break;
             }
         }
@@ -189,7 +189,7 @@ namespace Fittest
                 case 10://Points Bonus
                     // This case sets no tempMessage and no messageSinceLastCom, so the previous
                     // message values are kept.
-                    Game1.score.addPoints(1000, playerName);
+                    Game1.score.addPoints(1000, playerIndex);
                     break;
             }
         }
@@ -306,7 +306,7 @@ namespace Fittest
         public int getPlayerName() //To know the string that is gonna be shown
         {
             // Player indices are 0-based, so one is added for display, as in "Player 1".
-            return playerName + 1;
+            return playerIndex + 1;
         }
         public String getDebriefing() // Set debriefing for every objective.
         {

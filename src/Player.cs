@@ -56,9 +56,9 @@ namespace Fittest
         {
             shotDirrection = new Vector2(-15, 0);
         }
-        public void lastEnemyHittedIs(int enemyName)
+        public void lastEnemyHittedIs(int enemyId)
         {
-            this.lastEnemyHitted = enemyName;
+            this.lastEnemyHitted = enemyId;
         }
         public int getLasEnemyHitted()
         {
@@ -81,9 +81,9 @@ namespace Fittest
         {
             return playingObjectives;
         }
-        public void setPlayerPlayingObjetive(bool state)
+        public void setPlayerPlayingObjetive(bool playing)
         {
-            playingObjectives = state;
+            playingObjectives = playing;
         }
 
         public int getGunRank()
@@ -113,9 +113,9 @@ namespace Fittest
             return shootSpeed;
         }
 
-        public int addShootSpeed(float newShootSpeed)
+        public int addShootSpeed(float reduction)
         {
-            shootSpeed -= newShootSpeed;
+            shootSpeed -= reduction;
             if (shootSpeed < 50)
             {
                 shootSpeed = 50;
@@ -217,32 +217,32 @@ namespace Fittest
 
         public bool CheckBoundaryCollision(int aMinX, int aMinY, int aMaxX, int aMaxY)
         {
-            bool hadCollission = false;
+            bool hadCollision = false;
             if (!isReal)
-                return hadCollission;
+                return hadCollision;
 
             if (position.X > aMaxX)
             {
                 position.X = aMaxX;
-                hadCollission = true;
+                hadCollision = true;
             }
             else if (position.X < aMinX)
             {
                 position.X = aMinX;
-                hadCollission = true;
+                hadCollision = true;
             }
 
             if (position.Y > aMaxY)
             {
                 position.Y = aMaxY;
-                hadCollission = true;
+                hadCollision = true;
             }
             else if (position.Y < aMinY)
             {
                 position.Y = aMinY;
-                hadCollission = true;
+                hadCollision = true;
             }
-            return hadCollission;
+            return hadCollision;
         }
 
         public void setShotDirrection(Vector2 dir)

@@ -129,8 +129,8 @@ namespace Fittest
         public void goToPosition(Vector2 destination)
         {
             Vector2 destVec = destination - position;
-            Microsoft.Xna.Framework.Matrix m = Microsoft.Xna.Framework.Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X));
-            destVec = Vector2.Transform(destVec, m);
+            Microsoft.Xna.Framework.Matrix toHeadingFrame = Microsoft.Xna.Framework.Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X));
+            destVec = Vector2.Transform(destVec, toHeadingFrame);
 
             float destAngle = (float)Math.Atan2(destVec.Y, destVec.X);
 

@@ -11,12 +11,12 @@ namespace Fittest
         public float right;
         public int action;
 
-        public Rumble(int player, int len, float lft, float rt)
+        public Rumble(int player, int duration, float leftStrength, float rightStrength)
         {
             owner = player;
-            length = len;
-            left = lft;
-            right = rt;
+            length = duration;
+            left = leftStrength;
+            right = rightStrength;
             action = 0;
         }
     }

@@ -82,9 +82,9 @@ namespace Fittest
             totalScore = newScore;
         }
 
-        public int getScore(int player)
+        public int getScore(int playerIndex)
         {
-            return playerScore[player];
+            return playerScore[playerIndex];
         }
 
         public void addPoints(int pointsToAdd,int playerIndex)

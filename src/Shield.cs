@@ -15,10 +15,10 @@ namespace Fittest
         float maxAngle;
         public Texture2D texture;
 
-        public Shield(Vector2 position, ref Animation anim, float max) : base(position, ref anim)
+        public Shield(Vector2 position, ref Animation anim, float maxRotation) : base(position, ref anim)
         {
             life = 1;
-            maxAngle = max;
+            maxAngle = maxRotation;
         }
 
         // ---------------------------------------
@@ -61,10 +61,10 @@ namespace Fittest
             float distance = Vector2.Distance(other.getPosition(), position);
             if (distance < texture.Width / 2)
             {
-                float angleToPly = (float)Math.Atan2(other.getPosition().Y - position.Y, other.getPosition().X - position.X);
+                float angleToOther = (float)Math.Atan2(other.getPosition().Y - position.Y, other.getPosition().X - position.X);
                 // Inside the radius, anything within about 0.26 rad (15 degrees) of the shield's
                 // rotation passes through; everything else is blocked.
-                if (Math.Abs(angleToPly - rotation) < 0.26f)
+                if (Math.Abs(angleToOther - rotation) < 0.26f)
                     return false;
                 return true;
             }

@@ -256,23 +256,23 @@ namespace Fittest
         /// </summary>
         public void generateOrder(int number)
         {
-            System.Random gen = new System.Random();
+            System.Random random = new System.Random();
             for (int i = 0; i < number; i++)
             {
-                int j = gen.Next(4);
-                if (j == 0)
+                int colour = random.Next(4);
+                if (colour == 0)
                 {
                     orderArray[i] = 0;
                 }
-                else if (j == 1)
+                else if (colour == 1)
                 {
                     orderArray[i] = 1;
                 }
-                else if (j == 2)
+                else if (colour == 2)
                 {
                     orderArray[i] = 2;
                 }
-                else if (j == 3)
+                else if (colour == 3)
                 {
                     orderArray[i] = 3;
                 }
@@ -287,8 +287,8 @@ namespace Fittest
         public void goToPosition(Vector2 destination)
         {
             Vector2 destVec = destination - position;
-            Microsoft.Xna.Framework.Matrix m = Microsoft.Xna.Framework.Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X));
-            destVec = Vector2.Transform(destVec, m);
+            Microsoft.Xna.Framework.Matrix toHeadingFrame = Microsoft.Xna.Framework.Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X));
+            destVec = Vector2.Transform(destVec, toHeadingFrame);
 
             float destAngle = (float)Math.Atan2(destVec.Y, destVec.X);
 

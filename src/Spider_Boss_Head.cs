@@ -37,7 +37,7 @@ namespace Fittest
         /// <summary>
         /// The set and get methods read and write spiderWebShoot, not the haveMyTarget field.
         /// </summary>
-        public void setHaveMyTarget(bool a) { spiderWebShoot = a; }
+        public void setHaveMyTarget(bool value) { spiderWebShoot = value; }
         public bool getHaveMyTarget() { return spiderWebShoot; }
 
         public int getTimeSinceLastSpiderShot() { return timeSinceLastSpiderShot; }
@@ -76,22 +76,22 @@ namespace Fittest
 
         public void goToPosition(Vector2 destination)
         {
-            Vector2 temp = destination - position;
+            Vector2 toTarget = destination - position;
             // The target is rotated into the head's own frame of reference, so its angle tells
             // which way to steer. Above π the head turns -0.09 rad per step, below π it turns
             // +0.09.
-            temp = Vector2.Transform(temp, Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X)));
-            float tempRotation = (float)Math.Atan2(temp.Y, temp.X);
-            if (tempRotation < 0)
-                tempRotation += (float)(Math.PI * 2);
-            if (tempRotation > Math.PI * 2)
-                tempRotation -= (float)(Math.PI * 2);
-            if (tempRotation > Math.PI)
+            toTarget = Vector2.Transform(toTarget, Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X)));
+            float targetAngle = (float)Math.Atan2(toTarget.Y, toTarget.X);
+            if (targetAngle < 0)
+                targetAngle += (float)(Math.PI * 2);
+            if (targetAngle > Math.PI * 2)
+                targetAngle -= (float)(Math.PI * 2);
+            if (targetAngle > Math.PI)
             {
 
                 speed = Vector2.Transform(speed, Matrix.CreateRotationZ(-0.09f));
             }
-            else if (tempRotation < Math.PI)
+            else if (targetAngle < Math.PI)
             {
                 speed = Vector2.Transform(speed, Matrix.CreateRotationZ(0.09f));
             }
@@ -105,33 +105,33 @@ namespace Fittest
         /// <summary>
         /// This steers like goToPosition but does not move the head.
         /// </summary>
-        public void rotateInPosition(Vector2 direction)
+        public void rotateInPosition(Vector2 target)
         {
-            Vector2 temp = direction - position;
-            temp = Vector2.Transform(temp, Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X)));
-            float tempRotation = (float)Math.Atan2(temp.Y, temp.X);
-            if (tempRotation < 0)
-                tempRotation += (float)(Math.PI * 2);
-            if (tempRotation > Math.PI * 2)
-                tempRotation -= (float)(Math.PI * 2);
-            if (tempRotation > Math.PI)
+            Vector2 toTarget = target - position;
+            toTarget = Vector2.Transform(toTarget, Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X)));
+            float targetAngle = (float)Math.Atan2(toTarget.Y, toTarget.X);
+            if (targetAngle < 0)
+                targetAngle += (float)(Math.PI * 2);
+            if (targetAngle > Math.PI * 2)
+                targetAngle -= (float)(Math.PI * 2);
+            if (targetAngle > Math.PI)
             {
 
                 speed = Vector2.Transform(speed, Matrix.CreateRotationZ(-0.09f));
             }
-            else if (tempRotation < Math.PI)
+            else if (targetAngle < Math.PI)
             {
                 speed = Vector2.Transform(speed, Matrix.CreateRotationZ(0.09f));
             }
             rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
-        public void updateFloatingState(Player objetivePlayer, int timeToChangeState, int gameTime,int nexState)
+        public void updateFloatingState(Player targetPlayer, int timeToChangeState, int elapsedTime,int nextState)
         {
-            rotateInPosition(objetivePlayer.getPosition());
-            currentStateTime += gameTime;
+            rotateInPosition(targetPlayer.getPosition());
+            currentStateTime += elapsedTime;
             if (timeToChangeState < currentStateTime)
             {
-                spiderHeadState= nexState;
+                spiderHeadState= nextState;
                 currentStateTime = 0;
             }
         }
@@ -151,7 +151,7 @@ namespace Fittest
             }
 
         }
-        public void updateStateShooting(int initialRotateTo, int timePerRound, int numberRounds, int gameTime, int nextState)
+        public void updateStateShooting(int initialRotateTo, int timePerRound, int numberRounds, int elapsedTime, int nextState)
         {
 
             if (needNewRotation == true) // When it has to create a new rotation, this must be the new rotation
@@ -170,8 +170,8 @@ namespace Fittest
                 rotation = rotation;
             }
 
-            timeSinceLastShot += gameTime;
-            theTimeToChangeState += gameTime;
+            timeSinceLastShot += elapsedTime;
+            theTimeToChangeState += elapsedTime;
             if (theTimeToChangeState > timePerRound) // if it is time to finish a round, the bullets are reseted, the rotation will be change and the spider head must stay inmobile
             {
                 shootingRound++;

@@ -5,10 +5,10 @@ namespace Fittest
 {
     class Spike : Enemy
     {
-        public Spike(Vector2 position, Vector2 spd, ref Animation anim) : base(position, ref anim)
+        public Spike(Vector2 position, Vector2 direction, ref Animation anim) : base(position, ref anim)
         {
-            speed = spd;
-            // Speed is normalized, so a spike always moves 8 units per update whatever spd's
+            speed = direction;
+            // Speed is normalized, so a spike always moves 8 units per update whatever direction's
             // length.
             speed.Normalize();
             life = 1;

@@ -17,12 +17,12 @@ namespace Fittest
             return ENEMIES.STIKER;
         }
 
-        public override void update(Player player1, int time)
+        public override void update(Player player, int time)
         {
             //Updating speed.
-            if (player1 != null)
+            if (player != null)
             {
-                speed = player1.getPosition() - position;
+                speed = player.getPosition() - position;
             }
             speed.Normalize();
             // Each step covers 5 units scaled by levelMod.

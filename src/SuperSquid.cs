@@ -29,9 +29,9 @@ namespace Fittest
             return (int)ENEMIES.SUPER_SQUID;
         }
 
-        public override void update(int miliseconds) 
+        public override void update(int elapsedTime) 
         {
-            animTimer += miliseconds;
+            animTimer += elapsedTime;
             if (animTimer > animation.speed)
             {
                 animFrame++;
@@ -47,7 +47,7 @@ namespace Fittest
             {
                 case 0:
                     rotation += 0.01f;
-                    timer += miliseconds;
+                    timer += elapsedTime;
                     if (timer > 1000)
                     {
                         // Two missiles per player each second; after seven volleys it switches to
@@ -65,7 +65,7 @@ namespace Fittest
                         state = 1;
                     break;
                 case 1: //alert state
-                    timer += miliseconds;
+                    timer += elapsedTime;
                     // Flips blue between 0 and 255 every update to make the alert flash.
                     switch (blue)
                     {
@@ -79,8 +79,8 @@ namespace Fittest
                         missilesShot++;
                     }
 
-                    Player p = Game1.closestPlayer(this);
-                    Vector2 moveTo = (p == null ? Vector2.Zero : p.getPosition()) - position;
+                    Player closest = Game1.closestPlayer(this);
+                    Vector2 moveTo = (closest == null ? Vector2.Zero : closest.getPosition()) - position;
                     // Rotates the target into the boss's own frame, so the angle is measured from
                     // its heading.
                     moveTo = Vector2.Transform(moveTo, Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X)));

@@ -13,10 +13,10 @@ namespace Fittest
         /// <summary>
         /// Must be called before the switch is hit, because wasHit reads parent.
         /// </summary>
-        public void setParent(GateBoss boss, int gt)
+        public void setParent(GateBoss boss, int gateNumber)
         {
             parent = boss;
-            gate = gt;
+            gate = gateNumber;
         }
 
         public override int getName()

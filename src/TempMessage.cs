@@ -4,19 +4,19 @@ namespace Fittest
 {
     public class TempMessage
     {
-        public TempMessage(string newText, int len)
+        public TempMessage(string newText, int duration)
         {
             text = newText;
-            length = len;
+            length = duration;
             isDisplayed = true;
             alpha = 0;
             frame = 0;
             col = Color.White;
         }
-        public TempMessage(string newText, int len, Color color)
+        public TempMessage(string newText, int duration, Color color)
         {
             text = newText;
-            length = len;
+            length = duration;
             isDisplayed = true;
             alpha = 0;
             frame = 0;

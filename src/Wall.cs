@@ -4,12 +4,12 @@ namespace Fittest
 {
     public class Wall : Enemy
     {
-        public Wall(Vector2 position, float rot, ref Animation anim)
+        public Wall(Vector2 position, float startRotation, ref Animation anim)
             : base(position, ref anim)
         {
             // Life is set to 1, but wasHit below leaves it untouched.
             life = 1;
-            rotation = rot;
+            rotation = startRotation;
         }
         public override int getName()
         {

@@ -59,7 +59,7 @@ namespace Fittest
             return ENEMIES.WBC; // boss center
         }
 
-        public override void update(GameTime gametime)
+        public override void update(GameTime gameTime)
         {
             switch (state)
             {
@@ -120,9 +120,9 @@ namespace Fittest
                     }
                     break;
                 case STATE_SHOOT:
-                    timer += gametime.ElapsedGameTime.Milliseconds;
-                    shotTimer += gametime.ElapsedGameTime.Milliseconds;
-                    fireDelay += gametime.ElapsedGameTime.Milliseconds;
+                    timer += gameTime.ElapsedGameTime.Milliseconds;
+                    shotTimer += gameTime.ElapsedGameTime.Milliseconds;
+                    fireDelay += gameTime.ElapsedGameTime.Milliseconds;
                     if(fireDelay > 10)
                     {
                         // Fire comes from the side facing rotation - π/2, within a random ±90°
