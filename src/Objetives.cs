@@ -29,7 +29,7 @@ namespace Fittest
             speed.Y = 0;
             // A new objective starts dead in state 5, so update() does nothing until setState(0)
             // places it.
-            objState = 5;
+            objState = OBJECTIVES.DISABLED;
             timer = 0;
         }
         public void setPlayerNumber(int number) // Set the name of the player who activate the objective.
@@ -59,8 +59,8 @@ namespace Fittest
             timer = 0;
             switch (state)
             {
-                case 0:
-                    objState = 0;
+                case OBJECTIVES.FLOATING:
+                    objState = OBJECTIVES.FLOATING;
                     type = (int)(Game1.nextRandom() * 6);
                     List<int> enemies = new List<int>(); // For choose the valid enemies
                     enemies = Game1.getUnlockedEnemies();
@@ -78,23 +78,23 @@ namespace Fittest
                     // the player's current spot as the anchor.
                     initialPosition = Vector2.Zero;
                     break;
-                case 1:
-                    objState = 1;
+                case OBJECTIVES.COUNTDOWN:
+                    objState = OBJECTIVES.COUNTDOWN;
                     break;
-                case 2:
-                    objState = 2;
+                case OBJECTIVES.PLAYING:
+                    objState = OBJECTIVES.PLAYING;
                     break;
-                case 3:
+                case OBJECTIVES.WIN:
                     // The prize is granted before objState becomes 3, so it uses the player number
                     // stored when the objective was touched.
                     choosePrize(playerIndex);
-                    objState = 3;
+                    objState = OBJECTIVES.WIN;
                     break;
-                case 4:
-                    objState = 4;
+                case OBJECTIVES.LOOSE:
+                    objState = OBJECTIVES.LOOSE;
                     break;
-                case 5:
-                    objState = 5;
+                case OBJECTIVES.DISABLED:
+                    objState = OBJECTIVES.DISABLED;
                     // The objective is over: its player is no longer judged by the next one.
                     if (Game1.player[playerIndex] != null)
                         Game1.player[playerIndex].setPlayerPlayingObjetive(false);
@@ -210,12 +210,12 @@ namespace Fittest
                 // All objective types last 5000 ms of game time once state 2 begins.
                 if (timer >= 5000)
                 {
-                    setState(3);
+                    setState(OBJECTIVES.WIN);
                 }
             }
             else
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
         }
         public void updateObj02(Player playerPlaying, int playerNumber, int elapsedTime) // Type02
@@ -223,13 +223,13 @@ namespace Fittest
             timer += elapsedTime;
             if (playerPlaying.isShooting())
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
             else
             {
                 if (timer >= 5000)
                 {
-                    setState(3);
+                    setState(OBJECTIVES.WIN);
                 }
             }
         }
@@ -248,13 +248,13 @@ namespace Fittest
             {
                 if (timer >= 5000)
                 {
-                    setState(3);
+                    setState(OBJECTIVES.WIN);
                 }
             }
             else
             {
                 playerPlaying.lastEnemyHittedIs(-1);
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
         }
         public void updateObj04(Player playerPlaying, int playerNumber, int elapsedTime) // Type04
@@ -264,11 +264,11 @@ namespace Fittest
             // once the timer reaches 5000.
             if (playerPlaying.isWarping())
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
             if (timer >= 5000)
             {
-                setState(3);
+                setState(OBJECTIVES.WIN);
             }
         }
         public void updateObj06(Player playerPlaying, int playerNumber, int elapsedTime) // Type06
@@ -276,11 +276,11 @@ namespace Fittest
             timer += elapsedTime;
             if (Game1.player[playerNumber].isShootingLightning)
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
             if (timer >= 5000)
             {
-                setState(3);
+                setState(OBJECTIVES.WIN);
             }
         }
         public void updateObj05(Player playerPlaying, int playerNumber, int elapsedTime) // Type05
@@ -295,12 +295,12 @@ namespace Fittest
             {
                 if (timer >= 5000)
                 {
-                    setState(3);
+                    setState(OBJECTIVES.WIN);
                 }
             }
             else
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
         }
         public int getPlayerName() //To know the string that is gonna be shown
@@ -381,7 +381,7 @@ namespace Fittest
 
         public void update(int elapsedTime, Player[] player)
         {
-            if (getState() == 0)
+            if (getState() == OBJECTIVES.FLOATING)
             {
                 updateRotation();
 
@@ -400,25 +400,25 @@ namespace Fittest
                 for (int i = 0; i < 4; i++)
                 {
                     // Only the first player to touch it takes it.
-                    if (player[i] != null && getState() == 0)
+                    if (player[i] != null && getState() == OBJECTIVES.FLOATING)
                         if (player[i].CheckCollision(getPosition()))
                         {//activate objetive, if objetive has been selected
                             player[i].lastEnemyHittedIs(-1);
-                            setState(1);
+                            setState(OBJECTIVES.COUNTDOWN);
                             setPlayingPlayer(player[i]);
                             setPlayerNumber(i);
                         }
                 }
             }
 
-            if (getState() == 1)            // Show instructions
+            if (getState() == OBJECTIVES.COUNTDOWN)            // Show instructions
             {
                 timer += elapsedTime;
                 // The instructions stay on screen for 2000 ms before the challenge starts.
                 if (timer >= 2000)          // Hidden timer
                 {
                     timer = 0;
-                    objState = 2;
+                    objState = OBJECTIVES.PLAYING;
                     // The anchor and the hit counter are reset here so they are captured fresh
                     // when the run starts.
                     initialPosition = Vector2.Zero;
@@ -431,7 +431,7 @@ namespace Fittest
                 }
             }
 
-            if (getState() == 2)
+            if (getState() == OBJECTIVES.PLAYING)
             {
                 for (int i = 0; i < 4; i++) // For every player
                 {
@@ -463,22 +463,22 @@ namespace Fittest
                     }
                 }
             }
-            if (getState() == 3) // passed
+            if (getState() == OBJECTIVES.WIN) // passed
             {
                 timer += elapsedTime;
                 if (timer >= 2000)
                 {
-                    setState(5); // die
+                    setState(OBJECTIVES.DISABLED); // die
                     timer = 0;
                 }
             }
 
-            if (getState() == 4) // spoiled
+            if (getState() == OBJECTIVES.LOOSE) // spoiled
             {
                 timer += elapsedTime;
                 if (timer >= 2000)
                 {
-                    setState(5); // dies
+                    setState(OBJECTIVES.DISABLED); // dies
                     timer = 0;
                 }
             }
