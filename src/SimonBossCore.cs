@@ -13,13 +13,13 @@ namespace Fittest
         /// <summary>
         /// Starts at 5 so the nodes gather around the core before any sequence is shown.
         /// </summary>
-        public int state = 5;
+        public int state = SIMON_BOSS.ENTERING;
         public int counter;
         /// <summary>
         /// Holds colour codes: 0 green, 1 blue, 2 red, 3 yellow. Only the first round entries are
         /// read, so round must not exceed 20.
         /// </summary>
-        public int[] orderArray = new int[20];
+        public int[] orderArray = new int[SIMON_BOSS.MAX];
         public bool needGetOrder = true;
         /// <summary>
         /// -1 means no node has been hit since the last check. Otherwise it holds the colour code
@@ -31,7 +31,7 @@ namespace Fittest
         /// Sequence length for the current round. It grows by one after each correctly repeated
         /// sequence.
         /// </summary>
-        public int round = 4;
+        public int round = SIMON_BOSS.INITIAL_DIFFICULTY;
         public bool nodeGlowingStart;
         public int timeGlowing;
         public int timeFloating = 0;
@@ -76,7 +76,7 @@ namespace Fittest
         /// </summary>
         public void update(int time)
         {
-            if (state == 0) //Floating
+            if (state == SIMON_BOSS.FLOATING) //Floating
             {
                 timeFloating += time;
                 // After 5000 ms of floating, a new sequence of length round is generated and shown
@@ -97,10 +97,10 @@ namespace Fittest
 
                     counter = 0;
                     nodeGlowingStart = true;
-                    state = 1;
+                    state = SIMON_BOSS.PLAY;
                 }
             }
-            else if (state == 1) //Showing
+            else if (state == SIMON_BOSS.PLAY) //Showing
             {
                 timeGlowing += time;
                 // Each shown step lasts 1500 ms: one node glows for 1000 ms, then all are dark for
@@ -127,7 +127,7 @@ namespace Fittest
                     if (counter == round)
                     {
                         spawnEnemies = true;
-                        state = 3;
+                        state = SIMON_BOSS.WAITING;
                         counter = 0; 
                         timeGlowing = 0;
                     }
@@ -145,22 +145,22 @@ namespace Fittest
                         yellowNode.isGlowing = false;
                         blueNode.isGlowing = false;
 
-                        if (orderArray[counter] == 2)
+                        if (orderArray[counter] == SIMON_BOSS.RED)
                         {
                             redNode.isGlowing = true;
                             System.Console.WriteLine("RED");
                         }
-                        else if (orderArray[counter] == 0)
+                        else if (orderArray[counter] == SIMON_BOSS.GREEN)
                         {
                             greenNode.isGlowing = true;
                             System.Console.WriteLine("GREEN");
                         }
-                        else if (orderArray[counter] == 3)
+                        else if (orderArray[counter] == SIMON_BOSS.YELLOW)
                         {
                             yellowNode.isGlowing = true;
                             System.Console.WriteLine("YELLOW");
                         }
-                        else if (orderArray[counter] == 1)
+                        else if (orderArray[counter] == SIMON_BOSS.BLUE)
                         {
                             blueNode.isGlowing = true;
                             System.Console.WriteLine("BLUE");
@@ -170,7 +170,7 @@ namespace Fittest
                 }
 
             }
-            else if (state == 3) //State 3: Waiting
+            else if (state == SIMON_BOSS.WAITING) //State 3: Waiting
             {
                 // A wrong hit sends the boss to state 2. A right hit advances to the next entry,
                 // and clearing nodeHit stops the same hit counting twice.
@@ -178,7 +178,7 @@ namespace Fittest
                 {
                     if (nodeHit != orderArray[counter])
                     {
-                        state = 2;
+                        state = SIMON_BOSS.SHOOT;
                         timeShooting = 0;
                     }
                     else
@@ -190,7 +190,7 @@ namespace Fittest
                         // The whole sequence was matched, so the boss is vulnerable for 2500 ms.
                         if (counter >= round)
                         {
-                            state = 4;
+                            state = SIMON_BOSS.VULNERABLE;
                             timeFloating = 0;
                             timeVulnerable = 0;
                             isVulnerable = true;
@@ -199,7 +199,7 @@ namespace Fittest
                 }
             }
 
-            else if (state == 2) //State 2: Shooting random stuff
+            else if (state == SIMON_BOSS.SHOOT) //State 2: Shooting random stuff
             {
                 timeShooting += time;
                 // A missile is fired on every update during the first 100 ms, so the count depends
@@ -211,7 +211,7 @@ namespace Fittest
                 }
                 else
                 {
-                    state = 0;
+                    state = SIMON_BOSS.FLOATING;
                     timeShooting = 0; 
                     timeFloating = 0; 
                     nodeHit = -1;
@@ -219,12 +219,12 @@ namespace Fittest
                 }
             }
 
-            else if (state == 4) //State 4: When Vulnerable
+            else if (state == SIMON_BOSS.VULNERABLE) //State 4: When Vulnerable
             {
                 timeVulnerable += time;
                 if (timeVulnerable >= 2500)
                 {
-                    state = 0;
+                    state = SIMON_BOSS.FLOATING;
                     // The next sequence is one entry longer, up to the 20 entries of orderArray.
                     if (round < orderArray.Length)
                         round++;
@@ -234,7 +234,7 @@ namespace Fittest
                     isVulnerable = false;
                 }
             }
-            else if (state == 5)
+            else if (state == SIMON_BOSS.ENTERING)
             {
                 // Each node is steered to a point 200 units off the core on both axes. Floating
                 // begins only once all four report arrival.
@@ -245,7 +245,7 @@ namespace Fittest
 
                 if (greenNode.arrived && blueNode.arrived && yellowNode.arrived && redNode.arrived)
                 {
-                    state = 0;
+                    state = SIMON_BOSS.FLOATING;
                 }
             }
         }
