@@ -59,9 +59,9 @@ namespace Fittest
         {
             base.wasHit(plyNum, amount);
             timesHitSinceLastLaser = timesHitSinceLastLaser + amount;
-            if(timesHitSinceLastLaser>10 && state == 1)
+            if(timesHitSinceLastLaser>10 && state == GATE_BOSS_STATE.SPAWNING)
             {
-                state = 2;
+                state = GATE_BOSS_STATE.PREPARING_LASER;
                 timer = 0;
                 timesHitSinceLastLaser = 0;
             }
@@ -80,17 +80,17 @@ namespace Fittest
             }
             switch (state)
             {
-                case 0://come in
+                case GATE_BOSS_STATE.ENTERING://come in
                     // Moves 3 units left per update until X drops below 960.
                     position.X -= 3;
                     if (position.X < 960)
                     { 
-                        state = 1; 
+                        state = GATE_BOSS_STATE.SPAWNING; 
                     }
                     break;
 
 
-                case 1://attack 1.  Normal attacks
+                case GATE_BOSS_STATE.SPAWNING://attack 1.  Normal attacks
 
                    timer += time;
                    // Spawns seekers every 700 ms.
@@ -102,13 +102,13 @@ namespace Fittest
                    break;
 
 
-                case 2://Charge laser
+                case GATE_BOSS_STATE.PREPARING_LASER://Charge laser
                     // Charging takes 255 updates. The state changes at 0, so the byte never wraps.
                     laserCountdown--;
                     timer = 0;
                     if (laserCountdown == 0)
                     {
-                        state = 3;
+                        state = GATE_BOSS_STATE.LASER;
                     }
                     break;
                     
@@ -116,10 +116,10 @@ namespace Fittest
 
                 // When the laser's life reaches 0, length and countdown are reset for the next
                 // charge.
-                case 4:
+                case GATE_BOSS_STATE.SHOOTING:
                     if(laser.life==0)
                     {
-                        state = 1;
+                        state = GATE_BOSS_STATE.SPAWNING;
                         timesHitSinceLastLaser = 0;
                         timer = 0;
                         laser.length = 0;
@@ -129,12 +129,12 @@ namespace Fittest
                     break;
                 // The laser field must be set before this state. It is added to Game1.enemies
                 // once, and state 4 then waits.
-                case 3: //shoot a Laser
+                case GATE_BOSS_STATE.LASER: //shoot a Laser
                     laser.setPosition(position);
                     laser.length = 0;
                     laser.life = 1;
                     Game1.enemies.Add((Enemy)laser);
-                    state = 4;
+                    state = GATE_BOSS_STATE.SHOOTING;
                     break;
 
             }
