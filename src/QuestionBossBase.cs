@@ -19,7 +19,7 @@ namespace Fittest
         public int stateTime;
         
 
-        public int state = 6;
+        public int state = QUESTION_BOSS.ENTERING;
 
         public QuestionBossBase(Vector2 pos, Animation anim): base(pos)
         {
@@ -35,7 +35,7 @@ namespace Fittest
             // Accumulates across all states and is not reset here.
             stateTime = stateTime + gameTime;
 
-            if (state == 2) //Vulnerability
+            if (state == QUESTION_BOSS.SWAPING) //Vulnerability
             {
                 timeShoting = 0;
                 timeWithOutShoting = 0;
@@ -62,7 +62,7 @@ namespace Fittest
             }
 
 
-            if (state == 1) //Normal
+            if (state == QUESTION_BOSS.SHOOTING) //Normal
             {
                 isVulnerable = false;
                 needAssignSwapAttack = true;
@@ -83,7 +83,7 @@ namespace Fittest
                 }
             }
 
-            if (state == 6) //Coming
+            if (state == QUESTION_BOSS.ENTERING) //Coming
             {
                 if (hasArrived == false)
                 {
@@ -94,7 +94,7 @@ namespace Fittest
                 if (this.position.Y > 360)
                 {
                     hasArrived = true;
-                    state = 0;
+                    state = QUESTION_BOSS.FLOATING;
                 }
             }
         }

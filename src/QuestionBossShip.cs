@@ -9,7 +9,7 @@ namespace Fittest
     /// </summary>
     class QuestionBossShip : Enemy
     {
-        public int state = 6;
+        public int state = QUESTION_BOSS.ENTERING;
         public int attackTo; //Node where attack
         public int timeShoting;
         public int timeWithOutShoting;
@@ -31,7 +31,7 @@ namespace Fittest
         /// </summary>
         public void update(Player[] player, int gameTime)
         {
-            if (state == 3) //Persecution
+            if (state == QUESTION_BOSS.SEEKING_AND_SHOOTING) //Persecution
             {
                 // A random occupied slot is chosen once per target. At least one entry must be
                 // non-null, or the loop never ends.
@@ -74,7 +74,7 @@ namespace Fittest
                 }
             }
 
-            if (state == 1)//Normal
+            if (state == QUESTION_BOSS.SHOOTING)//Normal
             {
                 timeShoting = timeShoting + gameTime;
                 timeWithOutShoting = timeWithOutShoting + gameTime;
@@ -95,7 +95,7 @@ namespace Fittest
                 }
             }
 
-            if (state == 5) //Coming
+            if (state == QUESTION_BOSS.RETURNING) //Coming
             {
                 if (hasArrived == false)
                 {
@@ -109,7 +109,7 @@ namespace Fittest
                 }
             }
             // Steers toward (640, 640) and switches to state 0 once Y passes 360.
-            if (state == 6) //Coming2
+            if (state == QUESTION_BOSS.ENTERING) //Coming2
             {
                 if (hasArrived == false)
                 {
@@ -118,7 +118,7 @@ namespace Fittest
 
                 if (this.position.Y > 360)
                 {
-                    state = 0;
+                    state = QUESTION_BOSS.FLOATING;
                 }
             }
         }
