@@ -41,7 +41,7 @@ namespace Fittest
             }
             switch (state)
             {
-                case 0: //wander the board in circles
+                case SQUIDDY.STATE_TURNING: //wander the board in circles
                     Vector2 moveTo = (player == null ? Vector2.Zero : player.getPosition()) - position;
                     // Rotates the target into the squid's frame, so the angle is measured from its
                     // heading.
@@ -59,19 +59,19 @@ namespace Fittest
                     // Lunges once the target is within 0.1 radians of straight ahead.
                     if (angle < 0.1 || angle > (2 * Math.PI) - 0.1)
                     {
-                        state = 1;
+                        state = SQUIDDY.STATE_MOVING;
                         // Heading is unit length, so the lunge starts at 20 pixels per update and
                         // decays by 5% each update.
                         speed *= 20;
                     }
                     rotation = (float)Math.Atan2(speed.Y, speed.X);
                     break;
-                case 1:
+                case SQUIDDY.STATE_MOVING:
                     position += speed;
                     speed *= .95f;
                     if (Math.Abs(speed.X) + Math.Abs(speed.Y) < 10)
                     {
-                        state = 0;
+                        state = SQUIDDY.STATE_TURNING;
                         speed.Normalize();
                     }
                     break;

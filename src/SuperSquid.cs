@@ -8,7 +8,7 @@ namespace Fittest
     /// </summary>
     class SuperSquid : Enemy
     {
-        int state = 0;
+        int state = SUPER_SQUID.STATE_SPIN;
         int timer = 0;
         int missilesShot;
         public byte blue = 255;
@@ -45,7 +45,7 @@ namespace Fittest
             Game1.superSquidPosition = position;
             switch (state)
             {
-                case 0:
+                case SUPER_SQUID.STATE_SPIN:
                     rotation += 0.01f;
                     timer += elapsedTime;
                     if (timer > 1000)
@@ -62,9 +62,9 @@ namespace Fittest
                         missilesShot++;
                     }
                     if (missilesShot > 6)
-                        state = 1;
+                        state = SUPER_SQUID.STATE_ORIENT;
                     break;
-                case 1: //alert state
+                case SUPER_SQUID.STATE_ORIENT: //alert state
                     timer += elapsedTime;
                     // Flips blue between 0 and 255 every update to make the alert flash.
                     switch (blue)
@@ -97,14 +97,14 @@ namespace Fittest
                     // 0.5.
                     if (angle < 0.5 || angle > 5.783185307179586)
                     {
-                        state = 2;
+                        state = SUPER_SQUID.STATE_MOVE;
                         blue = 255;
                         // The heading is unit length, so the dash starts at 90 pixels per update.
                         speed *= 90;
                     }
                     rotation = (float)Math.Atan2(speed.Y, speed.X);
                     break;
-                case 2:  //stop moving
+                case SUPER_SQUID.STATE_MOVE:  //stop moving
 
                     position += speed;
                     speed *= 0.9f;
@@ -114,11 +114,11 @@ namespace Fittest
                         // missiles.
                         if (position.X < 100 || position.X > 1300 || position.Y < 100 || position.Y > 900)
                         {
-                            state = 1;
+                            state = SUPER_SQUID.STATE_ORIENT;
                         }
                         else
                         {
-                            state = 0;
+                            state = SUPER_SQUID.STATE_SPIN;
                         }
                         speed.Normalize();
                         missilesShot = 0;
