@@ -66,7 +66,7 @@ namespace Fittest
             // The +25 on both axes biases the starting angle toward 45°, whatever the random
             // direction.
             rotation = (float)Math.Atan2((speed.Y + 25), (speed.X + 25));
-            life = 250;
+            life = SPIDER_BOSS.LIFE;
         }
 
         public float getRotation()
@@ -147,7 +147,7 @@ namespace Fittest
             if (!(position.Y <= 360))
             {
                 hasArrived = true;//Already arrived to boss position
-                spiderHeadState = 1; // The next step is a floatingSate
+                spiderHeadState = SPIDER_BOSS.STATE_FLOATING; // The next step is a floatingSate
             }
 
         }
@@ -200,33 +200,33 @@ namespace Fittest
         public void update(int time, Player player)
         {
 
-            if (spiderHeadState == 0)
+            if (spiderHeadState == SPIDER_BOSS.ENTERING)
             {
                 updateEnteringState();
 
             }
-            if (spiderHeadState == 1)
+            if (spiderHeadState == SPIDER_BOSS.STATE_FLOATING)
             {
-                updateFloatingState(player, 1500, time, 2);
+                updateFloatingState(player, 1500, time, SPIDER_BOSS.STATE_SHOOTING);
             }
-            if (spiderHeadState == 2)
+            if (spiderHeadState == SPIDER_BOSS.STATE_SHOOTING)
             {
-                updateStateShooting(1, 2000, 3, time, 5);
+                updateStateShooting(1, 2000, 3, time, SPIDER_BOSS.SHOOT_SPIDER_BOMB);
             }
-            if (spiderHeadState == 4) // The boss is moving in direction of the player. it has a special attack aplayed.
+            if (spiderHeadState == SPIDER_BOSS.GO_FORWARD) // The boss is moving in direction of the player. it has a special attack aplayed.
             {
 
                 goToPosition(player.getPosition());
 
             }
-            if (spiderHeadState == 5 && bombShootingRound > 5) // has been realized a special attack 5 times, the boss will do the other attack.
+            if (spiderHeadState == SPIDER_BOSS.SHOOT_SPIDER_BOMB && bombShootingRound > 5) // has been realized a special attack 5 times, the boss will do the other attack.
             {
-                spiderHeadState = 3;
+                spiderHeadState = SPIDER_BOSS.SPIDER_WEBS;
                 bombShootingRound = 0;
             }
-            if (spiderHeadState == 3 && spiderWebsRound > 5) //Has throwed 5 spiderwebs, the state will change: to state shooting, and the webcounter will be reseted.
+            if (spiderHeadState == SPIDER_BOSS.SPIDER_WEBS && spiderWebsRound > 5) //Has throwed 5 spiderwebs, the state will change: to state shooting, and the webcounter will be reseted.
             {
-                spiderHeadState = 2;
+                spiderHeadState = SPIDER_BOSS.STATE_SHOOTING;
                 spiderWebsRound = 0;
             }
 
