@@ -108,66 +108,66 @@ namespace Fittest
             int prize = (int)(Game1.nextRandom() * 11);
             switch (prize)
             {
-                case 2:
+                case POWER_UP.LIFE:
                     Game1.player[plyNum].gainLife();
                     Game1.Play("Fittest PlayerPowerup Life Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got 1 life", 100 * 20);
-                    Game1.messageSinceLastCom = 2;
+                    Game1.messageSinceLastCom = POWER_UP.LIFE;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 4://AddBullets
+                case POWER_UP.MULTISHOT://AddBullets
                     Game1.player[plyNum].addGunRank();
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got more bullets", 100 * 20);
-                    Game1.messageSinceLastCom = 4;
+                    Game1.messageSinceLastCom = POWER_UP.MULTISHOT;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 0://Addspeed
+                case POWER_UP.SHOOT_SPEED://Addspeed
                     Game1.player[plyNum].addShootSpeed(10);
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got faster shots", 100 * 20);
-                    Game1.messageSinceLastCom = 0;
+                    Game1.messageSinceLastCom = POWER_UP.SHOOT_SPEED;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 3://AddBomb
+                case POWER_UP.BOMB://AddBomb
                     Game1.availableBombs++;
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got 1 bomb", 100 * 20);
-                    Game1.messageSinceLastCom = 3;
+                    Game1.messageSinceLastCom = POWER_UP.BOMB;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 1://AddShield
+                case POWER_UP.SHIELD://AddShield
                     Game1.Play("Fittest PlayerPowerup Shield Ver1");
                     Game1.player[plyNum].isVulnerable = false;
                     // A shield is shown as an invulnerable player whose respawn timer is set to
                     // -1.
                     Game1.player[plyNum].respawnTimer = -1;
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got a shield", 100 * 20);
-                    Game1.messageSinceLastCom = 1;
+                    Game1.messageSinceLastCom = POWER_UP.SHIELD;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 6://Lightning upgrade
+                case POWER_UP.LIGHTNING://Lightning upgrade
                     Game1.player[plyNum].lightningRank++;
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got improved lightning", 100 * 20);
-                    Game1.messageSinceLastCom = 6;
+                    Game1.messageSinceLastCom = POWER_UP.LIGHTNING;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 5:
+                case POWER_UP.MISSILE:
                     Game1.player[plyNum].missileCount++;
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got more missiles", 100 * 20);
-                    Game1.messageSinceLastCom = 5;
+                    Game1.messageSinceLastCom = POWER_UP.MISSILE;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 7:
+                case POWER_UP.CHAFF:
                     Game1.player[plyNum].chaffLevel++;
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
-                    Game1.messageSinceLastCom = 7;
+                    Game1.messageSinceLastCom = POWER_UP.CHAFF;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got improved chaffs", 100 * 20);
                     break;
-                case 8://Timeslow
+                case POWER_UP.TIMESLOW://Timeslow
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     // Time slow is only switched on here, so a second time-slow prize while it is
                     // active only shows the message.
@@ -177,13 +177,13 @@ namespace Fittest
                         Game1.pitchDown = true;
                     }
                     Game1.tempMessage = new TempMessage("TIMESLOW", 100 * 20);
-                    Game1.messageSinceLastCom = 8;
+                    Game1.messageSinceLastCom = POWER_UP.TIMESLOW;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 9://Flame upgrade
+                case POWER_UP.FIRE://Flame upgrade
                     Game1.player[plyNum].flameRank++;
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got improved flames", 100 * 20);
-                    Game1.messageSinceLastCom = 9;
+                    Game1.messageSinceLastCom = POWER_UP.FIRE;
                     Game1.messageSinceLastComPlayer = plyNum;//saves the player who took the powerup
                     break;
                 case 10://Points Bonus
@@ -339,40 +339,40 @@ namespace Fittest
             String enemyName = "";
             switch (targetEnemy)
             {
-                case 9:
+                case ENEMIES.ABSORBER:
                     enemyName = "ABSORBERS";
                     break;
-                case 6:
+                case ENEMIES.BOUNCER:
                     enemyName = "BOUNCERS";
                     break;
-                case 4:
+                case ENEMIES.FEEDER:
                     enemyName = "FEEDERS";
                     break;
-                case 2:
+                case ENEMIES.FLOATER:
                     enemyName = "FLOATERS";
                     break;
-                case 10:
+                case ENEMIES.LEECH:
                     enemyName = "LEECHES";
                     break;
-                case 7:
+                case ENEMIES.ROD:
                     enemyName = "RODS";
                     break;
-                case 0:
+                case ENEMIES.SEEKER:
                     enemyName = "SEEKERS";
                     break;
-                case 3:
+                case ENEMIES.SHOOTER:
                     enemyName = "SHOOTERS";
                     break;
-                case 1:
+                case ENEMIES.SHRINKER:
                     enemyName = "SHRINKERS";
                     break;
-                case 11:
+                case ENEMIES.SPINNER:
                     enemyName = "SPINNERS";
                     break;
-                case 8:
+                case ENEMIES.SQUIDDY:
                     enemyName = "SQUIDDIES";
                     break;
-                case 5:
+                case ENEMIES.STIKER_HIVE:
                     enemyName = "STICKERS";
                     break;
             }
