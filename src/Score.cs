@@ -22,7 +22,7 @@ namespace Fittest
 
         public Score()
         {
-            pointsTillNext = 1000;
+            pointsTillNext = SCORE.POINTSTILLX2;
             multiplier = 1;
             pointsSinceLastReset = 0;
             previousJumpAt = 0;
@@ -45,7 +45,7 @@ namespace Fittest
         public void resetMultiplier()
         {
             multiplier = 1;
-            pointsTillNext = 1000;
+            pointsTillNext = SCORE.POINTSTILLX2;
             pointsSinceLastReset = 0;
             previousJumpAt = 0;
         }
@@ -57,7 +57,7 @@ namespace Fittest
                playerScore[i] = 0;
             }
             totalScore = 0;
-            pointsTillNext = 1000;
+            pointsTillNext = SCORE.POINTSTILLX2;
             multiplier = 1;
             pointsSinceLastReset = 0;
             previousJumpAt = 0;
