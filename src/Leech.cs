@@ -19,7 +19,7 @@ namespace Fittest
             // but its base speed is always 2.
             speed.Normalize();
             speed *= 2;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
 
         public override int getName()
@@ -56,7 +56,7 @@ namespace Fittest
             // The effective step is 2 * 2.3 * levelMod per update, so leeches get faster at higher
             // levels as well as turning sharper.
             position += speed * 2.3f * levelMod; // Actual movement
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
             // Evolve the frame
             timer += time;
             if (timer > animation.speed)
