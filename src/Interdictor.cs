@@ -1,22 +1,19 @@
-using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Fittest
 {
     class Interdictor : Enemy
     {
-        public Interdictor(Vector2 position, float rot, ref Animation anim)
+        public Interdictor(Vector2 position, float startRotation, ref Animation anim)
             : base(position, ref anim)
         {
             life = 1;
-            rotation = rot;
+            rotation = startRotation;
         }
 
         public override int getName()
         {
-            return 12;
+            return ENEMIES.INTERDICTOR;
         }
 
         public override void update(int time)

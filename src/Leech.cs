@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Fittest
 {
@@ -21,12 +19,12 @@ namespace Fittest
             // but its base speed is always 2.
             speed.Normalize();
             speed *= 2;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
 
         public override int getName()
         {
-            return 10;
+            return ENEMIES.LEECH;
         }
 
         public override void update(Player player, int time)
@@ -58,7 +56,7 @@ namespace Fittest
             // The effective step is 2 * 2.3 * levelMod per update, so leeches get faster at higher
             // levels as well as turning sharper.
             position += speed * 2.3f * levelMod; // Actual movement
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
             // Evolve the frame
             timer += time;
             if (timer > animation.speed)

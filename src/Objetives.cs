@@ -16,7 +16,7 @@ namespace Fittest
         protected String debriefingText;
         protected int type;
         private Int32 objState;
-        private int playerName;
+        private int playerIndex;
         public int timer;
         public Objetives(Vector2 pos, ref Animation anim)
             : base(pos, ref anim)
@@ -29,12 +29,12 @@ namespace Fittest
             speed.Y = 0;
             // A new objective starts dead in state 5, so update() does nothing until setState(0)
             // places it.
-            objState = 5;
+            objState = OBJECTIVES.DISABLED;
             timer = 0;
         }
         public void setPlayerNumber(int number) // Set the name of the player who activate the objective.
         {
-            playerName = number;
+            playerIndex = number;
         }
         public int getType()
         {
@@ -59,8 +59,8 @@ namespace Fittest
             timer = 0;
             switch (state)
             {
-                case 0:
-                    objState = 0;
+                case OBJECTIVES.FLOATING:
+                    objState = OBJECTIVES.FLOATING;
                     type = (int)(Game1.nextRandom() * 6);
                     List<int> enemies = new List<int>(); // For choose the valid enemies
                     enemies = Game1.getUnlockedEnemies();
@@ -78,26 +78,26 @@ namespace Fittest
                     // the player's current spot as the anchor.
                     initialPosition = Vector2.Zero;
                     break;
-                case 1:
-                    objState = 1;
+                case OBJECTIVES.COUNTDOWN:
+                    objState = OBJECTIVES.COUNTDOWN;
                     break;
-                case 2:
-                    objState = 2;
+                case OBJECTIVES.PLAYING:
+                    objState = OBJECTIVES.PLAYING;
                     break;
-                case 3:
+                case OBJECTIVES.WIN:
                     // The prize is granted before objState becomes 3, so it uses the player number
                     // stored when the objective was touched.
-                    choosePrize(playerName);
-                    objState = 3;
+                    choosePrize(playerIndex);
+                    objState = OBJECTIVES.WIN;
                     break;
-                case 4:
-                    objState = 4;
+                case OBJECTIVES.LOOSE:
+                    objState = OBJECTIVES.LOOSE;
                     break;
-                case 5:
-                    objState = 5;
+                case OBJECTIVES.DISABLED:
+                    objState = OBJECTIVES.DISABLED;
                     // The objective is over: its player is no longer judged by the next one.
-                    if (Game1.player[playerName] != null)
-                        Game1.player[playerName].setPlayerPlayingObjetive(false);
+                    if (Game1.player[playerIndex] != null)
+                        Game1.player[playerIndex].setPlayerPlayingObjetive(false);
                     break;
             }
         }
@@ -108,66 +108,66 @@ namespace Fittest
             int prize = (int)(Game1.nextRandom() * 11);
             switch (prize)
             {
-                case 2:
+                case POWER_UP.LIFE:
                     Game1.player[plyNum].gainLife();
                     Game1.Play("Fittest PlayerPowerup Life Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got 1 life", 100 * 20);
-                    Game1.messageSinceLastCom = 2;
+                    Game1.messageSinceLastCom = POWER_UP.LIFE;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 4://AddBullets
+                case POWER_UP.MULTISHOT://AddBullets
                     Game1.player[plyNum].addGunRank();
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got more bullets", 100 * 20);
-                    Game1.messageSinceLastCom = 4;
+                    Game1.messageSinceLastCom = POWER_UP.MULTISHOT;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 0://Addspeed
+                case POWER_UP.SHOOT_SPEED://Addspeed
                     Game1.player[plyNum].addShootSpeed(10);
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got faster shots", 100 * 20);
-                    Game1.messageSinceLastCom = 0;
+                    Game1.messageSinceLastCom = POWER_UP.SHOOT_SPEED;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 3://AddBomb
+                case POWER_UP.BOMB://AddBomb
                     Game1.availableBombs++;
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got 1 bomb", 100 * 20);
-                    Game1.messageSinceLastCom = 3;
+                    Game1.messageSinceLastCom = POWER_UP.BOMB;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 1://AddShield
+                case POWER_UP.SHIELD://AddShield
                     Game1.Play("Fittest PlayerPowerup Shield Ver1");
                     Game1.player[plyNum].isVulnerable = false;
                     // A shield is shown as an invulnerable player whose respawn timer is set to
                     // -1.
                     Game1.player[plyNum].respawnTimer = -1;
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got a shield", 100 * 20);
-                    Game1.messageSinceLastCom = 1;
+                    Game1.messageSinceLastCom = POWER_UP.SHIELD;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 6://Lightning upgrade
+                case POWER_UP.LIGHTNING://Lightning upgrade
                     Game1.player[plyNum].lightningRank++;
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got improved lightning", 100 * 20);
-                    Game1.messageSinceLastCom = 6;
+                    Game1.messageSinceLastCom = POWER_UP.LIGHTNING;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 5:
+                case POWER_UP.MISSILE:
                     Game1.player[plyNum].missileCount++;
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got more missiles", 100 * 20);
-                    Game1.messageSinceLastCom = 5;
+                    Game1.messageSinceLastCom = POWER_UP.MISSILE;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 7:
+                case POWER_UP.CHAFF:
                     Game1.player[plyNum].chaffLevel++;
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
-                    Game1.messageSinceLastCom = 7;
+                    Game1.messageSinceLastCom = POWER_UP.CHAFF;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got improved chaffs", 100 * 20);
                     break;
-                case 8://Timeslow
+                case POWER_UP.TIMESLOW://Timeslow
                     Game1.Play("Fittest PlayerPowerup Bomb Ver1");
                     // Time slow is only switched on here, so a second time-slow prize while it is
                     // active only shows the message.
@@ -177,19 +177,19 @@ namespace Fittest
                         Game1.pitchDown = true;
                     }
                     Game1.tempMessage = new TempMessage("TIMESLOW", 100 * 20);
-                    Game1.messageSinceLastCom = 8;
+                    Game1.messageSinceLastCom = POWER_UP.TIMESLOW;
                     Game1.messageSinceLastComPlayer = plyNum;   // saves the player who took the powerup
                     break;
-                case 9://Flame upgrade
+                case POWER_UP.FIRE://Flame upgrade
                     Game1.player[plyNum].flameRank++;
                     Game1.tempMessage = new TempMessage("Player " + (plyNum + 1) + " got improved flames", 100 * 20);
-                    Game1.messageSinceLastCom = 9;
+                    Game1.messageSinceLastCom = POWER_UP.FIRE;
                     Game1.messageSinceLastComPlayer = plyNum;//saves the player who took the powerup
                     break;
                 case 10://Points Bonus
                     // This case sets no tempMessage and no messageSinceLastCom, so the previous
                     // message values are kept.
-                    Game1.score.addPoints(1000, playerName);
+                    Game1.score.addPoints(1000, playerIndex);
                     break;
             }
         }
@@ -210,12 +210,12 @@ namespace Fittest
                 // All objective types last 5000 ms of game time once state 2 begins.
                 if (timer >= 5000)
                 {
-                    setState(3);
+                    setState(OBJECTIVES.WIN);
                 }
             }
             else
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
         }
         public void updateObj02(Player playerPlaying, int playerNumber, int elapsedTime) // Type02
@@ -223,13 +223,13 @@ namespace Fittest
             timer += elapsedTime;
             if (playerPlaying.isShooting())
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
             else
             {
                 if (timer >= 5000)
                 {
-                    setState(3);
+                    setState(OBJECTIVES.WIN);
                 }
             }
         }
@@ -248,13 +248,13 @@ namespace Fittest
             {
                 if (timer >= 5000)
                 {
-                    setState(3);
+                    setState(OBJECTIVES.WIN);
                 }
             }
             else
             {
                 playerPlaying.lastEnemyHittedIs(-1);
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
         }
         public void updateObj04(Player playerPlaying, int playerNumber, int elapsedTime) // Type04
@@ -264,11 +264,11 @@ namespace Fittest
             // once the timer reaches 5000.
             if (playerPlaying.isWarping())
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
             if (timer >= 5000)
             {
-                setState(3);
+                setState(OBJECTIVES.WIN);
             }
         }
         public void updateObj06(Player playerPlaying, int playerNumber, int elapsedTime) // Type06
@@ -276,11 +276,11 @@ namespace Fittest
             timer += elapsedTime;
             if (Game1.player[playerNumber].isShootingLightning)
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
             if (timer >= 5000)
             {
-                setState(3);
+                setState(OBJECTIVES.WIN);
             }
         }
         public void updateObj05(Player playerPlaying, int playerNumber, int elapsedTime) // Type05
@@ -295,18 +295,18 @@ namespace Fittest
             {
                 if (timer >= 5000)
                 {
-                    setState(3);
+                    setState(OBJECTIVES.WIN);
                 }
             }
             else
             {
-                setState(4);
+                setState(OBJECTIVES.LOOSE);
             }
         }
         public int getPlayerName() //To know the string that is gonna be shown
         {
             // Player indices are 0-based, so one is added for display, as in "Player 1".
-            return playerName + 1;
+            return playerIndex + 1;
         }
         public String getDebriefing() // Set debriefing for every objective.
         {
@@ -339,40 +339,40 @@ namespace Fittest
             String enemyName = "";
             switch (targetEnemy)
             {
-                case 9:
+                case ENEMIES.ABSORBER:
                     enemyName = "ABSORBERS";
                     break;
-                case 6:
+                case ENEMIES.BOUNCER:
                     enemyName = "BOUNCERS";
                     break;
-                case 4:
+                case ENEMIES.FEEDER:
                     enemyName = "FEEDERS";
                     break;
-                case 2:
+                case ENEMIES.FLOATER:
                     enemyName = "FLOATERS";
                     break;
-                case 10:
+                case ENEMIES.LEECH:
                     enemyName = "LEECHES";
                     break;
-                case 7:
+                case ENEMIES.ROD:
                     enemyName = "RODS";
                     break;
-                case 0:
+                case ENEMIES.SEEKER:
                     enemyName = "SEEKERS";
                     break;
-                case 3:
+                case ENEMIES.SHOOTER:
                     enemyName = "SHOOTERS";
                     break;
-                case 1:
+                case ENEMIES.SHRINKER:
                     enemyName = "SHRINKERS";
                     break;
-                case 11:
+                case ENEMIES.SPINNER:
                     enemyName = "SPINNERS";
                     break;
-                case 8:
+                case ENEMIES.SQUIDDY:
                     enemyName = "SQUIDDIES";
                     break;
-                case 5:
+                case ENEMIES.STIKER_HIVE:
                     enemyName = "STICKERS";
                     break;
             }
@@ -381,7 +381,7 @@ namespace Fittest
 
         public void update(int elapsedTime, Player[] player)
         {
-            if (getState() == 0)
+            if (getState() == OBJECTIVES.FLOATING)
             {
                 updateRotation();
 
@@ -400,25 +400,25 @@ namespace Fittest
                 for (int i = 0; i < 4; i++)
                 {
                     // Only the first player to touch it takes it.
-                    if (player[i] != null && getState() == 0)
+                    if (player[i] != null && getState() == OBJECTIVES.FLOATING)
                         if (player[i].CheckCollision(getPosition()))
                         {//activate objetive, if objetive has been selected
                             player[i].lastEnemyHittedIs(-1);
-                            setState(1);
+                            setState(OBJECTIVES.COUNTDOWN);
                             setPlayingPlayer(player[i]);
                             setPlayerNumber(i);
                         }
                 }
             }
 
-            if (getState() == 1)            // Show instructions
+            if (getState() == OBJECTIVES.COUNTDOWN)            // Show instructions
             {
                 timer += elapsedTime;
                 // The instructions stay on screen for 2000 ms before the challenge starts.
                 if (timer >= 2000)          // Hidden timer
                 {
                     timer = 0;
-                    objState = 2;
+                    objState = OBJECTIVES.PLAYING;
                     // The anchor and the hit counter are reset here so they are captured fresh
                     // when the run starts.
                     initialPosition = Vector2.Zero;
@@ -431,7 +431,7 @@ namespace Fittest
                 }
             }
 
-            if (getState() == 2)
+            if (getState() == OBJECTIVES.PLAYING)
             {
                 for (int i = 0; i < 4; i++) // For every player
                 {
@@ -463,22 +463,22 @@ namespace Fittest
                     }
                 }
             }
-            if (getState() == 3) // passed
+            if (getState() == OBJECTIVES.WIN) // passed
             {
                 timer += elapsedTime;
                 if (timer >= 2000)
                 {
-                    setState(5); // die
+                    setState(OBJECTIVES.DISABLED); // die
                     timer = 0;
                 }
             }
 
-            if (getState() == 4) // spoiled
+            if (getState() == OBJECTIVES.LOOSE) // spoiled
             {
                 timer += elapsedTime;
                 if (timer >= 2000)
                 {
-                    setState(5); // dies
+                    setState(OBJECTIVES.DISABLED); // dies
                     timer = 0;
                 }
             }

@@ -1,7 +1,4 @@
-using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Fittest
 {
@@ -29,7 +26,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 41;
+            return ENEMIES.PRISM_ORB;
         }
 
         public override void wasHit(int plyNum, int amount)

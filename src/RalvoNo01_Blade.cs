@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Fittest
 {
@@ -21,7 +19,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 31;
+            return ENEMIES.BLADE_BOSS_BLADE;
         }
 
         public float getRotation()

@@ -8,7 +8,7 @@ namespace Fittest
     /// </summary>
     class SuperSquid : Enemy
     {
-        int state = 0;
+        int state = SUPER_SQUID.STATE_SPIN;
         int timer = 0;
         int missilesShot;
         public byte blue = 255;
@@ -29,9 +29,9 @@ namespace Fittest
             return (int)ENEMIES.SUPER_SQUID;
         }
 
-        public override void update(int miliseconds) 
+        public override void update(int elapsedTime) 
         {
-            animTimer += miliseconds;
+            animTimer += elapsedTime;
             if (animTimer > animation.speed)
             {
                 animFrame++;
@@ -45,9 +45,9 @@ namespace Fittest
             Game1.superSquidPosition = position;
             switch (state)
             {
-                case 0:
+                case SUPER_SQUID.STATE_SPIN:
                     rotation += 0.01f;
-                    timer += miliseconds;
+                    timer += elapsedTime;
                     if (timer > 1000)
                     {
                         // Two missiles per player each second; after seven volleys it switches to
@@ -62,10 +62,10 @@ namespace Fittest
                         missilesShot++;
                     }
                     if (missilesShot > 6)
-                        state = 1;
+                        state = SUPER_SQUID.STATE_ORIENT;
                     break;
-                case 1: //alert state
-                    timer += miliseconds;
+                case SUPER_SQUID.STATE_ORIENT: //alert state
+                    timer += elapsedTime;
                     // Flips blue between 0 and 255 every update to make the alert flash.
                     switch (blue)
                     {
@@ -79,8 +79,8 @@ namespace Fittest
                         missilesShot++;
                     }
 
-                    Player p = Game1.closestPlayer(this);
-                    Vector2 moveTo = (p == null ? Vector2.Zero : p.getPosition()) - position;
+                    Player closest = Game1.closestPlayer(this);
+                    Vector2 moveTo = (closest == null ? Vector2.Zero : closest.getPosition()) - position;
                     // Rotates the target into the boss's own frame, so the angle is measured from
                     // its heading.
                     moveTo = Vector2.Transform(moveTo, Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X)));
@@ -97,14 +97,14 @@ namespace Fittest
                     // 0.5.
                     if (angle < 0.5 || angle > 5.783185307179586)
                     {
-                        state = 2;
+                        state = SUPER_SQUID.STATE_MOVE;
                         blue = 255;
                         // The heading is unit length, so the dash starts at 90 pixels per update.
                         speed *= 90;
                     }
                     rotation = (float)Math.Atan2(speed.Y, speed.X);
                     break;
-                case 2:  //stop moving
+                case SUPER_SQUID.STATE_MOVE:  //stop moving
 
                     position += speed;
                     speed *= 0.9f;
@@ -114,11 +114,11 @@ namespace Fittest
                         // missiles.
                         if (position.X < 100 || position.X > 1300 || position.Y < 100 || position.Y > 900)
                         {
-                            state = 1;
+                            state = SUPER_SQUID.STATE_ORIENT;
                         }
                         else
                         {
-                            state = 0;
+                            state = SUPER_SQUID.STATE_SPIN;
                         }
                         speed.Normalize();
                         missilesShot = 0;

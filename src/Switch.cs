@@ -13,15 +13,15 @@ namespace Fittest
         /// <summary>
         /// Must be called before the switch is hit, because wasHit reads parent.
         /// </summary>
-        public void setParent(GateBoss boss, int gt)
+        public void setParent(GateBoss boss, int gateNumber)
         {
             parent = boss;
-            gate = gt;
+            gate = gateNumber;
         }
 
         public override int getName()
         {
-            return 27;
+            return ENEMIES.SWITCH;
         }
 
         public override void update(int time)
