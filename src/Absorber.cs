@@ -17,7 +17,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 9;
+            return ENEMIES.ABSORBER;
         }
 
         public override void update(int time)

@@ -15,7 +15,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 37;
+            return ENEMIES.BEAD;
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)ENEMIES.BOSS_HIVE;
+            return ENEMIES.BOSS_HIVE;
         }
 
         public float getRotation()

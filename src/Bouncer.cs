@@ -18,7 +18,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 6;
+            return ENEMIES.BOUNCER;
         }
 
         public override void update(Player player, int time)

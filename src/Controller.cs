@@ -21,7 +21,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 38;
+            return ENEMIES.SPIRAL_CONTROLLER;
         }
 
         public override void wasHit(int plyNum, int amount)

@@ -31,7 +31,7 @@ namespace Fittest
         }
         public override int getName()
         {
-            return 19;
+            return ENEMIES.CORE;
         }
 
         public void update(int time)

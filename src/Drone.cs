@@ -81,7 +81,7 @@ internal class Drone : Enemy
 
     public override int getName()
     {
-        return 14;
+        return ENEMIES.DRONE;
     }
 
     public void setTarget(int player)

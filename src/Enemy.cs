@@ -94,53 +94,53 @@ namespace Fittest
                 // counting without wrapping.
                 switch (getName())
                 {
-                    case 0:
+                    case ENEMIES.SEEKER:
                         if (animFrame >= Game1.aEnemy[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 2:
+                    case ENEMIES.FLOATER:
                         if (animFrame >= Game1.aCircle[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 5:
+                    case ENEMIES.STIKER_HIVE:
                         if (animFrame >= Game1.aStikers[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 6:
+                    case ENEMIES.BOUNCER:
                         if (animFrame >= Game1.aBouncer[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 7:
+                    case ENEMIES.ROD:
                         if (animFrame >= Game1.aRod[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 8:
+                    case ENEMIES.SQUIDDY:
                         if (animFrame >= Game1.aSquid[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 9:
+                    case ENEMIES.ABSORBER:
                         if (animFrame >= Game1.aAbsorber[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 10:
+                    case ENEMIES.LEECH:
                         if (animFrame >= Game1.aLeech[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 13:
+                    case ENEMIES.STIKER:
                         if (animFrame >= Game1.aStikers[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 14:
+                    case ENEMIES.DRONE:
                         if (animFrame >= Game1.aDrone.count) animFrame = 0;
                         break;
-                    case 15:
+                    case ENEMIES.SPIKE:
                         if (animFrame >= Game1.aSpikes[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 20:
+                    case ENEMIES.SUPER_SQUID:
                         if (animFrame >= Game1.aSuperSquid.count) animFrame = 0;
                         break;
-                    case 22:
-                        // Name 22 always stays on the first frame.
+                    case ENEMIES.ENEMY_FIRE:
+                        // Enemy fire always stays on the first frame.
                         animFrame = 0;
                         break;
-                    case 28:
+                    case ENEMIES.SPIDER_BOSS:
                         if (animFrame >= Game1.aSpiderBossHead.count) animFrame = 0;
                         break;
-                    case 33:
+                    case ENEMIES.SPIDER_BOSS_WEB:
                         if (animFrame >= Game1.aSpiderBossWeb.count) animFrame = 0;
                         break;
-                    case 34:
+                    case ENEMIES.MISSILE:
                         if (animFrame >= Game1.aMissile.count) animFrame = 0;
                         break;
                 }
@@ -205,7 +205,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 36;
+            return ENEMIES.SPIRAL;
         }
 
         public override void update(int time)
@@ -260,7 +260,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 33;
+            return ENEMIES.SPIDER_BOSS_WEB;
         }
     }
 
@@ -351,7 +351,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 32;
+            return ENEMIES.BLADE_BOSS_SHIP;
         }
 
         public float getRotation()

@@ -25,7 +25,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)ENEMIES.ENEMY_BULLET;
+            return ENEMIES.ENEMY_BULLET;
         }
 
         public override void update(int time) //miliseconds

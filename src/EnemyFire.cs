@@ -16,7 +16,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 22; // fire
+            return ENEMIES.ENEMY_FIRE;
         }
 
         public override void wasHit(int plyNum, int amount)

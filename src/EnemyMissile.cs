@@ -28,7 +28,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 34;
+            return ENEMIES.MISSILE;
         }
 
         public override void update(int time)

@@ -25,7 +25,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 4;
+            return ENEMIES.FEEDER;
         }
 
         public override void reset(int value)
