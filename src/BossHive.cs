@@ -50,9 +50,9 @@ namespace Fittest
                     rotation += (float)(0.03);
                     position += speed;
                     // Reverses direction when the sprite's edge crosses the 1400 by 1000 area.
-                    if (position.X - animation.getModuleWidth() / 2 < 0 || position.X + animation.getModuleWidth() / 2 > 1400)
+                    if (position.X - animation.getModuleWidth() / 2 < 0 || position.X + animation.getModuleWidth() / 2 > SCREEN.PLAYFIELDX)
                         speed.X *= -1;
-                    if (position.Y - animation.getModuleHeight() / 2 < 0 || position.Y + animation.getModuleHeight() / 2 > 1000)
+                    if (position.Y - animation.getModuleHeight() / 2 < 0 || position.Y + animation.getModuleHeight() / 2 > SCREEN.PLAYFIELDY)
                         speed.Y *= -1;
                     break;
             }

@@ -29,7 +29,7 @@ namespace Fittest
         {
             position += speed;
             // Leaves play as soon as it exits the 1400 by 1000 field.
-            if (position.X < 0 || position.X > 1400 || position.Y < 0 || position.Y > 1000)
+            if (position.X < 0 || position.X > SCREEN.PLAYFIELDX || position.Y < 0 || position.Y > SCREEN.PLAYFIELDY)
             {
                 destroyBullet();
             }

@@ -73,11 +73,11 @@ namespace Fittest
             {
                 // A speed component is reversed if the next step would leave the 1400 by 1000
                 // field, so drops bounce off the edges.
-                if ((position.X + speed.X > 1400) || ((position.X + speed.X) < 0))
+                if ((position.X + speed.X > SCREEN.PLAYFIELDX) || ((position.X + speed.X) < 0))
                 {
                     speed.X = speed.X * -1;
                 }
-                if ((position.Y + speed.Y > 1000) || ((position.Y + speed.Y) < 0))
+                if ((position.Y + speed.Y > SCREEN.PLAYFIELDY) || ((position.Y + speed.Y) < 0))
                 {
                     speed.Y = speed.Y * -1;
                 }
@@ -96,11 +96,11 @@ namespace Fittest
             else
             {
 
-                if ((position.X + speed.X > 1400) || ((position.X + speed.X) < 0))
+                if ((position.X + speed.X > SCREEN.PLAYFIELDX) || ((position.X + speed.X) < 0))
                 {
                     speed.X = speed.X * -1;
                 }
-                if ((position.Y + speed.Y > 1000) || ((position.Y + speed.Y) < 0))
+                if ((position.Y + speed.Y > SCREEN.PLAYFIELDY) || ((position.Y + speed.Y) < 0))
                 {
                     speed.Y = speed.Y * -1;
                 }

@@ -312,9 +312,9 @@ namespace Fittest
 
             // Bounces by testing the unscaled next step against a 1400 by 1000 field, while the
             // actual move is 2.5 times speed, so it can end up slightly outside the field.
-            if(position.X + speed.X > 1400 || position.X + speed.X < 0)
+            if(position.X + speed.X > SCREEN.PLAYFIELDX || position.X + speed.X < 0)
                 speed.X *= -1;
-            if (position.Y + speed.Y > 1000 || position.Y + speed.Y < 0)
+            if (position.Y + speed.Y > SCREEN.PLAYFIELDY || position.Y + speed.Y < 0)
                 speed.Y *= -1;
 
             position += speed * 2.5f;

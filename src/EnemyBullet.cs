@@ -32,7 +32,7 @@ namespace Fittest
         {
             position += speed;
             // Leaving the 1400 by 1000 area sets life to 0.
-            if (position.X < 0 || position.Y < 0 || position.X > 1400 || position.Y > 1000)
+            if (position.X < 0 || position.Y < 0 || position.X > SCREEN.PLAYFIELDX || position.Y > SCREEN.PLAYFIELDY)
                 life = 0;
         }
     }

@@ -37,23 +37,23 @@ namespace Fittest
 
         public override void update(int time)
         {            
-            // 1400 and 1000 match SCREEN.PLAYFIELDX and PLAYFIELDY; the check tests the same ten
-            // steps as the move, so the hidden point reverses before leaving the field.
-            if(auxPosition.X + auxSpeed.X * 10 > 1400 || auxPosition.X + auxSpeed.X * 10 < 0)
+            // The check tests the same ten steps as the move, so the hidden point reverses before
+            // leaving the field.
+            if(auxPosition.X + auxSpeed.X * 10 > SCREEN.PLAYFIELDX || auxPosition.X + auxSpeed.X * 10 < 0)
             {
                 auxSpeed.X *= -1;
             }
 
-            if(auxPosition.Y + auxSpeed.Y * 10 > 1000 || auxPosition.Y + auxSpeed.Y * 10 < 0)
+            if(auxPosition.Y + auxSpeed.Y * 10 > SCREEN.PLAYFIELDY || auxPosition.Y + auxSpeed.Y * 10 < 0)
             {
                 auxSpeed.Y *= -1;
             }
 
             // If the enemy itself leaves the field, the hidden point jumps to the centre so
             // steering pulls it back inside.
-            if(position.X > 1400 || position.X < 0 || position.Y > 1000 || position.Y < 0)
+            if(position.X > SCREEN.PLAYFIELDX || position.X < 0 || position.Y > SCREEN.PLAYFIELDY || position.Y < 0)
             {
-                auxPosition = new Vector2(1400 / 2, 1000 / 2);
+                auxPosition = new Vector2(SCREEN.PLAYFIELDX / 2, SCREEN.PLAYFIELDY / 2);
             }
 
             auxPosition += auxSpeed * 10;
