@@ -72,20 +72,20 @@ namespace Fittest
                 if (drops[i].life < 1 && drops[i].getSize() <= 1)
                 {
                     remove.Add(drops[i]);
-                    Game1.score.addPoints(30, drops[i].lastHitBy);
+                    Game1.score.addPoints(DROPS.DROP_POINTS, drops[i].lastHitBy);
                 }
                 for (int j = i + 1; j < drops.Count; j++)
                 {
                     // Only drops under size 20 that still allow fusion, and that are not already
                     // being removed, can merge; a merged drop is capped at 20.
-                    if (drops[i].checkCollision(drops[j]) && drops[i].getSize() < 20 && drops[j].getSize() < 20 && drops[i].isFusable() && drops[j].isFusable() && !remove.Contains(drops[i]) && !remove.Contains(drops[j]))
+                    if (drops[i].checkCollision(drops[j]) && drops[i].getSize() < DROPS.MAX_SIZE && drops[j].getSize() < DROPS.MAX_SIZE && drops[i].isFusable() && drops[j].isFusable() && !remove.Contains(drops[i]) && !remove.Contains(drops[j]))
                     {
                         // The merged speed is weighted by both sizes before they are summed.
                         drops[i].setSpeed((drops[i].getSpeed() * drops[i].getSize() + drops[j].getSpeed() * drops[j].getSize()) / (drops[i].getSize() + drops[j].getSize()));
                         drops[i].setSize(drops[i].getSize() + drops[j].getSize());
-                        if (drops[i].getSize() > 20)
+                        if (drops[i].getSize() > DROPS.MAX_SIZE)
                         {
-                            drops[i].setSize(20);
+                            drops[i].setSize(DROPS.MAX_SIZE);
                         }
                         remove.Add(drops[j]);
                         // Each drop fuses with at most one partner per frame.

@@ -38,7 +38,7 @@ namespace Fittest
         /// </summary>
         public float getTexOffset()
         {
-            return (30 * (1 + size / 20));
+            return (DROPS.TEX_SIZE * (1 + size / DROPS.MAX_SIZE));
         }
         public int getSize()
         {
@@ -69,7 +69,7 @@ namespace Fittest
             else
                 fusable = true;
 
-            if (size < 20)	// Drop moving after bubble boss
+            if (size < DROPS.MAX_SIZE)	// Drop moving after bubble boss
             {
                 // A speed component is reversed if the next step would leave the 1400 by 1000
                 // field, so drops bounce off the edges.
