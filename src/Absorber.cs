@@ -7,8 +7,8 @@ namespace Fittest
         public Absorber(Vector2 position, ref Animation anim)
             : base(position, ref anim)
         {
-            speed.X = (float)(Game1.nextRandom() * 50 - 25);
-            speed.Y = (float)(Game1.nextRandom() * 50 - 25);
+            speed.X = Game1.nextRandom() * 50 - 25;
+            speed.Y = Game1.nextRandom() * 50 - 25;
             speed.Normalize();
 
             life = 1;

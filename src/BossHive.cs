@@ -39,7 +39,7 @@ namespace Fittest
             {
                 case 0: //move left toward the center a little
                     setPositionX(getPositionX()-1);
-                    rotation += (float)(0.03);
+                    rotation += 0.03f;
                     if (getPositionX() < 500)
                         bossState = 2;
                     break;
@@ -47,7 +47,7 @@ namespace Fittest
                     break;
                 case 2: //drones repel us!
                     timeSinceLastDrone += time;
-                    rotation += (float)(0.03);
+                    rotation += 0.03f;
                     position += speed;
                     // Reverses direction when the sprite's edge crosses the 1400 by 1000 area.
                     if (position.X - animation.getModuleWidth() / 2 < 0 || position.X + animation.getModuleWidth() / 2 > SCREEN.PLAYFIELDX)

@@ -8,8 +8,8 @@ namespace Fittest
         public Bouncer(Vector2 position, ref Animation anim)
             : base(position, ref anim)
         {
-            speed.X = (float)(Game1.nextRandom() * 50 - 25);
-            speed.Y = (float)(Game1.nextRandom() * 50 - 25);
+            speed.X = Game1.nextRandom() * 50 - 25;
+            speed.Y = Game1.nextRandom() * 50 - 25;
             speed.Normalize();
 
             life = 1;
@@ -42,7 +42,7 @@ namespace Fittest
             // Unlike the leech, this movement is not scaled by levelMod. Only the turn rate grows
             // with the level.
             position += speed * 2.3f;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
     }
 }

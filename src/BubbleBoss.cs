@@ -27,7 +27,7 @@ namespace Fittest
             if (state == 0)
             {
                 counter++;
-                drops.Add(new Drop(new Vector2(700, 0), new Vector2((float)(Game1.nextRandom() * 10 - 5), (float)(Game1.nextRandom() * 5))));
+                drops.Add(new Drop(new Vector2(700, 0), new Vector2(Game1.nextRandom() * 10 - 5, Game1.nextRandom() * 5)));
                 if (counter > 100)
                 {
                     state = 1;
@@ -99,7 +99,7 @@ namespace Fittest
                 {
                     drops[i].setSize(drops[i].getSize() / 2);
                     Vector2 temp;
-                    temp = Vector2.Transform(drops[i].getSpeed(), Matrix.CreateRotationZ((float)(Math.PI / 4)));
+                    temp = Vector2.Transform(drops[i].getSpeed(), Matrix.CreateRotationZ(MathHelper.PiOver4));
                     temp.Normalize();
                     temp *= 45;
                     Drop d = new Drop(drops[i].getPosition(), temp);

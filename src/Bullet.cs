@@ -214,8 +214,8 @@ namespace Fittest
             }
             // Jitter grows as alpha falls, e.g. up to 1/255 at first and up to 1/15 near the end;
             // alpha stays above 0 here, so the division is defined.
-            float ranX = ((float)(Game1.nextRandom() * 2 - 1)) / alpha;
-            float ranY = ((float)(Game1.nextRandom() * 2 - 1)) / alpha;
+            float ranX = (Game1.nextRandom() * 2 - 1) / alpha;
+            float ranY = (Game1.nextRandom() * 2 - 1) / alpha;
             speed.X += ranX;
             speed.Y += ranY;
 

@@ -41,7 +41,7 @@ namespace Fittest
             {
                 // The shielded core sits at the boss core's position plus its spawn offset, pushed
                 // outward along that offset in proportion to how far the shield is extended.
-                position = Game1.mainSpringBossCore.getPosition() + relativePosition + relativeDirection * (float)parent.extension;
+                position = Game1.mainSpringBossCore.getPosition() + relativePosition + relativeDirection * parent.extension;
                 parent.setPosition(Game1.mainSpringBossCore.getPosition());
             }
             // Once more than 255 damage has built up, the shield collapses and any player within

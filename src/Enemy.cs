@@ -280,8 +280,8 @@ namespace Fittest
 
             // Random direction with components in -50..50, normalized to length 1; a zero vector
             // would normalize to NaN.
-            speed.X = (float)(Game1.nextRandom() * 100f - 50f);
-            speed.Y = (float)(Game1.nextRandom() * 100f - 50f);
+            speed.X = Game1.nextRandom() * 100f - 50f;
+            speed.Y = Game1.nextRandom() * 100f - 50f;
             speed.Normalize();
         }
 
@@ -451,8 +451,8 @@ namespace Fittest
             // side of the heading and angles in (pi, 2pi) on the other.
             distance = Vector2.Transform(distance, Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X)));
             float angle = (float)Math.Atan2(distance.Y, distance.X);
-            if (angle < 0) angle += 2 * (float)Math.PI;
-            if (angle > 2 * (float)Math.PI) angle -= 2 * (float)Math.PI;
+            if (angle < 0) angle += MathHelper.TwoPi;
+            if (angle > MathHelper.TwoPi) angle -= MathHelper.TwoPi;
             if (angle > Math.PI)
                 speed = Vector2.Transform(speed, Matrix.CreateRotationZ(-0.09f));
             else if (angle < Math.PI)

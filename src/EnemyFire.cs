@@ -33,8 +33,8 @@ namespace Fittest
         public override void update(int time)
         {
             // The random jitter is divided by alpha, so the drift grows as the fire fades.
-            float x = (float)(Game1.nextRandom() * 4 - 2) / alpha;
-            float y = (float)(Game1.nextRandom() * 4 - 2) / alpha;
+            float x = (Game1.nextRandom() * 4 - 2) / alpha;
+            float y = (Game1.nextRandom() * 4 - 2) / alpha;
             speed.X += x;
             speed.Y += y;
             alpha--;

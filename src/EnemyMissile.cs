@@ -21,7 +21,7 @@ namespace Fittest
             speed.Normalize();
             speed *= 10;
             position = pos;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
             lockTarget = target;
             state = 1;
         }
@@ -49,7 +49,7 @@ namespace Fittest
             else speed *= 1.2f;
             speed *= 0.95f;
             position += speed;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
     }
 }

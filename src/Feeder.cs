@@ -18,8 +18,8 @@ namespace Fittest
             : base(position, ref anim)
         {
             life = 1;
-            speed.X = (float)Game1.nextRandom();
-            speed.Y = (float)Game1.nextRandom();
+            speed.X = Game1.nextRandom();
+            speed.Y = Game1.nextRandom();
             speed.Normalize();
         }
 
@@ -76,7 +76,7 @@ namespace Fittest
                 speed = Vector2.Transform(speed, Matrix.CreateRotationZ(0.08f * levelMod));
             }
             position += speed * 1* levelMod;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
 
         public int eatBullet()

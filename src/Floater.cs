@@ -15,8 +15,8 @@ namespace Fittest
         {
             // Each axis is drawn from -25 to 25; the raw vector is kept as the hidden point's
             // velocity before speed is normalised to a unit heading.
-            speed.X = (float)(Game1.nextRandom() * 50 - 25);
-            speed.Y = (float)(Game1.nextRandom() * 50 - 25);
+            speed.X = Game1.nextRandom() * 50 - 25;
+            speed.Y = Game1.nextRandom() * 50 - 25;
 
             this.auxSpeed = speed;
 
@@ -96,9 +96,9 @@ namespace Fittest
             // Atan2 gives -PI..PI; this maps it to 0..2PI so a single comparison with PI picks the
             // turn side.
             if (angle < 0)
-                angle += (float)(Math.PI * 2);
+                angle += MathHelper.TwoPi;
             if (angle > (Math.PI * 2))
-                angle -= (float)(Math.PI * 2);
+                angle -= MathHelper.TwoPi;
 
             // When the angle is exactly 0 or PI no turn is applied for this frame.
             if (angle > Math.PI)
