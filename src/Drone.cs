@@ -17,14 +17,14 @@ internal class Drone : Enemy
 
     public Drone(Vector2 position, int playerToFollow, ref Animation anim) : base(position, ref anim)
     {
-        this.life = 3;
-        this.pointValue = 10;
+        life = 3;
+        pointValue = 10;
 
-        this.target = playerToFollow;
+        target = playerToFollow;
 
         // Offset in [-250, 250) around the spawn point, then clamped to 50..1350 by 50..950, so
         // the waypoint stays inside the play area.
-        int x = (int)(Game1.nextRandom() * 500.0f - 250.0f + this.getPositionX());
+        int x = (int)(Game1.nextRandom() * 500.0f - 250.0f + getPositionX());
         int y = (int)(Game1.nextRandom() * 500.0f - 250.0f + this.position.Y);
 
         if (x < 50)
@@ -36,7 +36,7 @@ internal class Drone : Enemy
         if (y > 950)
             y = 950;
 
-        this.firstWayPoint = new Vector2(x, y);
+        firstWayPoint = new Vector2(x, y);
     }
 
     /*
@@ -44,12 +44,12 @@ internal class Drone : Enemy
      */
     public float getRotation()
     {
-        return this.rotation;
+        return rotation;
     }
 
     public int getTarget()
     {
-        return this.target;
+        return target;
     }
 
     /// <summary>
@@ -58,14 +58,14 @@ internal class Drone : Enemy
     /// </summary>
     public override void reset(int value)
     {
-        this.state = 0;
-        this.life = 3;
-        this.pointValue = 10;
+        state = 0;
+        life = 3;
+        pointValue = 10;
 
-        this.target = value;
+        target = value;
 
-        int x = (int)(Game1.nextRandom() * 500.0f - 250.0f + this.getPositionX());
-        int y = (int)(Game1.nextRandom() * 500.0f - 250.0f + this.position.Y);
+        int x = (int)(Game1.nextRandom() * 500.0f - 250.0f + getPositionX());
+        int y = (int)(Game1.nextRandom() * 500.0f - 250.0f + position.Y);
 
         if (x < 50)
             x = 50;
@@ -76,7 +76,7 @@ internal class Drone : Enemy
         if (y > 950)
             y = 950;
 
-        this.firstWayPoint = new Vector2(x, y);
+        firstWayPoint = new Vector2(x, y);
     }
 
     public override int getName()
@@ -86,7 +86,7 @@ internal class Drone : Enemy
 
     public void setTarget(int player)
     {
-        this.target = player;
+        target = player;
     }
 
     /*
@@ -95,26 +95,26 @@ internal class Drone : Enemy
      */
     public override void update(int time)
     {
-        switch (this.state)
+        switch (state)
         {
             case 0:  // the Drone flies to the first random WayPoint.
-                this.speed = this.firstWayPoint - this.position;
-                this.speed.Normalize();
-                this.speed *= 5.0f;
+                speed = firstWayPoint - position;
+                speed.Normalize();
+                speed *= 5.0f;
                 // Step is 5 times acceleration: 10 units on the first frame, falling by 0.1 a
                 // frame down to a floor of 1 unit.
-                this.position += this.speed * this.acceleration;
-                if (this.acceleration > 0.0f)
-                    this.acceleration -= 0.02f;
-                if (this.acceleration < 0.2f)
-                    this.acceleration = 0.2f;
+                position += speed * acceleration;
+                if (acceleration > 0.0f)
+                    acceleration -= 0.02f;
+                if (acceleration < 0.2f)
+                    acceleration = 0.2f;
                 // Squared distance under 100 means within 10 units of the waypoint.
-                if (Vector2.DistanceSquared(this.firstWayPoint, this.position) < 100.0f)
+                if (Vector2.DistanceSquared(firstWayPoint, position) < 100.0f)
                 {
-                    this.state = 1;
+                    state = 1;
                     // The chase starts from zero speed and builds up by 0.02 a frame to a cap of
                     // about 1.
-                    this.acceleration = 0.0f;
+                    acceleration = 0.0f;
                 }
                 break;
             case 1: // fly to the target player, or to the closest player if there is no target.
@@ -123,17 +123,17 @@ internal class Drone : Enemy
                 {
                     // A target of -1 chases the closest player; any other value indexes
                     // Game1.player directly.
-                    this.speed = ((this.target == -1) ? closestP.getPosition() :
-                        Game1.player[this.target].getPosition()) - this.position;
+                    speed = ((target == -1) ? closestP.getPosition() :
+                        Game1.player[target].getPosition()) - position;
                 }
                 
                 // When closestPlayer returns null, the previous speed is kept, so the Drone keeps
                 // its heading.
-                this.speed.Normalize();
-                this.speed *= 5.0f;
-                this.position += this.speed * this.acceleration;
-                if (this.acceleration < 1.0f)
-                    this.acceleration += 0.02f;
+                speed.Normalize();
+                speed *= 5.0f;
+                position += speed * acceleration;
+                if (acceleration < 1.0f)
+                    acceleration += 0.02f;
                 break;
         }
     }

@@ -57,7 +57,7 @@ namespace Fittest
         public void preventFusion()
         {
             // After this, fusion stays blocked until update has run 500 more times.
-            this.timer = 0;
+            timer = 0;
             fusable = false;
         }
 
@@ -90,7 +90,7 @@ namespace Fittest
                 // faster.
                 Vector2 dirVector = position - Game1.bubbleBoss.getPosition();
                 dirVector = Vector2.Normalize(dirVector);
-                this.setSpeed(this.getSpeed() - dirVector);
+                setSpeed(getSpeed() - dirVector);
                 speed = speed / 1.02f;
             }
             else
@@ -111,7 +111,7 @@ namespace Fittest
                 // much stronger damping.
                 Vector2 dirVector = position - Game1.closestPlayer(this).getPosition();
                 dirVector = Vector2.Normalize(dirVector) * 1.5f;
-                this.setSpeed(this.getSpeed() - dirVector);
+                setSpeed(getSpeed() - dirVector);
                 speed = speed/1.5f;
             }
 

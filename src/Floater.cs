@@ -18,14 +18,14 @@ namespace Fittest
             speed.X = Game1.nextRandom() * 50 - 25;
             speed.Y = Game1.nextRandom() * 50 - 25;
 
-            this.auxSpeed = speed;
+            auxSpeed = speed;
 
             // The hidden point starts five raw steps behind the spawn, so the first steering pass
             // has a target near the enemy.
             auxPosition = position - 5 * speed;
 
             speed.Normalize();
-            this.life = 1;
+            life = 1;
 
             pointValue = 25;
         }
@@ -86,7 +86,7 @@ namespace Fittest
 
             float angle;
             
-            vecAngle = destination - this.position;
+            vecAngle = destination - position;
 
             //Rotate Vector
             vecAngle = Vector2.Transform(vecAngle, Matrix.CreateRotationZ(-(float)(Math.Atan2(speed.Y, speed.X))));
