@@ -37,9 +37,9 @@ namespace Fittest
         /// The animation is assigned by reference, so every actor built from the same Animation
         /// shares it.
         /// </summary>
-        public Actor(Vector2 recievePosition, ref Animation anim)
+        public Actor(Vector2 pos, ref Animation anim)
         {
-            position = recievePosition;
+            position = pos;
             animation = anim;
         }
 

@@ -17,12 +17,12 @@ namespace Fittest
         public int timer; // step counter
         public Texture2D texture;
 
-        public Animation(int modX, int modY, int total, int sp, Texture2D tex)
+        public Animation(int modX, int modY, int total, int frameDelay, Texture2D tex)
         {
             count = total;
             countX = modX;
             countY = modY;
-            speed = sp;
+            speed = frameDelay;
             texture = tex;
         }
 

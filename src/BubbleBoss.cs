@@ -46,11 +46,11 @@ namespace Fittest
                     Game1.switchSkin(8);
                 }
             }
-            Vector2 c = position - Game1.closestPlayer(this).getPosition();
-            c.Normalize();
+            Vector2 awayFromPlayer = position - Game1.closestPlayer(this).getPosition();
+            awayFromPlayer.Normalize();
             // The boss moves 1 unit per frame toward the closest player along the normalized
             // direction.
-            position -= c;
+            position -= awayFromPlayer;
 
             // Removals and additions are collected in separate lists and applied after the loop,
             // so the drops list is not changed while it is being indexed.
@@ -98,16 +98,16 @@ namespace Fittest
                 if (drops[i].life < 2 && drops[i].getSize() > 1)
                 {
                     drops[i].setSize(drops[i].getSize() / 2);
-                    Vector2 temp;
-                    temp = Vector2.Transform(drops[i].getSpeed(), Matrix.CreateRotationZ(MathHelper.PiOver4));
-                    temp.Normalize();
-                    temp *= 45;
-                    Drop d = new Drop(drops[i].getPosition(), temp);
-                    d.setSize(drops[i].getSize());
-                    add.Add(d);
-                    drops[i].setSpeed(Vector2.Negate(temp));
+                    Vector2 splitSpeed;
+                    splitSpeed = Vector2.Transform(drops[i].getSpeed(), Matrix.CreateRotationZ(MathHelper.PiOver4));
+                    splitSpeed.Normalize();
+                    splitSpeed *= 45;
+                    Drop half = new Drop(drops[i].getPosition(), splitSpeed);
+                    half.setSize(drops[i].getSize());
+                    add.Add(half);
+                    drops[i].setSpeed(Vector2.Negate(splitSpeed));
                     drops[i].preventFusion();
-                    d.preventFusion();
+                    half.preventFusion();
                 }
             }
             foreach (Drop d in remove)

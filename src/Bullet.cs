@@ -46,9 +46,9 @@ namespace Fittest
         /// <summary>
         /// Reuses a pooled bullet, with the rotation taken from the new speed.
         /// </summary>
-        public void newBullet(Vector2 positin, Vector2 speed, int plyrNum, ref Animation anim)
+        public void newBullet(Vector2 pos, Vector2 speed, int plyrNum, ref Animation anim)
         {
-            position = positin;
+            position = pos;
             setSpeed(speed);
             playerNum = plyrNum;
             rotation = (float)Math.Atan2(speed.Y, speed.X);
@@ -142,11 +142,11 @@ namespace Fittest
             }
             else if (lockTarget != null)
             {
-                Vector2 distance = lockTarget.getPosition() - position;
-                distance.Normalize();
+                Vector2 toTarget = lockTarget.getPosition() - position;
+                toTarget.Normalize();
                 // Steers by adding 0.3 towards the target each update; with friction 0.95, top
                 // speed settles near 0.3 / 0.05 = 6.
-                speed += (distance * 0.3f);
+                speed += (toTarget * 0.3f);
             }
             // If target doesn't exist, speed up
             else
@@ -214,10 +214,10 @@ namespace Fittest
             }
             // Jitter grows as alpha falls, e.g. up to 1/255 at first and up to 1/15 near the end;
             // alpha stays above 0 here, so the division is defined.
-            float ranX = (Game1.nextRandom() * 2 - 1) / alpha;
-            float ranY = (Game1.nextRandom() * 2 - 1) / alpha;
-            speed.X += ranX;
-            speed.Y += ranY;
+            float jitterX = (Game1.nextRandom() * 2 - 1) / alpha;
+            float jitterY = (Game1.nextRandom() * 2 - 1) / alpha;
+            speed.X += jitterX;
+            speed.Y += jitterY;
 
             position += speed;
 

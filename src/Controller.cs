@@ -42,10 +42,10 @@ namespace Fittest
             if (timer > 100)
             {
                 parentSpiral.rotation += 0.02f;
-                foreach (Bead b in parentSpiral.beadList)
+                foreach (Bead bead in parentSpiral.beadList)
                 {
-                    b.relativePosition = Vector2.Transform(b.relativePosition, Matrix.CreateRotationZ(0.02f));
-                    b.setPosition(parentSpiral.getPosition() + b.relativePosition);
+                    bead.relativePosition = Vector2.Transform(bead.relativePosition, Matrix.CreateRotationZ(0.02f));
+                    bead.setPosition(parentSpiral.getPosition() + bead.relativePosition);
                 }
             }
         }

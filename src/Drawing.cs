@@ -18,10 +18,10 @@ namespace Fittest
         /// Must be called before any draw method; both fields stay null until then, and the batch
         /// must already be inside Begin/End when drawing.
         /// </summary>
-        public void InitTextures(SpriteBatch gr, Texture2D tex)
+        public void InitTextures(SpriteBatch batch, Texture2D pixelTexture)
         {
-            pixel = tex;
-            graphics = gr;
+            pixel = pixelTexture;
+            graphics = batch;
         }
 
         public void drawRect(int x1, int y1, int width, int height, Color color)

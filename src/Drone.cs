@@ -118,12 +118,12 @@ internal class Drone : Enemy
                 }
                 break;
             case 1: // fly to the target player, or to the closest player if there is no target.
-                Player closestP = Game1.closestPlayer(this);
-                if (closestP != null)
+                Player closest = Game1.closestPlayer(this);
+                if (closest != null)
                 {
                     // A target of -1 chases the closest player; any other value indexes
                     // Game1.player directly.
-                    speed = ((target == -1) ? closestP.getPosition() :
+                    speed = ((target == -1) ? closest.getPosition() :
                         Game1.player[target].getPosition()) - position;
                 }
                 

@@ -362,26 +362,26 @@ namespace Fittest
             advect(0, x, x0, u, v, dt);
         }
     
-        private void setForceArea(float[,] field, int x, int y, float s, float r)
+        private void setForceArea(float[,] field, int x, int y, float strength, float radius)
         {
             int i, j;
-            float f;
-            int cX, cY;
-            float xMin = range(x - r, 1, n);
-            float xMax = range(x + r, 1, n);
-            float yMin = range(y - r, 1, n);
-            float yMax = range(y + r, 1, n);
+            float falloff;
+            int dx, dy;
+            float xMin = range(x - radius, 1, n);
+            float xMax = range(x + radius, 1, n);
+            float yMin = range(y - radius, 1, n);
+            float yMax = range(y + radius, 1, n);
     
             for (i = (int)xMin; i <= xMax; i++)
             {
-                cX = x - i;
+                dx = x - i;
                 for (j = (int)yMin; j <= yMax; j++)
                 {
-                    cY = y - j;
-                    // Linear falloff from 1 at the brush centre to 0 at radius r; clamped to 0..1,
-                    // scaled by the strength s and divided by 10000 before being added.
-                    f = (float)(1 - (Math.Sqrt(cX * cX + cY * cY) / r));
-                    field[i, j] += s * range(f, 0, 1) / 10000;
+                    dy = y - j;
+                    // Linear falloff from 1 at the brush centre to 0 at the radius; clamped to 0..1,
+                    // scaled by the strength and divided by 10000 before being added.
+                    falloff = (float)(1 - (Math.Sqrt(dx * dx + dy * dy) / radius));
+                    field[i, j] += strength * range(falloff, 0, 1) / 10000;
                 }
             }
         }
@@ -413,8 +413,8 @@ namespace Fittest
             {
                 // Density strength comes from the summed direction components, truncated, then
                 // clamped to 0..2.
-                int s = (int)(direction.X + direction.Y);
-                setForceArea(densPrev, x, y, range((int)Math.Abs(s), 0, 2), densityBrushSize);
+                int strength = (int)(direction.X + direction.Y);
+                setForceArea(densPrev, x, y, range((int)Math.Abs(strength), 0, 2), densityBrushSize);
             }
         }
     }

@@ -162,8 +162,8 @@ namespace Fittest
         {
             // Start colour is red 250 with no green or blue; each bead then shifts one channel by
             // 25 depending on which block of ten it falls in.
-            int rows = 250, blue = 0, green = 0, deltaR = 0, deltaB = 0, deltaG = 0;
-            Vector2 distance = new Vector2(anim.getModuleWidth() / 2, 0);
+            int red = 250, blue = 0, green = 0, deltaR = 0, deltaB = 0, deltaG = 0;
+            Vector2 offset = new Vector2(anim.getModuleWidth() / 2, 0);
             // Life and score scale with the number of players, e.g. two players give 260 life and
             // 50 points.
             life = 130 * Game1.playerCount;
@@ -192,13 +192,13 @@ namespace Fittest
                 }
                 // Colour runs 250,0,25 up to 250,0,250, then red falls to 0, then green climbs to
                 // 250, then blue falls to 0.
-                rows += deltaR; green += deltaG; blue += deltaB;
-                beadList.Add(new Bead(position + distance, ref Game1.aSpiralBead, new Color((byte)rows, (byte)green, (byte)blue)));
-                beadList[beadList.Count - 1].relativePosition = distance;
+                red += deltaR; green += deltaG; blue += deltaB;
+                beadList.Add(new Bead(position + offset, ref Game1.aSpiralBead, new Color((byte)red, (byte)green, (byte)blue)));
+                beadList[beadList.Count - 1].relativePosition = offset;
                 // The turn step shrinks as i grows, 4/6 rad at first and 4/45 rad at the last
                 // bead, while each step also adds 7 units of radius, so the spiral opens out.
-                distance = Vector2.Transform(distance, Matrix.CreateRotationZ((float)4/(i+6)));
-                distance = distance + (Vector2.Normalize(distance) * 7);
+                offset = Vector2.Transform(offset, Matrix.CreateRotationZ((float)4/(i+6)));
+                offset = offset + (Vector2.Normalize(offset) * 7);
             }
 
         }
@@ -273,10 +273,10 @@ namespace Fittest
         private int timer;
         protected int type;
 
-        public PowerUp(Vector2 pos, int castType, ref Animation anim)
+        public PowerUp(Vector2 pos, int powerUpType, ref Animation anim)
             : base(pos, ref anim)
         {
-            type = castType;
+            type = powerUpType;
 
             // Random direction with components in -50..50, normalized to length 1; a zero vector
             // would normalize to NaN.
@@ -429,8 +429,8 @@ namespace Fittest
 
         public void updateShootingBlades(int nextState, int gameTime, int timeToChangeState, Player player)
         {
-            Vector2 oca = new Vector2(640,360);
-            goToPosition(oca);
+            Vector2 screenCentre = new Vector2(640,360);
+            goToPosition(screenCentre);
         }
 
         public override void wasHit(int plyNum, int amount)

@@ -24,7 +24,7 @@ namespace Fittest
             // ignore -- shoots for free
         }
 
-        public override void reset(int i)
+        public override void reset(int value)
         {
             life = 1;
             pointValue = 0;
@@ -33,10 +33,10 @@ namespace Fittest
         public override void update(int time)
         {
             // The random jitter is divided by alpha, so the drift grows as the fire fades.
-            float x = (Game1.nextRandom() * 4 - 2) / alpha;
-            float y = (Game1.nextRandom() * 4 - 2) / alpha;
-            speed.X += x;
-            speed.Y += y;
+            float jitterX = (Game1.nextRandom() * 4 - 2) / alpha;
+            float jitterY = (Game1.nextRandom() * 4 - 2) / alpha;
+            speed.X += jitterX;
+            speed.Y += jitterY;
             alpha--;
             // A byte cannot go below 0, so this fires exactly when alpha reaches 0, after 255
             // updates, and then the fire dies and resets.

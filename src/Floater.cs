@@ -82,16 +82,16 @@ namespace Fittest
         /// </summary>
         public void goToPosition(Vector2 destination)
         {
-            Vector2 vecAngle;
+            Vector2 toDestination;
 
             float angle;
             
-            vecAngle = destination - position;
+            toDestination = destination - position;
 
             //Rotate Vector
-            vecAngle = Vector2.Transform(vecAngle, Matrix.CreateRotationZ(-(float)(Math.Atan2(speed.Y, speed.X))));
+            toDestination = Vector2.Transform(toDestination, Matrix.CreateRotationZ(-(float)(Math.Atan2(speed.Y, speed.X))));
 
-            angle = (float)Math.Atan2(vecAngle.Y,vecAngle.X);             
+            angle = (float)Math.Atan2(toDestination.Y,toDestination.X);             
             
             // Atan2 gives -PI..PI; this maps it to 0..2PI so a single comparison with PI picks the
             // turn side.
