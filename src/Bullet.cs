@@ -73,7 +73,7 @@ namespace Fittest
         public Missile(Vector2 pos, int source, Enemy target, ref Animation anim) :
             base(pos, ref anim)
         {
-            type = 3;
+            type = WEAPONS.MISSILE;
             playerNum = source;
             // Launched in a random direction at speed 10, then steered once the boost period ends.
             speed = new Vector2(Game1.nextRandom()*100-50, Game1.nextRandom()*100-50);
@@ -146,14 +146,14 @@ namespace Fittest
                 toTarget.Normalize();
                 // Steers by adding 0.3 towards the target each update; with friction 0.95, top
                 // speed settles near 0.3 / 0.05 = 6.
-                speed += (toTarget * 0.3f);
+                speed += (toTarget * MISSILES.SPEED);
             }
             // If target doesn't exist, speed up
             else
                 speed = speed * 1.2f;
             
             // Friction
-            speed = speed * 0.95f;
+            speed = speed * MISSILES.FRICTION;
 
             // Update position
             position += speed;
@@ -176,7 +176,7 @@ namespace Fittest
         public Fire(Vector2 position, Vector2 spd, ref Animation anim, int owner)
             : base(position, ref anim)
         {
-            type = 2;
+            type = WEAPONS.FIRE;
             speed = spd;
             playerNum = owner;
             isActive = true;
@@ -184,7 +184,7 @@ namespace Fittest
 
         public void newFire(Vector2 pos, Vector2 spd, ref Animation anim, int owner)
         {
-            type = 2;
+            type = WEAPONS.FIRE;
             position = pos;
             speed = spd;
             playerNum = owner;

@@ -41,10 +41,10 @@ namespace Fittest
             // The timer is not reset, so once past 100 the beads turn on every update.
             if (timer > 100)
             {
-                parentSpiral.rotation += 0.02f;
+                parentSpiral.rotation += SPIRAL.TURN_SPEED;
                 foreach (Bead bead in parentSpiral.beadList)
                 {
-                    bead.relativePosition = Vector2.Transform(bead.relativePosition, Matrix.CreateRotationZ(0.02f));
+                    bead.relativePosition = Vector2.Transform(bead.relativePosition, Matrix.CreateRotationZ(SPIRAL.TURN_SPEED));
                     bead.setPosition(parentSpiral.getPosition() + bead.relativePosition);
                 }
             }

@@ -166,7 +166,7 @@ namespace Fittest
             Vector2 offset = new Vector2(anim.getModuleWidth() / 2, 0);
             // Life and score scale with the number of players, e.g. two players give 260 life and
             // 50 points.
-            life = 130 * Game1.playerCount;
+            life = SPIRAL.LIFE_PER_PLAYER * Game1.playerCount;
             pointValue = 25 * Game1.playerCount;
 
             // Forty beads are laid out on an outward spiral. i never reaches 40 inside this loop.
@@ -300,11 +300,11 @@ namespace Fittest
             timer += time;
             // After 10 s the power-up is queued for removal, and from 9 s it flashes as a warning.
             // Both checks keep firing on later calls until it is removed.
-            if (timer > 10000)
+            if (timer > POWER_UP.DURATION)
             {
                 Game1.powerUpsToRemove.Add(this);
             }
-            if (timer > 9000)
+            if (timer > POWER_UP.START_FLASHING)
             {
                 //Create flash effect
                 flashing = true;
@@ -317,7 +317,7 @@ namespace Fittest
             if (position.Y + speed.Y > SCREEN.PLAYFIELDY || position.Y + speed.Y < 0)
                 speed.Y *= -1;
 
-            position += speed * 2.5f;
+            position += speed * POWER_UP.SPEED;
         }
     }
 

@@ -44,10 +44,10 @@ namespace Fittest
                 dir.Normalize();
                 // Homing adds a fixed pull each update. Combined with the 0.95 damping, speed
                 // settles where 0.3 is balanced by the 5% loss, at about 6 units per update.
-                speed += dir * 0.3f;
+                speed += dir * MISSILES.SPEED;
             }
             else speed *= 1.2f;
-            speed *= 0.95f;
+            speed *= MISSILES.FRICTION;
             position += speed;
             rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
