@@ -10,7 +10,7 @@ namespace Fittest
     {
         public bool isActive;
         private int state;
-        private int counter;
+        private int dropsSpawned;
         public List<Drop> drops;
         public BubbleBoss(Vector2 pos)
             : base(pos)
@@ -19,16 +19,16 @@ namespace Fittest
         }
 
         /// <summary>
-        /// State 0 spawns one drop per frame at (700,0) until counter passes 100; state 1 waits for
+        /// State 0 spawns one drop per frame at (700,0) until dropsSpawned passes 100; state 1 waits for
         /// every drop to die, then ends the boss fight.
         /// </summary>
         public void update()
         {
             if (state == 0)
             {
-                counter++;
+                dropsSpawned++;
                 drops.Add(new Drop(new Vector2(700, 0), new Vector2(Game1.nextRandom() * 10 - 5, Game1.nextRandom() * 5)));
-                if (counter > 100)
+                if (dropsSpawned > 100)
                 {
                     state = 1;
                 }
@@ -40,7 +40,7 @@ namespace Fittest
                 {
                     state = 0;
                     isActive = false;
-                    counter = 0;
+                    dropsSpawned = 0;
 
                     Game1.bossOnStage = false;
                     Game1.switchSkin(8);

@@ -8,7 +8,7 @@ namespace Fittest
     {
         Texture2D pixel;
                 
-        SpriteBatch graphics;
+        SpriteBatch spriteBatch;
         public Drawing()
         {
 
@@ -21,12 +21,12 @@ namespace Fittest
         public void InitTextures(SpriteBatch batch, Texture2D pixelTexture)
         {
             pixel = pixelTexture;
-            graphics = batch;
+            spriteBatch = batch;
         }
 
         public void drawRect(int x1, int y1, int width, int height, Color color)
         {
-            graphics.Draw(pixel, new Rectangle(x1, y1, width, height), color);
+            spriteBatch.Draw(pixel, new Rectangle(x1, y1, width, height), color);
         }
 
         public void drawLine(int x1, int y1, int x2, int y2, Color color)
@@ -42,7 +42,7 @@ namespace Fittest
 
             // Only the start point is shifted by the camera; rotation and length come from the raw
             // points, so the whole line moves with the camera.
-            graphics.Draw(pixel, new Rectangle((int)(x1 + Game1.cameraPosition.X), (int)(y1 + Game1.cameraPosition.Y), distance, pixel.Height),
+            spriteBatch.Draw(pixel, new Rectangle((int)(x1 + Game1.cameraPosition.X), (int)(y1 + Game1.cameraPosition.Y), distance, pixel.Height),
                 new Rectangle(0, 0, pixel.Width, pixel.Height), color, rotation, new Vector2(0, pixel.Height / 2), SpriteEffects.None, 0);
         }
 
@@ -86,7 +86,7 @@ namespace Fittest
             rotation = (float)Math.Atan2(dest.Y - origin.Y, dest.X - origin.X);
             distance = (int)Vector2.Distance(origin, dest);
             
-            graphics.Draw(pixel, new Rectangle((int)(origin.X + Game1.cameraPosition.X), (int)(origin.Y + Game1.cameraPosition.Y), distance, pixel.Height), 
+            spriteBatch.Draw(pixel, new Rectangle((int)(origin.X + Game1.cameraPosition.X), (int)(origin.Y + Game1.cameraPosition.Y), distance, pixel.Height), 
                 new Rectangle(0, 0, pixel.Width, pixel.Height), color, rotation, new Vector2(0, pixel.Height / 2), SpriteEffects.None, 0);
         }
 

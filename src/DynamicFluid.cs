@@ -414,7 +414,7 @@ namespace Fittest
                 // Density strength comes from the summed direction components, truncated, then
                 // clamped to 0..2.
                 int strength = (int)(direction.X + direction.Y);
-                setForceArea(densPrev, x, y, range((int)Math.Abs(strength), 0, 2), densityBrushSize);
+                setForceArea(densPrev, x, y, range(Math.Abs(strength), 0, 2), densityBrushSize);
             }
         }
     }

@@ -13,7 +13,7 @@ namespace Fittest
         double lastShot;
         public bool shooting;
         public bool isNetworked;
-        float shootingSpeed = 0.1f;
+        float shotInterval = 0.1f;
         public Feeder(Vector2 position, ref Animation anim)
             : base(position, ref anim)
         {
@@ -91,9 +91,9 @@ namespace Fittest
         {
             if (shooting)
             {
-                // Shots are throttled by real game time, at most one per shootingSpeed seconds
+                // Shots are throttled by real game time, at most one per shotInterval seconds
                 // (0.1 s).
-                if (gametime.TotalGameTime.TotalSeconds - lastShot > shootingSpeed)
+                if (gametime.TotalGameTime.TotalSeconds - lastShot > shotInterval)
                 {
                     lastShot = gametime.TotalGameTime.TotalSeconds; 
                     numberOfBullets--;
