@@ -1,7 +1,4 @@
-using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Fittest
 {
@@ -10,8 +7,8 @@ namespace Fittest
         public Absorber(Vector2 position, ref Animation anim)
             : base(position, ref anim)
         {
-            speed.X = (float)(Game1.nextRandom() * 50 - 25);
-            speed.Y = (float)(Game1.nextRandom() * 50 - 25);
+            speed.X = Game1.nextRandom() * 50 - 25;
+            speed.Y = Game1.nextRandom() * 50 - 25;
             speed.Normalize();
 
             life = 1;
@@ -20,7 +17,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 9;
+            return ENEMIES.ABSORBER;
         }
 
         public override void update(int time)

@@ -1,7 +1,4 @@
-using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Fittest
 {
@@ -18,7 +15,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 37;
+            return ENEMIES.BEAD;
         }
 
         /// <summary>

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Fittest
 {
@@ -10,8 +8,8 @@ namespace Fittest
         public Bouncer(Vector2 position, ref Animation anim)
             : base(position, ref anim)
         {
-            speed.X = (float)(Game1.nextRandom() * 50 - 25);
-            speed.Y = (float)(Game1.nextRandom() * 50 - 25);
+            speed.X = Game1.nextRandom() * 50 - 25;
+            speed.Y = Game1.nextRandom() * 50 - 25;
             speed.Normalize();
 
             life = 1;
@@ -20,7 +18,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 6;
+            return ENEMIES.BOUNCER;
         }
 
         public override void update(Player player, int time)
@@ -44,7 +42,7 @@ namespace Fittest
             // Unlike the leech, this movement is not scaled by levelMod. Only the turn rate grows
             // with the level.
             position += speed * 2.3f;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
     }
 }

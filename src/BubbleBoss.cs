@@ -10,7 +10,7 @@ namespace Fittest
     {
         public bool isActive;
         private int state;
-        private int counter;
+        private int dropsSpawned;
         public List<Drop> drops;
         public BubbleBoss(Vector2 pos)
             : base(pos)
@@ -19,16 +19,16 @@ namespace Fittest
         }
 
         /// <summary>
-        /// State 0 spawns one drop per frame at (700,0) until counter passes 100; state 1 waits for
+        /// State 0 spawns one drop per frame at (700,0) until dropsSpawned passes 100; state 1 waits for
         /// every drop to die, then ends the boss fight.
         /// </summary>
         public void update()
         {
             if (state == 0)
             {
-                counter++;
-                drops.Add(new Drop(new Vector2(700, 0), new Vector2((float)(Game1.nextRandom() * 10 - 5), (float)(Game1.nextRandom() * 5))));
-                if (counter > 100)
+                dropsSpawned++;
+                drops.Add(new Drop(new Vector2(700, 0), new Vector2(Game1.nextRandom() * 10 - 5, Game1.nextRandom() * 5)));
+                if (dropsSpawned > 100)
                 {
                     state = 1;
                 }
@@ -40,17 +40,17 @@ namespace Fittest
                 {
                     state = 0;
                     isActive = false;
-                    counter = 0;
+                    dropsSpawned = 0;
 
                     Game1.bossOnStage = false;
                     Game1.switchSkin(8);
                 }
             }
-            Vector2 c = position - Game1.closestPlayer(this).getPosition();
-            c.Normalize();
+            Vector2 awayFromPlayer = position - Game1.closestPlayer(this).getPosition();
+            awayFromPlayer.Normalize();
             // The boss moves 1 unit per frame toward the closest player along the normalized
             // direction.
-            position -= c;
+            position -= awayFromPlayer;
 
             // Removals and additions are collected in separate lists and applied after the loop,
             // so the drops list is not changed while it is being indexed.
@@ -72,20 +72,20 @@ namespace Fittest
                 if (drops[i].life < 1 && drops[i].getSize() <= 1)
                 {
                     remove.Add(drops[i]);
-                    Game1.score.addPoints(30, drops[i].lastHitBy);
+                    Game1.score.addPoints(DROPS.DROP_POINTS, drops[i].lastHitBy);
                 }
                 for (int j = i + 1; j < drops.Count; j++)
                 {
                     // Only drops under size 20 that still allow fusion, and that are not already
                     // being removed, can merge; a merged drop is capped at 20.
-                    if (drops[i].checkCollision(drops[j]) && drops[i].getSize() < 20 && drops[j].getSize() < 20 && drops[i].isFusable() && drops[j].isFusable() && !remove.Contains(drops[i]) && !remove.Contains(drops[j]))
+                    if (drops[i].checkCollision(drops[j]) && drops[i].getSize() < DROPS.MAX_SIZE && drops[j].getSize() < DROPS.MAX_SIZE && drops[i].isFusable() && drops[j].isFusable() && !remove.Contains(drops[i]) && !remove.Contains(drops[j]))
                     {
                         // The merged speed is weighted by both sizes before they are summed.
                         drops[i].setSpeed((drops[i].getSpeed() * drops[i].getSize() + drops[j].getSpeed() * drops[j].getSize()) / (drops[i].getSize() + drops[j].getSize()));
                         drops[i].setSize(drops[i].getSize() + drops[j].getSize());
-                        if (drops[i].getSize() > 20)
+                        if (drops[i].getSize() > DROPS.MAX_SIZE)
                         {
-                            drops[i].setSize(20);
+                            drops[i].setSize(DROPS.MAX_SIZE);
                         }
                         remove.Add(drops[j]);
                         // Each drop fuses with at most one partner per frame.
@@ -98,16 +98,16 @@ namespace Fittest
                 if (drops[i].life < 2 && drops[i].getSize() > 1)
                 {
                     drops[i].setSize(drops[i].getSize() / 2);
-                    Vector2 temp;
-                    temp = Vector2.Transform(drops[i].getSpeed(), Matrix.CreateRotationZ((float)(Math.PI / 4)));
-                    temp.Normalize();
-                    temp *= 45;
-                    Drop d = new Drop(drops[i].getPosition(), temp);
-                    d.setSize(drops[i].getSize());
-                    add.Add(d);
-                    drops[i].setSpeed(Vector2.Negate(temp));
+                    Vector2 splitSpeed;
+                    splitSpeed = Vector2.Transform(drops[i].getSpeed(), Matrix.CreateRotationZ(MathHelper.PiOver4));
+                    splitSpeed.Normalize();
+                    splitSpeed *= 45;
+                    Drop half = new Drop(drops[i].getPosition(), splitSpeed);
+                    half.setSize(drops[i].getSize());
+                    add.Add(half);
+                    drops[i].setSpeed(Vector2.Negate(splitSpeed));
                     drops[i].preventFusion();
-                    d.preventFusion();
+                    half.preventFusion();
                 }
             }
             foreach (Drop d in remove)

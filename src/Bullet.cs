@@ -29,7 +29,7 @@ namespace Fittest
         {
             position += speed;
             // Leaves play as soon as it exits the 1400 by 1000 field.
-            if (position.X < 0 || position.X > 1400 || position.Y < 0 || position.Y > 1000)
+            if (position.X < 0 || position.X > SCREEN.PLAYFIELDX || position.Y < 0 || position.Y > SCREEN.PLAYFIELDY)
             {
                 destroyBullet();
             }
@@ -46,9 +46,9 @@ namespace Fittest
         /// <summary>
         /// Reuses a pooled bullet, with the rotation taken from the new speed.
         /// </summary>
-        public void newBullet(Vector2 positin, Vector2 speed, int plyrNum, ref Animation anim)
+        public void newBullet(Vector2 pos, Vector2 speed, int plyrNum, ref Animation anim)
         {
-            position = positin;
+            position = pos;
             setSpeed(speed);
             playerNum = plyrNum;
             rotation = (float)Math.Atan2(speed.Y, speed.X);
@@ -73,7 +73,7 @@ namespace Fittest
         public Missile(Vector2 pos, int source, Enemy target, ref Animation anim) :
             base(pos, ref anim)
         {
-            type = 3;
+            type = WEAPONS.MISSILE;
             playerNum = source;
             // Launched in a random direction at speed 10, then steered once the boost period ends.
             speed = new Vector2(Game1.nextRandom()*100-50, Game1.nextRandom()*100-50);
@@ -142,18 +142,18 @@ namespace Fittest
             }
             else if (lockTarget != null)
             {
-                Vector2 distance = lockTarget.getPosition() - position;
-                distance.Normalize();
+                Vector2 toTarget = lockTarget.getPosition() - position;
+                toTarget.Normalize();
                 // Steers by adding 0.3 towards the target each update; with friction 0.95, top
                 // speed settles near 0.3 / 0.05 = 6.
-                speed += (distance * 0.3f);
+                speed += (toTarget * MISSILES.SPEED);
             }
             // If target doesn't exist, speed up
             else
                 speed = speed * 1.2f;
             
             // Friction
-            speed = speed * 0.95f;
+            speed = speed * MISSILES.FRICTION;
 
             // Update position
             position += speed;
@@ -176,7 +176,7 @@ namespace Fittest
         public Fire(Vector2 position, Vector2 spd, ref Animation anim, int owner)
             : base(position, ref anim)
         {
-            type = 2;
+            type = WEAPONS.FIRE;
             speed = spd;
             playerNum = owner;
             isActive = true;
@@ -184,7 +184,7 @@ namespace Fittest
 
         public void newFire(Vector2 pos, Vector2 spd, ref Animation anim, int owner)
         {
-            type = 2;
+            type = WEAPONS.FIRE;
             position = pos;
             speed = spd;
             playerNum = owner;
@@ -214,10 +214,10 @@ namespace Fittest
             }
             // Jitter grows as alpha falls, e.g. up to 1/255 at first and up to 1/15 near the end;
             // alpha stays above 0 here, so the division is defined.
-            float ranX = ((float)(Game1.nextRandom() * 2 - 1)) / alpha;
-            float ranY = ((float)(Game1.nextRandom() * 2 - 1)) / alpha;
-            speed.X += ranX;
-            speed.Y += ranY;
+            float jitterX = (Game1.nextRandom() * 2 - 1) / alpha;
+            float jitterY = (Game1.nextRandom() * 2 - 1) / alpha;
+            speed.X += jitterX;
+            speed.Y += jitterY;
 
             position += speed;
 

@@ -21,7 +21,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 38;
+            return ENEMIES.SPIRAL_CONTROLLER;
         }
 
         public override void wasHit(int plyNum, int amount)
@@ -41,11 +41,11 @@ namespace Fittest
             // The timer is not reset, so once past 100 the beads turn on every update.
             if (timer > 100)
             {
-                parentSpiral.rotation += 0.02f;
-                foreach (Bead b in parentSpiral.beadList)
+                parentSpiral.rotation += SPIRAL.TURN_SPEED;
+                foreach (Bead bead in parentSpiral.beadList)
                 {
-                    b.relativePosition = Vector2.Transform(b.relativePosition, Matrix.CreateRotationZ(0.02f));
-                    b.setPosition(parentSpiral.getPosition() + b.relativePosition);
+                    bead.relativePosition = Vector2.Transform(bead.relativePosition, Matrix.CreateRotationZ(SPIRAL.TURN_SPEED));
+                    bead.setPosition(parentSpiral.getPosition() + bead.relativePosition);
                 }
             }
         }

@@ -38,7 +38,7 @@ namespace Fittest
         /// </summary>
         public float getTexOffset()
         {
-            return (30 * (1 + size / 20));
+            return (DROPS.TEX_SIZE * (1 + size / DROPS.MAX_SIZE));
         }
         public int getSize()
         {
@@ -57,7 +57,7 @@ namespace Fittest
         public void preventFusion()
         {
             // After this, fusion stays blocked until update has run 500 more times.
-            this.timer = 0;
+            timer = 0;
             fusable = false;
         }
 
@@ -69,15 +69,15 @@ namespace Fittest
             else
                 fusable = true;
 
-            if (size < 20)	// Drop moving after bubble boss
+            if (size < DROPS.MAX_SIZE)	// Drop moving after bubble boss
             {
                 // A speed component is reversed if the next step would leave the 1400 by 1000
                 // field, so drops bounce off the edges.
-                if ((position.X + speed.X > 1400) || ((position.X + speed.X) < 0))
+                if ((position.X + speed.X > SCREEN.PLAYFIELDX) || ((position.X + speed.X) < 0))
                 {
                     speed.X = speed.X * -1;
                 }
-                if ((position.Y + speed.Y > 1000) || ((position.Y + speed.Y) < 0))
+                if ((position.Y + speed.Y > SCREEN.PLAYFIELDY) || ((position.Y + speed.Y) < 0))
                 {
                     speed.Y = speed.Y * -1;
                 }
@@ -90,17 +90,17 @@ namespace Fittest
                 // faster.
                 Vector2 dirVector = position - Game1.bubbleBoss.getPosition();
                 dirVector = Vector2.Normalize(dirVector);
-                this.setSpeed(this.getSpeed() - dirVector);
+                setSpeed(getSpeed() - dirVector);
                 speed = speed / 1.02f;
             }
             else
             {
 
-                if ((position.X + speed.X > 1400) || ((position.X + speed.X) < 0))
+                if ((position.X + speed.X > SCREEN.PLAYFIELDX) || ((position.X + speed.X) < 0))
                 {
                     speed.X = speed.X * -1;
                 }
-                if ((position.Y + speed.Y > 1000) || ((position.Y + speed.Y) < 0))
+                if ((position.Y + speed.Y > SCREEN.PLAYFIELDY) || ((position.Y + speed.Y) < 0))
                 {
                     speed.Y = speed.Y * -1;
                 }
@@ -111,7 +111,7 @@ namespace Fittest
                 // much stronger damping.
                 Vector2 dirVector = position - Game1.closestPlayer(this).getPosition();
                 dirVector = Vector2.Normalize(dirVector) * 1.5f;
-                this.setSpeed(this.getSpeed() - dirVector);
+                setSpeed(getSpeed() - dirVector);
                 speed = speed/1.5f;
             }
 

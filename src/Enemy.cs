@@ -94,53 +94,53 @@ namespace Fittest
                 // counting without wrapping.
                 switch (getName())
                 {
-                    case 0:
+                    case ENEMIES.SEEKER:
                         if (animFrame >= Game1.aEnemy[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 2:
+                    case ENEMIES.FLOATER:
                         if (animFrame >= Game1.aCircle[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 5:
+                    case ENEMIES.STIKER_HIVE:
                         if (animFrame >= Game1.aStikers[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 6:
+                    case ENEMIES.BOUNCER:
                         if (animFrame >= Game1.aBouncer[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 7:
+                    case ENEMIES.ROD:
                         if (animFrame >= Game1.aRod[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 8:
+                    case ENEMIES.SQUIDDY:
                         if (animFrame >= Game1.aSquid[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 9:
+                    case ENEMIES.ABSORBER:
                         if (animFrame >= Game1.aAbsorber[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 10:
+                    case ENEMIES.LEECH:
                         if (animFrame >= Game1.aLeech[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 13:
+                    case ENEMIES.STIKER:
                         if (animFrame >= Game1.aStikers[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 14:
+                    case ENEMIES.DRONE:
                         if (animFrame >= Game1.aDrone.count) animFrame = 0;
                         break;
-                    case 15:
+                    case ENEMIES.SPIKE:
                         if (animFrame >= Game1.aSpikes[Game1.nextSkin].count) animFrame = 0;
                         break;
-                    case 20:
+                    case ENEMIES.SUPER_SQUID:
                         if (animFrame >= Game1.aSuperSquid.count) animFrame = 0;
                         break;
-                    case 22:
-                        // Name 22 always stays on the first frame.
+                    case ENEMIES.ENEMY_FIRE:
+                        // Enemy fire always stays on the first frame.
                         animFrame = 0;
                         break;
-                    case 28:
+                    case ENEMIES.SPIDER_BOSS:
                         if (animFrame >= Game1.aSpiderBossHead.count) animFrame = 0;
                         break;
-                    case 33:
+                    case ENEMIES.SPIDER_BOSS_WEB:
                         if (animFrame >= Game1.aSpiderBossWeb.count) animFrame = 0;
                         break;
-                    case 34:
+                    case ENEMIES.MISSILE:
                         if (animFrame >= Game1.aMissile.count) animFrame = 0;
                         break;
                 }
@@ -162,11 +162,11 @@ namespace Fittest
         {
             // Start colour is red 250 with no green or blue; each bead then shifts one channel by
             // 25 depending on which block of ten it falls in.
-            int rows = 250, blue = 0, green = 0, deltaR = 0, deltaB = 0, deltaG = 0;
-            Vector2 distance = new Vector2(anim.getModuleWidth() / 2, 0);
+            int red = 250, blue = 0, green = 0, deltaR = 0, deltaB = 0, deltaG = 0;
+            Vector2 offset = new Vector2(anim.getModuleWidth() / 2, 0);
             // Life and score scale with the number of players, e.g. two players give 260 life and
             // 50 points.
-            life = 130 * Game1.playerCount;
+            life = SPIRAL.LIFE_PER_PLAYER * Game1.playerCount;
             pointValue = 25 * Game1.playerCount;
 
             // Forty beads are laid out on an outward spiral. i never reaches 40 inside this loop.
@@ -192,20 +192,20 @@ namespace Fittest
                 }
                 // Colour runs 250,0,25 up to 250,0,250, then red falls to 0, then green climbs to
                 // 250, then blue falls to 0.
-                rows += deltaR; green += deltaG; blue += deltaB;
-                beadList.Add(new Bead(position + distance, ref Game1.aSpiralBead, new Color((byte)rows, (byte)green, (byte)blue)));
-                beadList[beadList.Count - 1].relativePosition = distance;
+                red += deltaR; green += deltaG; blue += deltaB;
+                beadList.Add(new Bead(position + offset, ref Game1.aSpiralBead, new Color((byte)red, (byte)green, (byte)blue)));
+                beadList[beadList.Count - 1].relativePosition = offset;
                 // The turn step shrinks as i grows, 4/6 rad at first and 4/45 rad at the last
                 // bead, while each step also adds 7 units of radius, so the spiral opens out.
-                distance = Vector2.Transform(distance, Matrix.CreateRotationZ((float)4/(i+6)));
-                distance = distance + (Vector2.Normalize(distance) * 7);
+                offset = Vector2.Transform(offset, Matrix.CreateRotationZ((float)4/(i+6)));
+                offset = offset + (Vector2.Normalize(offset) * 7);
             }
 
         }
 
         public override int getName()
         {
-            return 36;
+            return ENEMIES.SPIRAL;
         }
 
         public override void update(int time)
@@ -260,7 +260,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 33;
+            return ENEMIES.SPIDER_BOSS_WEB;
         }
     }
 
@@ -273,15 +273,15 @@ namespace Fittest
         private int timer;
         protected int type;
 
-        public PowerUp(Vector2 pos, int castType, ref Animation anim)
+        public PowerUp(Vector2 pos, int powerUpType, ref Animation anim)
             : base(pos, ref anim)
         {
-            type = castType;
+            type = powerUpType;
 
             // Random direction with components in -50..50, normalized to length 1; a zero vector
             // would normalize to NaN.
-            speed.X = (float)(Game1.nextRandom() * 100f - 50f);
-            speed.Y = (float)(Game1.nextRandom() * 100f - 50f);
+            speed.X = Game1.nextRandom() * 100f - 50f;
+            speed.Y = Game1.nextRandom() * 100f - 50f;
             speed.Normalize();
         }
 
@@ -300,11 +300,11 @@ namespace Fittest
             timer += time;
             // After 10 s the power-up is queued for removal, and from 9 s it flashes as a warning.
             // Both checks keep firing on later calls until it is removed.
-            if (timer > 10000)
+            if (timer > POWER_UP.DURATION)
             {
                 Game1.powerUpsToRemove.Add(this);
             }
-            if (timer > 9000)
+            if (timer > POWER_UP.START_FLASHING)
             {
                 //Create flash effect
                 flashing = true;
@@ -312,12 +312,12 @@ namespace Fittest
 
             // Bounces by testing the unscaled next step against a 1400 by 1000 field, while the
             // actual move is 2.5 times speed, so it can end up slightly outside the field.
-            if(position.X + speed.X > 1400 || position.X + speed.X < 0)
+            if(position.X + speed.X > SCREEN.PLAYFIELDX || position.X + speed.X < 0)
                 speed.X *= -1;
-            if (position.Y + speed.Y > 1000 || position.Y + speed.Y < 0)
+            if (position.Y + speed.Y > SCREEN.PLAYFIELDY || position.Y + speed.Y < 0)
                 speed.Y *= -1;
 
-            position += speed * 2.5f;
+            position += speed * POWER_UP.SPEED;
         }
     }
 
@@ -351,7 +351,7 @@ namespace Fittest
 
         public override int getName()
         {
-            return 32;
+            return ENEMIES.BLADE_BOSS_SHIP;
         }
 
         public float getRotation()
@@ -429,8 +429,8 @@ namespace Fittest
 
         public void updateShootingBlades(int nextState, int gameTime, int timeToChangeState, Player player)
         {
-            Vector2 oca = new Vector2(640,360);
-            goToPosition(oca);
+            Vector2 screenCentre = new Vector2(640,360);
+            goToPosition(screenCentre);
         }
 
         public override void wasHit(int plyNum, int amount)
@@ -451,8 +451,8 @@ namespace Fittest
             // side of the heading and angles in (pi, 2pi) on the other.
             distance = Vector2.Transform(distance, Matrix.CreateRotationZ(-(float)Math.Atan2(speed.Y, speed.X)));
             float angle = (float)Math.Atan2(distance.Y, distance.X);
-            if (angle < 0) angle += 2 * (float)Math.PI;
-            if (angle > 2 * (float)Math.PI) angle -= 2 * (float)Math.PI;
+            if (angle < 0) angle += MathHelper.TwoPi;
+            if (angle > MathHelper.TwoPi) angle -= MathHelper.TwoPi;
             if (angle > Math.PI)
                 speed = Vector2.Transform(speed, Matrix.CreateRotationZ(-0.09f));
             else if (angle < Math.PI)

@@ -25,14 +25,14 @@ namespace Fittest
 
         public override int getName()
         {
-            return (int)ENEMIES.ENEMY_BULLET;
+            return ENEMIES.ENEMY_BULLET;
         }
 
         public override void update(int time) //miliseconds
         {
             position += speed;
             // Leaving the 1400 by 1000 area sets life to 0.
-            if (position.X < 0 || position.Y < 0 || position.X > 1400 || position.Y > 1000)
+            if (position.X < 0 || position.Y < 0 || position.X > SCREEN.PLAYFIELDX || position.Y > SCREEN.PLAYFIELDY)
                 life = 0;
         }
     }

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Fittest
 {
@@ -23,14 +21,14 @@ namespace Fittest
             speed.Normalize();
             speed *= 10;
             position = pos;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
             lockTarget = target;
             state = 1;
         }
 
         public override int getName()
         {
-            return 34;
+            return ENEMIES.MISSILE;
         }
 
         public override void update(int time)
@@ -46,12 +44,12 @@ namespace Fittest
                 dir.Normalize();
                 // Homing adds a fixed pull each update. Combined with the 0.95 damping, speed
                 // settles where 0.3 is balanced by the 5% loss, at about 6 units per update.
-                speed += dir * 0.3f;
+                speed += dir * MISSILES.SPEED;
             }
             else speed *= 1.2f;
-            speed *= 0.95f;
+            speed *= MISSILES.FRICTION;
             position += speed;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
     }
 }

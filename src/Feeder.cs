@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace Fittest
 {
@@ -15,19 +13,19 @@ namespace Fittest
         double lastShot;
         public bool shooting;
         public bool isNetworked;
-        float shootingSpeed = 0.1f;
+        float shotInterval = 0.1f;
         public Feeder(Vector2 position, ref Animation anim)
             : base(position, ref anim)
         {
             life = 1;
-            speed.X = (float)Game1.nextRandom();
-            speed.Y = (float)Game1.nextRandom();
+            speed.X = Game1.nextRandom();
+            speed.Y = Game1.nextRandom();
             speed.Normalize();
         }
 
         public override int getName()
         {
-            return 4;
+            return ENEMIES.FEEDER;
         }
 
         public override void reset(int value)
@@ -78,7 +76,7 @@ namespace Fittest
                 speed = Vector2.Transform(speed, Matrix.CreateRotationZ(0.08f * levelMod));
             }
             position += speed * 1* levelMod;
-            rotation = (float)Math.Atan2((double)speed.Y, (double)speed.X);
+            rotation = (float)Math.Atan2(speed.Y, speed.X);
         }
 
         public int eatBullet()
@@ -93,9 +91,9 @@ namespace Fittest
         {
             if (shooting)
             {
-                // Shots are throttled by real game time, at most one per shootingSpeed seconds
+                // Shots are throttled by real game time, at most one per shotInterval seconds
                 // (0.1 s).
-                if (gametime.TotalGameTime.TotalSeconds - lastShot > shootingSpeed)
+                if (gametime.TotalGameTime.TotalSeconds - lastShot > shotInterval)
                 {
                     lastShot = gametime.TotalGameTime.TotalSeconds; 
                     numberOfBullets--;

@@ -15,17 +15,17 @@ namespace Fittest
         {
             // Each axis is drawn from -25 to 25; the raw vector is kept as the hidden point's
             // velocity before speed is normalised to a unit heading.
-            speed.X = (float)(Game1.nextRandom() * 50 - 25);
-            speed.Y = (float)(Game1.nextRandom() * 50 - 25);
+            speed.X = Game1.nextRandom() * 50 - 25;
+            speed.Y = Game1.nextRandom() * 50 - 25;
 
-            this.auxSpeed = speed;
+            auxSpeed = speed;
 
             // The hidden point starts five raw steps behind the spawn, so the first steering pass
             // has a target near the enemy.
             auxPosition = position - 5 * speed;
 
             speed.Normalize();
-            this.life = 1;
+            life = 1;
 
             pointValue = 25;
         }
@@ -37,23 +37,23 @@ namespace Fittest
 
         public override void update(int time)
         {            
-            // 1400 and 1000 match SCREEN.PLAYFIELDX and PLAYFIELDY; the check tests the same ten
-            // steps as the move, so the hidden point reverses before leaving the field.
-            if(auxPosition.X + auxSpeed.X * 10 > 1400 || auxPosition.X + auxSpeed.X * 10 < 0)
+            // The check tests the same ten steps as the move, so the hidden point reverses before
+            // leaving the field.
+            if(auxPosition.X + auxSpeed.X * 10 > SCREEN.PLAYFIELDX || auxPosition.X + auxSpeed.X * 10 < 0)
             {
                 auxSpeed.X *= -1;
             }
 
-            if(auxPosition.Y + auxSpeed.Y * 10 > 1000 || auxPosition.Y + auxSpeed.Y * 10 < 0)
+            if(auxPosition.Y + auxSpeed.Y * 10 > SCREEN.PLAYFIELDY || auxPosition.Y + auxSpeed.Y * 10 < 0)
             {
                 auxSpeed.Y *= -1;
             }
 
             // If the enemy itself leaves the field, the hidden point jumps to the centre so
             // steering pulls it back inside.
-            if(position.X > 1400 || position.X < 0 || position.Y > 1000 || position.Y < 0)
+            if(position.X > SCREEN.PLAYFIELDX || position.X < 0 || position.Y > SCREEN.PLAYFIELDY || position.Y < 0)
             {
-                auxPosition = new Vector2(1400 / 2, 1000 / 2);
+                auxPosition = new Vector2(SCREEN.PLAYFIELDX / 2, SCREEN.PLAYFIELDY / 2);
             }
 
             auxPosition += auxSpeed * 10;
@@ -82,23 +82,23 @@ namespace Fittest
         /// </summary>
         public void goToPosition(Vector2 destination)
         {
-            Vector2 vecAngle;
+            Vector2 toDestination;
 
             float angle;
             
-            vecAngle = destination - this.position;
+            toDestination = destination - position;
 
             //Rotate Vector
-            vecAngle = Vector2.Transform(vecAngle, Matrix.CreateRotationZ(-(float)(Math.Atan2(speed.Y, speed.X))));
+            toDestination = Vector2.Transform(toDestination, Matrix.CreateRotationZ(-(float)(Math.Atan2(speed.Y, speed.X))));
 
-            angle = (float)Math.Atan2(vecAngle.Y,vecAngle.X);             
+            angle = (float)Math.Atan2(toDestination.Y,toDestination.X);             
             
             // Atan2 gives -PI..PI; this maps it to 0..2PI so a single comparison with PI picks the
             // turn side.
             if (angle < 0)
-                angle += (float)(Math.PI * 2);
+                angle += MathHelper.TwoPi;
             if (angle > (Math.PI * 2))
-                angle -= (float)(Math.PI * 2);
+                angle -= MathHelper.TwoPi;
 
             // When the angle is exactly 0 or PI no turn is applied for this frame.
             if (angle > Math.PI)
