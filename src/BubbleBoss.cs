@@ -65,7 +65,7 @@ namespace Fittest
                         if (drops[i].checkCollision(Game1.player[k]) && Game1.player[k].isVulnerable == true)
                         {
                             Game1.player[k].attachedStikers = 0;
-                            Game1.player[k].looseLife();
+                            Game1.player[k].loseLife();
                         }
                 }
                 

@@ -189,8 +189,8 @@ namespace Fittest
         /// <summary>
         /// Ship and blades spin at equal rates in opposite directions.
         /// </summary>
-        public const float ROTAION_SPEED_SHIP = 0.1f;
-        public const float ROTAION_SPEED_BLADES = -0.1f;
+        public const float ROTATION_SPEED_SHIP = 0.1f;
+        public const float ROTATION_SPEED_BLADES = -0.1f;
         //States
         public const int ENTERING = 0;
         public const int BLADECHASE = 1;
@@ -204,13 +204,13 @@ namespace Fittest
         //States
         public const int FLOATING = 0;
         public const int SHOOTING = 1;
-        public const int SWAPING = 2;
+        public const int SWAPPING = 2;
         public const int SEEKING_AND_SHOOTING = 3;
         public const int NO_SWAP = 4;
         public const int RETURNING = 5;
         public const int ENTERING = 6;
 
-        //SWAPING OPTIONS
+        //SWAPPING OPTIONS
         public const int A_SWAP = 0;
         public const int B_SWAP = 1;
         public const int C_SWAP = 2;
@@ -221,7 +221,7 @@ namespace Fittest
         /// update.
         /// </summary>
         public const int TIME_SHOOTING = 10000;
-        public const int TIME_SWAPING_AND_SHOOTING = 10000;
+        public const int TIME_SWAPPING_AND_SHOOTING = 10000;
        
     }
     
@@ -315,14 +315,14 @@ namespace Fittest
 
         public const int WIN_TIME = 5000;
 
-        public const float ROTAION_SPEED = 0.01f;
+        public const float ROTATION_SPEED = 0.01f;
         
         //STATES
         public const int FLOATING = 0;
         public const int COUNTDOWN = 1;
         public const int PLAYING = 2;
         public const int WIN = 3;
-        public const int LOOSE = 4;
+        public const int LOSE = 4;
         public const int DISABLED = 5;
 
         public const string DEB_TEXT01 = "DONT MOVE FOR 5 SECONDS";

@@ -54,7 +54,7 @@ namespace Fittest
                 {
                     if ((Game1.player[k] != null) && (Vector2.DistanceSquared(position, Game1.player[k].getPosition()) < 500f))
                     {
-                        Game1.player[k].looseLife();
+                        Game1.player[k].loseLife();
                     }
                 }
                 damage = 0;

@@ -353,7 +353,7 @@ namespace Fittest
                     break;
                 case ((int)OBJECTIVES.COUNTDOWN):
 
-                    drawString("PLAYER " + obj.getPlayerName(), 640, 450, 0);
+                    drawString("PLAYER " + obj.getPlayerNumber(), 640, 450, 0);
                     drawString(obj.getDebriefing(), 640, 500, 0);
 
                     // Integer countdown from the timer. For example, a timer of 0 shows 3, 500
@@ -364,17 +364,17 @@ namespace Fittest
                     break;
                 case ((int)OBJECTIVES.PLAYING):
                     drawString(obj.getDebriefing(), 640, 500, 0);
-                    drawString("PLAYER " + obj.getPlayerName(), 640, 450, 0);
+                    drawString("PLAYER " + obj.getPlayerNumber(), 640, 450, 0);
                     // A five-second window. For example, a timer of 4500 gives 1, which picks the
                     // singular "SECOND LEFT".
                     int secondsLeft = 1 + (OBJECTIVES.WIN_TIME - obj.timer) / 1000;
                     drawString(secondsLeft + ((secondsLeft != 1) ? " SECONDS LEFT" : " SECOND LEFT"), 640, 550, 0);
                     break;
                 case ((int)OBJECTIVES.WIN):
-                    drawString("PLAYER " + obj.getPlayerName() + " SUCCEDED", 640, 450, 0);
+                    drawString("PLAYER " + obj.getPlayerNumber() + " SUCCEDED", 640, 450, 0);
                     break;
-                case ((int)OBJECTIVES.LOOSE):
-                    drawString("PLAYER " + obj.getPlayerName() + " FAILED", 640, 450, 0);
+                case ((int)OBJECTIVES.LOSE):
+                    drawString("PLAYER " + obj.getPlayerNumber() + " FAILED", 640, 450, 0);
                     break;
                 default:
                     break;

@@ -325,7 +325,7 @@ namespace Fittest
 
         /// <summary>
         /// States 0 and 3 draw the intact bomb at its live position. State 1 draws the explosion at
-        /// explotedPosition. Any other state draws nothing.
+        /// explodedPosition. Any other state draws nothing.
         /// </summary>
         private void drawSpiderBomb()
         {
@@ -339,8 +339,8 @@ namespace Fittest
                 }
                 if (bomb.spiderBombState == 1)
                 {
-                    mSpriteBatch.Draw(mSpiderBossBombExploted, bomb.explotedPosition + cameraPosition,
-                        new Rectangle(0, 0, mSpiderBossBombExploted.Width, mSpiderBossBombExploted.Height), new Color(new Vector4(255, 255, 255, 255)), 0, new Vector2(mSpiderBossBombExploted.Width / 2, mSpiderBossBombExploted.Height / 2),
+                    mSpriteBatch.Draw(mSpiderBossBombExploded, bomb.explodedPosition + cameraPosition,
+                        new Rectangle(0, 0, mSpiderBossBombExploded.Width, mSpiderBossBombExploded.Height), new Color(new Vector4(255, 255, 255, 255)), 0, new Vector2(mSpiderBossBombExploded.Width / 2, mSpiderBossBombExploded.Height / 2),
                         1.0f, SpriteEffects.None, 0.0f);
                 }
             }

@@ -458,7 +458,7 @@ namespace Fittest
         /// Width is estimated at a fixed 28 pixels per character, e.g. "GO" gives 56. The font is
         /// never measured.
         /// </summary>
-        public int getWidht(String text)
+        public int getWidth(String text)
         {
             return text.Length * 28;
         }

@@ -837,7 +837,7 @@ namespace Fittest
                             {
                                 if (GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Right != Vector2.Zero)
                                 {
-                                    player[getPlayerFromController(i)].setShotDirrection(new Vector2(GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Right.X,
+                                    player[getPlayerFromController(i)].setShotDirection(new Vector2(GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Right.X,
                                         GamePad.GetState(getGamePadIndex(i)).ThumbSticks.Right.Y * -1));
                                     player[getPlayerFromController(i)].startShooting();//begin to shoot
                                 }

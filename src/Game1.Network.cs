@@ -190,7 +190,7 @@ namespace Fittest
                             player[playerNum].startShooting();
                         else
                             player[playerNum].stopShooting();
-                        player[playerNum].shotDirrection = packetReader.ReadVector2();
+                        player[playerNum].shotDirection = packetReader.ReadVector2();
                         player[playerNum].currentWeapon = packetReader.ReadBoolean() ? WEAPONS.BULLET : WEAPONS.FIRE;
 
                         if (packetReader.ReadBoolean())

@@ -402,10 +402,10 @@ namespace Fittest {
                         // is returned, though the sound still plays each frame.
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
-                            // Each flame starts one shotDirrection step away from the player so it
-                            // doesn't spawn on top of them. At rank 0 the speed is shotDirrection
+                            // Each flame starts one shotDirection step away from the player so it
+                            // doesn't spawn on top of them. At rank 0 the speed is shotDirection
                             // / 1.5, so a direction of length 6 gives a speed of 4.
-                            fireList[0].newFire(player[playerNum].getPosition() + player[playerNum].shotDirrection, player[playerNum].shotDirrection / 1.5f, ref aFlame, playerNum);
+                            fireList[0].newFire(player[playerNum].getPosition() + player[playerNum].shotDirection, player[playerNum].shotDirection / 1.5f, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
                             lastShot[playerNum] = 0;
                         }
@@ -414,14 +414,14 @@ namespace Fittest {
                     case 1: {
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
-                            fireList[0].newFire(player[playerNum].getPosition() + player[playerNum].shotDirrection, player[playerNum].shotDirrection / 1.2f, ref aFlame, playerNum);
+                            fireList[0].newFire(player[playerNum].getPosition() + player[playerNum].shotDirection, player[playerNum].shotDirection / 1.2f, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
                             lastShot[playerNum] = 0;
                         }
 
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
-                            fireList[0].newFire(player[playerNum].getPosition() - player[playerNum].shotDirrection, -player[playerNum].shotDirrection / 1.2f, ref aFlame, playerNum);
+                            fireList[0].newFire(player[playerNum].getPosition() - player[playerNum].shotDirection, -player[playerNum].shotDirection / 1.2f, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
                             lastShot[playerNum] = 0;
                         }
@@ -430,14 +430,14 @@ namespace Fittest {
                     default: {
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
-                            fireList[0].newFire(player[playerNum].getPosition() + player[playerNum].shotDirrection, player[playerNum].shotDirrection, ref aFlame, playerNum);
+                            fireList[0].newFire(player[playerNum].getPosition() + player[playerNum].shotDirection, player[playerNum].shotDirection, ref aFlame, playerNum);
                             fireList.Remove(fireList[0]);
                             lastShot[playerNum] = 0;
                         }
 
                         // A rotation of PiOver2 gives the perpendicular direction, and -dir is the
                         // other side.
-                        Vector2 dir = Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(MathHelper.PiOver2));
+                        Vector2 dir = Vector2.Transform(player[playerNum].shotDirection, Matrix.CreateRotationZ(MathHelper.PiOver2));
 
                         if (fireList.Count > 0) {
                             shots.Add(fireList[0]);
@@ -488,7 +488,7 @@ namespace Fittest {
                         // the shot in the middle
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[playerNum].getPosition(), player[playerNum].shotDirrection, playerNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), player[playerNum].shotDirection, playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
@@ -499,15 +499,15 @@ namespace Fittest {
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
                                 // The rotation is in radians: 0.1 is about 5.7 degrees either side
-                                // of shotDirrection, and 0.2 in rank 2 is about 11.5 degrees.
-                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(0.1f)), playerNum, ref aShot[nextSkin]);
+                                // of shotDirection, and 0.2 in rank 2 is about 11.5 degrees.
+                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirection, Matrix.CreateRotationZ(0.1f)), playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
 
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(-0.1f)), playerNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirection, Matrix.CreateRotationZ(-0.1f)), playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
@@ -516,21 +516,21 @@ namespace Fittest {
                     case GUNS.THREE_SHOTS: {
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(0.2f)), playerNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirection, Matrix.CreateRotationZ(0.2f)), playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
 
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[playerNum].getPosition(), player[playerNum].shotDirrection, playerNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), player[playerNum].shotDirection, playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }
 
                         foreach (Bullet b in shots) {
                             if (!b.isActive) {
-                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirrection, Matrix.CreateRotationZ(-0.2f)), playerNum, ref aShot[nextSkin]);
+                                b.newBullet(player[playerNum].getPosition(), Vector2.Transform(player[playerNum].shotDirection, Matrix.CreateRotationZ(-0.2f)), playerNum, ref aShot[nextSkin]);
                                 break;
                             }
                         }

@@ -83,14 +83,14 @@ namespace Fittest
                         loadCounter++;
                         mArrow = loader.Load<Texture2D>("Content/arrow");
                         mSpiderBossBomb = loader.Load<Texture2D>("Content/Spider_Boss/spiderBomb");
-                        mSpiderBossBombExploted = loader.Load<Texture2D>("Content/Spider_Boss/spiderBombExploted");
+                        mSpiderBossBombExploded = loader.Load<Texture2D>("Content/Spider_Boss/spiderBombExploted");
                         mSpiderBossHead = loader.Load<Texture2D>("Content/Spider_Boss/head");
                         mSpiderBossWeb = loader.Load<Texture2D>("Content/Spider_Boss/spiderWeb");
                         // The Animation arguments appear to be columns, rows, frame count and
                         // frame time. A 1x1x1 animation with time 0 is a static sprite.
                         aSpiderBossWeb = new Animation(1, 1, 1, 0, mSpiderBossWeb);
                         aSpiderBossBomb = new Animation(1, 1, 1, 0, mSpiderBossBomb);
-                        aSpiderBossBombExploted = new Animation(1, 1, 1, 0, mSpiderBossBombExploted);
+                        aSpiderBossBombExploted = new Animation(1, 1, 1, 0, mSpiderBossBombExploded);
                         aSpiderBossHead = new Animation(1, 1, 1, 0, mSpiderBossHead);
                         loadCounter++;
                         mQuestionBossBase = loader.Load<Texture2D>("Content/QUESTION_BOSS/questionBossBase");
@@ -625,10 +625,10 @@ namespace Fittest
                         if (questionBossBase.state == QUESTION_BOSS.SHOOTING && questionBossBase.stateTime > QUESTION_BOSS.TIME_SHOOTING)
                         {
                             questionBossBase.stateTime = 0;
-                            questionBossBase.state = QUESTION_BOSS.SWAPING;
+                            questionBossBase.state = QUESTION_BOSS.SWAPPING;
                             questionBossShip.state = QUESTION_BOSS.SEEKING_AND_SHOOTING;
                         }
-                        if (questionBossBase.state == QUESTION_BOSS.SWAPING && questionBossBase.stateTime > QUESTION_BOSS.TIME_SWAPING_AND_SHOOTING)
+                        if (questionBossBase.state == QUESTION_BOSS.SWAPPING && questionBossBase.stateTime > QUESTION_BOSS.TIME_SWAPPING_AND_SHOOTING)
                         {
                             questionBossBase.state = QUESTION_BOSS.RETURNING;
                             questionBossShip.state = QUESTION_BOSS.RETURNING;
@@ -644,7 +644,7 @@ namespace Fittest
                         questionBossBase.update(player, sysTime.ElapsedGameTime.Milliseconds);
                     }
                     else if (questionBossBase != null && questionBossShip == null)
-                        questionBossBase.state = QUESTION_BOSS.SWAPING;
+                        questionBossBase.state = QUESTION_BOSS.SWAPPING;
 
                     // A ship left in state 0 is moved to 1 before update, so it never spends a
                     // full frame idle.
@@ -1122,7 +1122,7 @@ namespace Fittest
                                     // since died, so the null check is needed.
                                     if (player[thisBullet.getPlayerNumber()] != null)
                                     {
-                                        player[thisBullet.getPlayerNumber()].lastEnemyHittedIs(enemies[j].getName());
+                                        player[thisBullet.getPlayerNumber()].setLastEnemyHit(enemies[j].getName());
                                     }
                                     if (thisBullet.type == WEAPONS.MINE)
                                     {
@@ -1586,7 +1586,7 @@ namespace Fittest
                                         player[j].attachedStikers = 0;
                                         player[j].attachedLeeches = 0;
                                         Play("Fittest PlayerNarrative PlayerDies Ver1");
-                                        player[j].looseLife();
+                                        player[j].loseLife();
                                         break;
                                 }
                             }
@@ -1597,7 +1597,7 @@ namespace Fittest
                             {
                                 player[j].attachedStikers = 0;
                                 Play("Fittest PlayerNarrative PlayerDies Ver1");
-                                player[j].looseLife();
+                                player[j].loseLife();
                                 break;
 
                             }

@@ -122,7 +122,7 @@ namespace Fittest
         Animation aBossGon01_Blade, aBossGon01_Ship;
 
         // Level 3 boss
-        Texture2D mSpiderBossBomb, mSpiderBossBombExploted, mSpiderBossHead, mSpiderBossWeb;
+        Texture2D mSpiderBossBomb, mSpiderBossBombExploded, mSpiderBossHead, mSpiderBossWeb;
         public int timeToShootSpiderBomb, timeToShootSpiderWeb;
         public static Animation aSpiderBossWeb, aSpiderBossBombExploted, aSpiderBossBomb, aSpiderBossHead;
 
@@ -497,7 +497,7 @@ namespace Fittest
                         packetWriter.Write(player[networkSession.AllGamers.IndexOf(gamer)].getPosition());
                         packetWriter.Write(player[networkSession.AllGamers.IndexOf(gamer)].getSpeed());
                         packetWriter.Write(player[networkSession.AllGamers.IndexOf(gamer)].isShooting());
-                        packetWriter.Write(player[networkSession.AllGamers.IndexOf(gamer)].shotDirrection);
+                        packetWriter.Write(player[networkSession.AllGamers.IndexOf(gamer)].shotDirection);
                         packetWriter.Write(player[networkSession.AllGamers.IndexOf(gamer)].currentWeapon == 0);
                         packetWriter.Write(player[networkSession.AllGamers.IndexOf(gamer)].lightningPressedSinceLastCom);
                         packetWriter.Write(player[networkSession.AllGamers.IndexOf(gamer)].bombReleasedSinceLastCom);

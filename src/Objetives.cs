@@ -90,8 +90,8 @@ namespace Fittest
                     choosePrize(playerIndex);
                     objState = OBJECTIVES.WIN;
                     break;
-                case OBJECTIVES.LOOSE:
-                    objState = OBJECTIVES.LOOSE;
+                case OBJECTIVES.LOSE:
+                    objState = OBJECTIVES.LOSE;
                     break;
                 case OBJECTIVES.DISABLED:
                     objState = OBJECTIVES.DISABLED;
@@ -215,7 +215,7 @@ namespace Fittest
             }
             else
             {
-                setState(OBJECTIVES.LOOSE);
+                setState(OBJECTIVES.LOSE);
             }
         }
         public void updateObj02(Player playerPlaying, int playerNumber, int elapsedTime) // Type02
@@ -223,7 +223,7 @@ namespace Fittest
             timer += elapsedTime;
             if (playerPlaying.isShooting())
             {
-                setState(OBJECTIVES.LOOSE);
+                setState(OBJECTIVES.LOSE);
             }
             else
             {
@@ -239,12 +239,12 @@ namespace Fittest
             {
                 // The last-hit record is cleared once per run, so hits from before the challenge
                 // do not spoil it.
-                playerPlaying.lastEnemyHittedIs(-1);
+                playerPlaying.setLastEnemyHit(-1);
                 restartHitCounter = false;
             }
             timer += elapsedTime;
             // A -1 value means nothing has been hit yet, which still counts as keeping the rule.
-            if (playerPlaying.getLasEnemyHitted() == targetEnemy || playerPlaying.getLasEnemyHitted() == -1)
+            if (playerPlaying.getLastEnemyHit() == targetEnemy || playerPlaying.getLastEnemyHit() == -1)
             {
                 if (timer >= 5000)
                 {
@@ -253,8 +253,8 @@ namespace Fittest
             }
             else
             {
-                playerPlaying.lastEnemyHittedIs(-1);
-                setState(OBJECTIVES.LOOSE);
+                playerPlaying.setLastEnemyHit(-1);
+                setState(OBJECTIVES.LOSE);
             }
         }
         public void updateObj04(Player playerPlaying, int playerNumber, int elapsedTime) // Type04
@@ -264,7 +264,7 @@ namespace Fittest
             // once the timer reaches 5000.
             if (playerPlaying.isWarping())
             {
-                setState(OBJECTIVES.LOOSE);
+                setState(OBJECTIVES.LOSE);
             }
             if (timer >= 5000)
             {
@@ -276,7 +276,7 @@ namespace Fittest
             timer += elapsedTime;
             if (Game1.player[playerNumber].isShootingLightning)
             {
-                setState(OBJECTIVES.LOOSE);
+                setState(OBJECTIVES.LOSE);
             }
             if (timer >= 5000)
             {
@@ -300,10 +300,10 @@ namespace Fittest
             }
             else
             {
-                setState(OBJECTIVES.LOOSE);
+                setState(OBJECTIVES.LOSE);
             }
         }
-        public int getPlayerName() //To know the string that is gonna be shown
+        public int getPlayerNumber() //To know the string that is gonna be shown
         {
             // Player indices are 0-based, so one is added for display, as in "Player 1".
             return playerIndex + 1;
@@ -403,7 +403,7 @@ namespace Fittest
                     if (player[i] != null && getState() == OBJECTIVES.FLOATING)
                         if (player[i].CheckCollision(getPosition()))
                         {//activate objetive, if objetive has been selected
-                            player[i].lastEnemyHittedIs(-1);
+                            player[i].setLastEnemyHit(-1);
                             setState(OBJECTIVES.COUNTDOWN);
                             setPlayingPlayer(player[i]);
                             setPlayerNumber(i);
@@ -473,7 +473,7 @@ namespace Fittest
                 }
             }
 
-            if (getState() == OBJECTIVES.LOOSE) // spoiled
+            if (getState() == OBJECTIVES.LOSE) // spoiled
             {
                 timer += elapsedTime;
                 if (timer >= 2000)

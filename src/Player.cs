@@ -23,7 +23,7 @@ namespace Fittest
 
         public int missileCount = 1;
         public bool isVulnerable;
-        private int lastEnemyHitted = -1;
+        private int lastEnemyHit = -1;
 
         public int respawnTimer;
         private float shootSpeed = 100;
@@ -36,7 +36,7 @@ namespace Fittest
         private int gunRank;
         public int lightningRank;
         public bool isShootingLightning;
-        public Vector2 shotDirrection;
+        public Vector2 shotDirection;
 
         public int warpTime = 1001;
         public int warpPower = 1000;
@@ -49,20 +49,20 @@ namespace Fittest
 		
 		public Portal portal;
 
-        public int attackByQuestoinBossNode = 4;
+        public int attackByQuestionBossNode = 4;
 
         public Player(Vector2 pos, ref Animation anim)
             : base(pos, ref anim)
         {
-            shotDirrection = new Vector2(-15, 0);
+            shotDirection = new Vector2(-15, 0);
         }
-        public void lastEnemyHittedIs(int enemyId)
+        public void setLastEnemyHit(int enemyId)
         {
-            this.lastEnemyHitted = enemyId;
+            this.lastEnemyHit = enemyId;
         }
-        public int getLasEnemyHitted()
+        public int getLastEnemyHit()
         {
-            return this.lastEnemyHitted;
+            return this.lastEnemyHit;
         }
         public void startShooting()
         {
@@ -132,7 +132,7 @@ namespace Fittest
             }
             return 0;
         }
-        public void looseLife()
+        public void loseLife()
         {
             Game1.lifePool--;
             respawnTimer = 0;
@@ -245,10 +245,10 @@ namespace Fittest
             return hadCollision;
         }
 
-        public void setShotDirrection(Vector2 dir)
+        public void setShotDirection(Vector2 dir)
         {
             dir.Normalize();
-            shotDirrection = dir * 15;
+            shotDirection = dir * 15;
         }
 
         public void warp(GameTime gameTime)

@@ -11,8 +11,8 @@ namespace Fittest
     {
         
         public int swapId;
-        public int timeShoting;
-        public int timeWithOutShoting;
+        public int timeShooting;
+        public int timeWithoutShooting;
         public bool isVulnerable;
         public bool needAssignSwapAttack = true;
         public bool hasArrived = false;
@@ -35,10 +35,10 @@ namespace Fittest
             // Accumulates across all states and is not reset here.
             stateTime = stateTime + gameTime;
 
-            if (state == QUESTION_BOSS.SWAPING) //Vulnerability
+            if (state == QUESTION_BOSS.SWAPPING) //Vulnerability
             {
-                timeShoting = 0;
-                timeWithOutShoting = 0;
+                timeShooting = 0;
+                timeWithoutShooting = 0;
                 isVulnerable = true;
                 
                 // Runs once per stay in state 2, and state 1 re-arms it. Each present player gets
@@ -52,7 +52,7 @@ namespace Fittest
                         if (player[i] != null)
                         {
                             player[i].warpPower = 0;
-                            player[i].attackByQuestoinBossNode = swapId;
+                            player[i].attackByQuestionBossNode = swapId;
                         }
                     }
 
@@ -66,20 +66,20 @@ namespace Fittest
             {
                 isVulnerable = false;
                 needAssignSwapAttack = true;
-                timeShoting = timeShoting + gameTime;
-                timeWithOutShoting = timeWithOutShoting + gameTime;
+                timeShooting = timeShooting + gameTime;
+                timeWithoutShooting = timeWithoutShooting + gameTime;
 
                 // Fires on every update for the first 1000 ms of each 7000 ms cycle.
-                if (timeShoting < 1000)
+                if (timeShooting < 1000)
                 {
                     Game1.shootMissile(this.position);
                 }
 
-                if (timeWithOutShoting > 7000)
+                if (timeWithoutShooting > 7000)
                 {
                     
-                    timeShoting = 0;
-                    timeWithOutShoting = 0;
+                    timeShooting = 0;
+                    timeWithoutShooting = 0;
                 }
             }
 

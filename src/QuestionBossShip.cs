@@ -11,8 +11,8 @@ namespace Fittest
     {
         public int state = QUESTION_BOSS.ENTERING;
         public int attackTo; //Node where attack
-        public int timeShoting;
-        public int timeWithOutShoting;
+        public int timeShooting;
+        public int timeWithoutShooting;
         public bool needTarget = true;
         public bool isShooting = true;
         public bool hasArrived = false;
@@ -53,12 +53,12 @@ namespace Fittest
                 }
                 goToPosition(player[attackTo].getPosition());
 
-                timeShoting = timeShoting + gameTime;
-                timeWithOutShoting = timeWithOutShoting + gameTime;
+                timeShooting = timeShooting + gameTime;
+                timeWithoutShooting = timeWithoutShooting + gameTime;
 
                 // Within each 5000 ms cycle, isShooting is true for the first 100 ms. State 1 uses
                 // 50 ms.
-                if (timeShoting >= 100)
+                if (timeShooting >= 100)
                 {
                     isShooting = false;
                 }
@@ -67,19 +67,19 @@ namespace Fittest
                     isShooting = true;
                 }
 
-                if (timeWithOutShoting > 5000)
+                if (timeWithoutShooting > 5000)
                 {
-                    timeShoting = 0;
-                    timeWithOutShoting = 0; 
+                    timeShooting = 0;
+                    timeWithoutShooting = 0; 
                 }
             }
 
             if (state == QUESTION_BOSS.SHOOTING)//Normal
             {
-                timeShoting = timeShoting + gameTime;
-                timeWithOutShoting = timeWithOutShoting + gameTime;
+                timeShooting = timeShooting + gameTime;
+                timeWithoutShooting = timeWithoutShooting + gameTime;
 
-                if (timeShoting >= 50)
+                if (timeShooting >= 50)
                 {
                     isShooting = false;
                 }
@@ -88,10 +88,10 @@ namespace Fittest
                     isShooting = true;
                 }
 
-                if (timeWithOutShoting > 5000)
+                if (timeWithoutShooting > 5000)
                 {
-                    timeShoting = 0;
-                    timeWithOutShoting = 0;
+                    timeShooting = 0;
+                    timeWithoutShooting = 0;
                 }
             }
 

@@ -7,7 +7,7 @@ namespace Fittest
     {
         public int creatingBombTime;
         public bool isActive;
-        public Vector2 explotedPosition;
+        public Vector2 explodedPosition;
         public bool hasTarget;
         public Vector2 targetDirection;
         public int spiderBombState;
@@ -45,7 +45,7 @@ namespace Fittest
                 if (player.CheckCollision(position)) // if the player has collided with the bomb AKA. has been destroyed.
                 {
                     spiderBombState = 1; // the new state will be exploted.
-                    explotedPosition = player.getPosition(); // The position where the player was destroyed is kept to do it the hole again
+                    explodedPosition = player.getPosition(); // The position where the player was destroyed is kept to do it the hole again
                 }
             }
             if (spiderBombState == 1) // if the bullet was exploted

@@ -261,7 +261,7 @@ namespace Fittest.Tests
             game.Pad("1 axis LEFTX 32767");
             game.Until(() => obj.getState() != OBJECTIVES.PLAYING, 30);
             game.Pad("1 axis LEFTX 0");
-            Assert.Equal(OBJECTIVES.LOOSE, obj.getState());
+            Assert.Equal(OBJECTIVES.LOSE, obj.getState());
         }
 
         /// <summary>Holds a key for a few frames.</summary>

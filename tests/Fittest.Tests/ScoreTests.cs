@@ -29,7 +29,7 @@ namespace Fittest.Tests
             {
                 Game1.score.setScore(points);
                 Game1.lifePool = 1;
-                Game1.player[0].looseLife();
+                Game1.player[0].loseLife();
                 return null;
             });
             game.Until(() => game.State != GAMESTATES.INGAME, 60);
