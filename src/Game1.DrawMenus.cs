@@ -154,30 +154,30 @@ namespace Fittest
 			// The pause screen always uses the dimmed background, matching the dimmed submenus.
 			mSpriteBatch.Draw(mMenuBackground, new Rectangle(0, 0, SCREEN.SCR_W, SCREEN.SCR_H), new Color(100, 100, 100));
 			mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
-			this.drawString("PAUSED", 640, 100, 0);
-			this.drawString("Press START to RETURN to GAME", 640, 300, 0);
-			this.drawString("Press BACK to QUIT to MAIN MENU", 640, 400, 0);
-			this.drawString("All PROGRESS will be LOST", 640, 450, 0);
+			drawString("PAUSED", 640, 100, 0);
+			drawString("Press START to RETURN to GAME", 640, 300, 0);
+			drawString("Press BACK to QUIT to MAIN MENU", 640, 400, 0);
+			drawString("All PROGRESS will be LOST", 640, 450, 0);
 		}
 
 		protected void drawCongrat()
 		{
 			mSpriteBatch.Draw(mCongrat, new Rectangle(20, 20, mCongrat.Width, mCongrat.Height), Color.Gray);
-			this.drawString("CONGRATULATIONS", 640, 100, 0);
+			drawString("CONGRATULATIONS", 640, 100, 0);
 			drawString("YOU HAVE COMPLETED THE " + playerCount + " PLAYER GAME", 640, 200, 0);
-			this.drawString("PLAY WITH A DIFFERENT  NUMBER OF PLAYERS", 640, 350, 0);
-			this.drawString("TO UNLOCK OTHER BOSSES AND SKINS", 640, 395, 0);
-			this.drawString("OR PRESS START TO CONTINUE", 640, 450, 0);
-			this.drawString("PLAYING IN ENDLESS MODE", 640, 495, 0);
+			drawString("PLAY WITH A DIFFERENT  NUMBER OF PLAYERS", 640, 350, 0);
+			drawString("TO UNLOCK OTHER BOSSES AND SKINS", 640, 395, 0);
+			drawString("OR PRESS START TO CONTINUE", 640, 450, 0);
+			drawString("PLAYING IN ENDLESS MODE", 640, 495, 0);
 		}
 
 		protected void drawConfirm()
 		{
 			mSpriteBatch.Draw(mEscudo, new Rectangle(640 - mEscudo.Width / 2, 360 - mEscudo.Height / 2, mEscudo.Width, mEscudo.Height), new Color(20, 20, 20));
-			this.drawString("THIS WILL END YOUR CURRENT GAME", 640, 100, 0);
-			this.drawString("ARE YOU SURE?", 640, 200, 0);
-			this.drawString("A- QUIT TO MENU", 640, 450, 0);
-			this.drawString("B - RETURN TO GAME", 640, 495, 0);
+			drawString("THIS WILL END YOUR CURRENT GAME", 640, 100, 0);
+			drawString("ARE YOU SURE?", 640, 200, 0);
+			drawString("A- QUIT TO MENU", 640, 450, 0);
+			drawString("B - RETURN TO GAME", 640, 495, 0);
 		}
 
 		protected void drawGallery()

@@ -23,19 +23,19 @@ namespace Fittest
 
         public override void update(int time)
         {
-            this.timer += time;
+            timer += time;
             // The laser grows 10 units each time more than 10 ms of update time has built up.
-            if (this.timer > 10)
+            if (timer > 10)
             {
-                this.length += 10;  // increasing laser length makes it grow
-                this.timer = 0;
+                length += 10;  // increasing laser length makes it grow
+                timer = 0;
             }
             // Past a length of 1000 it is marked dead, and the length resets so the object can be
             // reused.
-            if (this.length > 1000)
+            if (length > 1000)
             {
-                this.life = 0; // the laser has reached its end, dead
-                this.length = 0;
+                life = 0; // the laser has reached its end, dead
+                length = 0;
             }
         }
     }

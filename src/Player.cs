@@ -58,11 +58,11 @@ namespace Fittest
         }
         public void setLastEnemyHit(int enemyId)
         {
-            this.lastEnemyHit = enemyId;
+            lastEnemyHit = enemyId;
         }
         public int getLastEnemyHit()
         {
-            return this.lastEnemyHit;
+            return lastEnemyHit;
         }
         public void startShooting()
         {
@@ -100,12 +100,12 @@ namespace Fittest
 
         public int getMissileRank()
         {
-            return this.missileCount;
+            return missileCount;
         }
 
         public int getLightningRank()
         {
-            return this.lightningRank;
+            return lightningRank;
         }
 
         public float getShootSpeed()

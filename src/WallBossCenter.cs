@@ -79,7 +79,7 @@ namespace Fittest
                                 // counted as arrived.
                                 if (Vector2.DistanceSquared(place, Game1.player[i].getPosition()) < 5000)
                                 {
-                                    this.reached[i] = true;
+                                    reached[i] = true;
                                 }
                             }
                         }
@@ -94,7 +94,7 @@ namespace Fittest
                     Game1.wallH2.setPositionX(Game1.wallH2.getPositionX() - 10);
                     if (alpha == 255)
                     {
-                        this.state = STATE_ROTATE;
+                        state = STATE_ROTATE;
                     }
                     break;
                 case STATE_ENTERING:
@@ -105,18 +105,18 @@ namespace Fittest
                     Game1.wallH2.setPositionX(Game1.wallH2.getPositionX() - 10);
                     if (alpha == 255)
                     {
-                        this.state = STATE_ROTATE;
+                        state = STATE_ROTATE;
                     }
                     break;
                 case STATE_ROTATE:
-                    this.rotation += 0.008f;
+                    rotation += 0.008f;
                     rotCount += 0.008f; //2PI = 6.283  PI/4 = 0.785
                     // A rotation count of π/2 is one quarter turn at 0.008 radians per frame,
                     // about 197 frames.
                     if (rotCount >= Math.PI / 2)
                     {
                         rotCount = 0;
-                        this.state = STATE_SHOOT;
+                        state = STATE_SHOOT;
                     }
                     break;
                 case STATE_SHOOT:
@@ -141,7 +141,7 @@ namespace Fittest
                     }
                     if (timer > 5000)
                     {
-                        this.state = STATE_ROTATE;
+                        state = STATE_ROTATE;
                         timer = 0;
                     }
                     break;
