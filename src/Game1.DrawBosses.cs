@@ -224,7 +224,7 @@ namespace Fittest
             // perimeter order and the player tethers below depend on it.
             Vector2[] corners = { topLeft, topRight, bottomLeft, bottomRight };
             //drawing the active energy lines
-            if (questionBossBase.state == 0 || questionBossBase.state == 1)
+            if (questionBossBase.state == QUESTION_BOSS.FLOATING || questionBossBase.state == QUESTION_BOSS.SHOOTING)
             {
                 // Visiting 0-1-3-2-0 traces the outline of the box without crossing it.
                 drawing.drawEnergyLine(corners[0], corners[1], Color.Pink, 3);
@@ -234,7 +234,7 @@ namespace Fittest
             }
             // In state 2, corner i is tethered to player i, which needs player to hold at least
             // four slots. Empty slots are skipped.
-            if ((questionBossBase.state == 2))
+            if ((questionBossBase.state == QUESTION_BOSS.SWAPPING))
             {
                 for (int i = 0; i < 4; i++)
                 {
