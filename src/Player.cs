@@ -210,7 +210,7 @@ namespace Fittest
             // The rotation is measured from the Y axis, with X mirrored, to match the sprite's
             // orientation. When the player is standing still, the last heading is kept so the ship
             // does not snap.
-            rotation = speed == new Vector2(0, 0) ? lastTangent : ((float)Math.PI / 2.0f - (float)Math.Atan2((double)speed.Y, (double)-speed.X));
+            rotation = speed == new Vector2(0, 0) ? lastTangent : (MathHelper.PiOver2 - (float)Math.Atan2(speed.Y, -speed.X));
             lastTangent = rotation;
             return 0;
         }
