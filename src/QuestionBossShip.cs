@@ -33,9 +33,9 @@ namespace Fittest
         {
             if (state == QUESTION_BOSS.SEEKING_AND_SHOOTING) //Persecution
             {
-                // A random occupied slot is chosen once per target. At least one entry must be
-                // non-null, or the loop never ends.
-                if (needTarget)
+                // A random occupied slot is chosen once per target, and again once that slot
+                // empties. At least one entry must be non-null, or the loop never ends.
+                if (needTarget || player[attackTo] == null)
                 {
                     attackTo = new System.Random().Next(4);
                     if (player[attackTo] != null)

@@ -110,6 +110,23 @@ namespace Fittest.Tests
         }
 
         [Fact]
+        public void QuestionBossShip_ChasesAnotherPlayerOnceItsTargetLeaves()
+        {
+            QuestionBossShip ship = new QuestionBossShip(new Vector2(640, 360), null);
+            ship.state = QUESTION_BOSS.SEEKING_AND_SHOOTING;
+            ship.attackTo = 1;
+            ship.needTarget = false;
+            Player[] players = new Player[4];
+            game.Do(() =>
+            {
+                players[0] = new Player(new Vector2(100, 360), ref Game1.aPlayer[0]);
+                ship.update(players, 16);
+            });
+            Assert.Equal(0, ship.attackTo);
+            Assert.True(ship.getSpeed().X < 1); // (1, 1) turns towards the player on the left
+        }
+
+        [Fact]
         public void SimonBoss_SurvivesSequencesPastTwentyEntries()
         {
             SimonBossCore core = new SimonBossCore(new Vector2(640, 360), Game1.aSimonBossCore);
